@@ -1,0 +1,11 @@
+namespace JALVORIO.NVC_3000.MONITOR
+{
+  /// <summary>
+  /// Starts at 1, so zero, a default struct field, matches no unit.
+  /// </summary>
+  public enum enumTempUnit
+  {
+    Celsius = 1,
+    Fahrenheit,
+  }
+}

@@ -1,0 +1,11 @@
+namespace JALVORIO.NVC_3000.MONITOR
+{
+  /// <summary>
+  /// Start is zero, so a default value reads as Start, not Stop.
+  /// </summary>
+  public enum enumTrend
+  {
+    Start,
+    Stop,
+  }
+}
