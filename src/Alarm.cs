@@ -81,28 +81,28 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void InitAlarmWarningList()
         {            
             /*アラームの内容*/
-            _aw_list.Add(new AlarmAndWarning(null,(int)enumAlarm.Good, enumSetReset.Reset,null, "Good", "正常です。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmPowerFailure, enumSetReset.Reset, null, "Power Failure", "停電発生アラームが発生しました。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmVaperSensor, enumSetReset.Reset, null, "Vaper Sensor", "ベーパーセンサ異常です。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmPressureSensor, enumSetReset.Reset, null, "Pressure Sensor", "圧力センサ異常です。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmLeak, enumSetReset.Reset, null, "Leak", "リークが出来ません。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmPressure, enumSetReset.Reset, null, "High Pressure", "圧力が高すぎます。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmEEPROMDATE, enumSetReset.Reset, null, "EEPROM DATA", "EEPROMのデータが壊れています。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmEEPROMWrite, enumSetReset.Reset, null, "EEPROM Write", "EEPROMへの書き込みが出来ません。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmCommunication, enumSetReset.Reset, null, "Communication", "通信が出来ません。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmNVCNVC, enumSetReset.Reset, null, "NVC-NVC", "NVC間に異常があります。"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.AlarmSetPointSet, enumSetReset.Reset, null, "Inverter Pump", "インバーターポンプ"));
-            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.Alarm_OR_Err_Control_Valve, enumSetReset.Reset, null, "Control Valve", "制御弁の接続に問題があります。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Alarm_System_Alarm, enumSetReset.Reset, null, "System Alarm", "システムに問題が発生しました。"));
+            _aw_list.Add(new AlarmAndWarning(null,(int)enumAlarm.None, enumSetReset.Reset,null, "Good", "正常です。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.PowerFailure, enumSetReset.Reset, null, "Power Failure", "停電発生アラームが発生しました。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.VaporSensor, enumSetReset.Reset, null, "Vaper Sensor", "ベーパーセンサ異常です。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.PressureSensor, enumSetReset.Reset, null, "Pressure Sensor", "圧力センサ異常です。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.Leak, enumSetReset.Reset, null, "Leak", "リークが出来ません。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.HighPressure, enumSetReset.Reset, null, "High Pressure", "圧力が高すぎます。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.EepromData, enumSetReset.Reset, null, "EEPROM DATA", "EEPROMのデータが壊れています。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.EepromWrite, enumSetReset.Reset, null, "EEPROM Write", "EEPROMへの書き込みが出来ません。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.Communication, enumSetReset.Reset, null, "Communication", "通信が出来ません。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.NVC_NVC, enumSetReset.Reset, null, "NVC-NVC", "NVC間に異常があります。"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.InverterPump, enumSetReset.Reset, null, "Inverter Pump", "インバーターポンプ"));
+            _aw_list.Add(new AlarmAndWarning(null , (int)enumAlarm.ControlValve, enumSetReset.Reset, null, "Control Valve", "制御弁の接続に問題があります。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.SystemAlarm, enumSetReset.Reset, null, "System Alarm", "システムに問題が発生しました。"));
             
                         
             /*ウォニングの内容*/
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Warning_OR_Err_PumpCapacity, enumSetReset.Reset, null, "DecompressionCapacityShortage", "減圧能力不足です。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Warning_LowPressure, enumSetReset.Reset, null, "PressureDrop", "圧力が低下しています。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Warning_High_Pressure, enumSetReset.Reset, null, "PressureRiser", "圧力が過昇しています。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Warning_Low_Pressure_Slope, enumSetReset.Reset, null, "GradientPressureDrop", "勾配圧力が低下しています。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.Warning_High_Pressure_Slope, enumSetReset.Reset, null, "GradientPressureRise", "勾配圧力が過昇しています。"));
-            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.WarningSlopePumpCapacity, enumSetReset.Reset, null, "SlopeDecompressionCapacityShortage", "勾配減圧に能力が不足しています。"));           
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.DecompressionCapacityShortage, enumSetReset.Reset, null, "DecompressionCapacityShortage", "減圧能力不足です。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.PressureDrop, enumSetReset.Reset, null, "PressureDrop", "圧力が低下しています。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.PressureRise, enumSetReset.Reset, null, "PressureRiser", "圧力が過昇しています。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.GradientPressureDrop, enumSetReset.Reset, null, "GradientPressureDrop", "勾配圧力が低下しています。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.GradientPressureRise, enumSetReset.Reset, null, "GradientPressureRise", "勾配圧力が過昇しています。"));
+            _aw_list.Add(new AlarmAndWarning(null, (int)enumAlarm.SlopeDecompressionCapacityShortage, enumSetReset.Reset, null, "SlopeDecompressionCapacityShortage", "勾配減圧に能力が不足しています。"));           
             
         }
 

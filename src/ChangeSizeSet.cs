@@ -1,5 +1,3 @@
-using System.Windows;
-using System.Windows.Automation.Peers;
 namespace JALVORIO.NVC_3000.MONITOR  {
     //グラフサイズを変更するための設定値
     internal struct ChangeSizeSet{

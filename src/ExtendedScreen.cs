@@ -1301,7 +1301,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
 
-            saveFileDialog1.InitialDirectory = "c:\\NVC3000\\Copy\\";
+            saveFileDialog1.InitialDirectory = PathName.Copy;
             saveFileDialog1.Filter = "bmp files (*.bmp)|*.bmp|All files (*.*)|*.*";
 
 

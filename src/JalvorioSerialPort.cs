@@ -11,6 +11,44 @@ namespace JALVORIO.NVC_3000.MONITOR
     /// </summary>
     public class JalvorioSerialPort: SerialPort
     {
+        private SerialDataReceivedEventHandler _data_received;
+        private System.Threading.Thread _receive_watcher;
+
+        /// <summary>
+        /// Mono の SerialPort は DataReceived を起こさないので、Mono では受信待ちのバイトがあるときに
+        /// このクラスが起こす。
+        /// </summary>
+        public new event SerialDataReceivedEventHandler DataReceived
+        {
+            add
+            {
+                base.DataReceived += value;
+                _data_received += value;
+                if (Type.GetType("Mono.Runtime") == null || _receive_watcher != null) return;
+                _receive_watcher = new System.Threading.Thread(WatchReceived) { IsBackground = true };
+                _receive_watcher.Start();
+            }
+            remove
+            {
+                base.DataReceived -= value;
+                _data_received -= value;
+            }
+        }
+
+        private void WatchReceived()
+        {
+            try
+            {
+                while (IsOpen)
+                {
+                    if (BytesToRead > 0 && _data_received != null) _data_received(this, null);
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            catch (System.IO.IOException) { }
+            catch (InvalidOperationException) { }
+        }
+
         /// <summary>
         /// ポート情報の取得を行います。
         ///  </summary>
@@ -221,7 +259,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                   string ProductKey = instanceid.Substring(Index + key.Length, 4);
                   if (IsHex(ProductKey)) ProductID = Convert.ToUInt16(ProductKey, 16);
             }
-            else System.Windows.MessageBox.Show("ドライバを再インストールして下さい。");
+            else System.Windows.Forms.MessageBox.Show("ドライバを再インストールして下さい。");
         }
 
 

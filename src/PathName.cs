@@ -6,24 +6,36 @@ namespace JALVORIO.NVC_3000.MONITOR
     public static class PathName
     {
         /// <summary>
-        /// Each folder path ends with a backslash, so file names can be appended to it directly.
+        /// Windows では c:\NVC3000 、それ以外ではホームフォルダの下の NVC3000 にすべてのフォルダを置く。
         /// </summary>
-        public static string PrgSettingPath = @"c:\NVC3000\PrgSettings\";
-        public static string AlarmLogPath = @"c:\NVC3000\AlarmLog\";
-        public static string InitSettingPath = @"c:\NVC3000\InitSetting\";
-        public static string ExceptionLog = @"c:\NVC3000\ExceptionLog\";
-        public static string HistoricalData = @"c:\NVC3000\HistoricalData\";
-        public static string PictureData = @"c:\NVC3000\PictureData\";
-        public static string Help = @"c:\NVC3000\Help\";
-        public static string Debug = @"c:\NVC3000\Debug\";
-        public static string PenSetting = @"c:\NVC3000\PenSetting\";
-        public static string Copy = @"c:\NVC3000\Copy\";
-        public static string UserData = @"c:\NVC3000\UserData\";
+        private static readonly string Root = Path.Combine(
+            System.Environment.OSVersion.Platform == System.PlatformID.Win32NT ? @"c:\" : System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile),
+            "NVC3000");
+
+        /// <summary>
+        /// Each folder path ends with a separator, so file names can be appended to it directly.
+        /// </summary>
+        public static string Folder(string name)
+        {
+            return Path.Combine(Root, name) + Path.DirectorySeparatorChar;
+        }
+
+        public static string PrgSettingPath = Folder("PrgSettings");
+        public static string AlarmLogPath = Folder("AlarmLog");
+        public static string InitSettingPath = Folder("InitSetting");
+        public static string ExceptionLog = Folder("ExceptionLog");
+        public static string HistoricalData = Folder("HistoricalData");
+        public static string PictureData = Folder("PictureData");
+        public static string Help = Folder("Help");
+        public static string Debug = Folder("Debug");
+        public static string PenSetting = Folder("PenSetting");
+        public static string Copy = Folder("Copy");
+        public static string UserData = Folder("UserData");
         /// <summary>
         /// This path sits inside HistoricalData, so it can only be written once MakeDirectory has
         /// created that folder.
         /// </summary>
-        public static string TempFile = @"C:\NVC3000\HistoricalData\Tempo.csv";
+        public static string TempFile = HistoricalData + "Tempo.csv";
 
         /// <summary>
         /// Creates any folder in the list that is missing. Run it before any setting, log or data

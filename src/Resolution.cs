@@ -11,7 +11,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public Size Size { get; private set; }
         public int Frequency { get; private set; }
         public int BitsPerPixel { get; private set; }
-        public Resolution(DEVMODE devMode)
+        public Resolution(DevMode devMode)
         {
             this.Size = new Size(devMode.dmPelsWidth, devMode.dmPelsHeight);
             this.Frequency = devMode.dmDisplayFrequency;

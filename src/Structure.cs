@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace JALVORIO.NVC_3000.MONITOR
 {
     /// <summary>
@@ -31,6 +33,62 @@ namespace JALVORIO.NVC_3000.MONITOR
 
     #region 表示用データの単位完結をやめる
     public struct POINTL { public int x; public int y; }
+
+    /// <summary>
+    /// Win32 の DEVMODE（表示用）。EnumDisplaySettings / ChangeDisplaySettings に渡す。
+    /// 比較は解像度と色深度だけで行う。
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct DevMode
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string dmDeviceName;
+        public short dmSpecVersion;
+        public short dmDriverVersion;
+        public short dmSize;
+        public short dmDriverExtra;
+        public int dmFields;
+        public POINTL dmPosition;
+        public int dmDisplayOrientation;
+        public int dmDisplayFixedOutput;
+        public short dmColor;
+        public short dmDuplex;
+        public short dmYResolution;
+        public short dmTTOption;
+        public short dmCollate;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string dmFormName;
+        public short dmLogPixels;
+        public int dmBitsPerPel;
+        public int dmPelsWidth;
+        public int dmPelsHeight;
+        public int dmDisplayFlags;
+        public int dmDisplayFrequency;
+        public int dmICMMethod;
+        public int dmICMIntent;
+        public int dmMediaType;
+        public int dmDitherType;
+        public int dmReserved1;
+        public int dmReserved2;
+        public int dmPanningWidth;
+        public int dmPanningHeight;
+
+        public static bool operator ==(DevMode a, DevMode b)
+        {
+            return a.dmPelsWidth == b.dmPelsWidth && a.dmPelsHeight == b.dmPelsHeight && a.dmBitsPerPel == b.dmBitsPerPel;
+        }
+        public static bool operator !=(DevMode a, DevMode b) { return !(a == b); }
+        public override bool Equals(object obj) { return obj is DevMode && this == (DevMode)obj; }
+        public override int GetHashCode() { return dmPelsWidth ^ dmPelsHeight ^ dmBitsPerPel; }
+    }
+
+    internal static class NativeMethods
+    {
+        [DllImport("user32.dll")]
+        public static extern int EnumDisplaySettings(string deviceName, int modeNum, ref DevMode devMode);
+        [DllImport("user32.dll")]
+        public static extern ReturnCodes ChangeDisplaySettings(ref DevMode devMode, int flags);
+    }
 
     /// <summary>
     /// 圧力の補正係数

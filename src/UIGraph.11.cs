@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 using System.Net.NetworkInformation;
 using System.Media;
 using JALVORIO.NVC_3000.MONITOR.Properties;
-using UpdatorSources_V01;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.Ports;

@@ -32,7 +32,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             //軸PictureBoxの解放
             ReleaseAxPictureBox();
 
-            openFileDialog1.InitialDirectory = "c:\\NVC3000\\UserData\\";
+            openFileDialog1.InitialDirectory = PathName.UserData;
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.FileName = "";
@@ -782,7 +782,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             //PictureBoxの解放
             ReleaseAxPictureBox();
 
-            openFileDialog1.InitialDirectory = "c:\\NVC3000\\PenSetting\\";
+            openFileDialog1.InitialDirectory = PathName.PenSetting;
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.FileName = "";
@@ -912,7 +912,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             //軸PictureBoxの解放
             ReleaseAxPictureBox();
 
-            saveFileDialog1.InitialDirectory = "c:\\NVC3000\\PenSetting\\";
+            saveFileDialog1.InitialDirectory = PathName.PenSetting;
             saveFileDialog1.Filter = "txt files (*.csv)|*.csv|All files (*.*)|*.*";
             saveFileDialog1.FileName = DateTime.Now.ToLongDateString() + DateTime.Now.ToString("tthh時mm分ss秒") + "PenSetting";
 

@@ -17,7 +17,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // This bitmap is replaced by the captured one on the next line and is not used.
             Bitmap screenShot = new Bitmap(Width, Height);
             screenShot = CaptureControl( screenArea );
-            saveFileDialog1.InitialDirectory = "c:\\NVC3000\\Copy\\";
+            saveFileDialog1.InitialDirectory = PathName.Copy;
             saveFileDialog1.Filter = "bmp files (*.bmp)|*.bmp|All files (*.*)|*.*";
             // The default file name is made from the current date and the time, with a "AllData"
             // suffix.
@@ -543,8 +543,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void SetXStartXEnd()
         {
-            // Full window width is X_CHECK_POINTS steps of XTimeSpan.
-            TimeSpan timespanBefReleaseZoom = MultiplyTimeSpan(XTimeSpan, (float)X_CHECK_POINTS);
+            // Full window width is DIV_NUM_X steps of XTimeSpan.
+            TimeSpan timespanBefReleaseZoom = MultiplyTimeSpan(XTimeSpan, (float)DIV_NUM_X);
             int _reWholedataLast;
             bool IsConnect;
             lock (LockClass._lock_TabSets){
@@ -564,8 +564,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                         StartXAx = WholeData[0].DateTimeMeasure;
                     }
 
-                    // Uses 5 here and X_CHECK_POINTS elsewhere, so they only agree while
-                    // X_CHECK_POINTS is 5.
+                    // Uses 5 here and DIV_NUM_X elsewhere, so they only agree while
+                    // DIV_NUM_X is 5.
                     EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
                 }
                 else if (IsConnect)
@@ -578,7 +578,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         EndXAx = WholeData[_reWholedataLast].DateTimeMeasure;
                     }
 
-                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, (float)X_CHECK_POINTS);
+                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, (float)DIV_NUM_X);
                 }
                 else //通信が切断されているときにグラフ幅を変更した場合
                 {
@@ -601,8 +601,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void SetStartXAxEndXAxAtTBox(DateTime center)
         {
-            StartXAx = center - MultiplyTimeSpan(XTimeSpan, X_CHECK_POINTS / 2.0f);
-            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, (float)X_CHECK_POINTS);
+            StartXAx = center - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X / 2.0f);
+            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, (float)DIV_NUM_X);
             TimeSpan whTs;
             lock (LockClass._lock_WholeData)
             {
@@ -617,12 +617,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                     if (WholeData[_wholedata_count - 1].DateTimeMeasure < EndXAx)
                     {
                         EndXAx = WholeData[_wholedata_count - 1].DateTimeMeasure;
-                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, X_CHECK_POINTS);
+                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else if (WholeData[0].DateTimeMeasure > StartXAx)
                     {
                         StartXAx = WholeData[0].DateTimeMeasure;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, X_CHECK_POINTS);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                 }
             }
@@ -632,23 +632,23 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     StartXAx = WholeData[0].DateTimeMeasure;
                 }
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, X_CHECK_POINTS);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
         }
 
         private void SetStartXAxEndXAx(DateTime center)
         {
-            StartXAx = center - MultiplyTimeSpan(XTimeSpan, X_CHECK_POINTS / 2.0f);
-            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, (float)X_CHECK_POINTS);
+            StartXAx = center - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X / 2.0f);
+            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, (float)DIV_NUM_X);
         }
 
         #region 判定形抜き出し
         #region 温度
         private void ReSetTScaleLabel(float center)
         {
-            // Bottom of the temperature axis is the centre minus half of the X_CHECK_POINTS label
+            // Bottom of the temperature axis is the centre minus half of the DIV_NUM_X label
             // steps. Example: centre 45, span 10, with 5 steps, gives 45 - 25 = 20.
-            float lessthan = center - (float)(YTSpanNow * X_CHECK_POINTS / 2.0f);
+            float lessthan = center - (float)(YTSpanNow * DIV_NUM_X / 2.0f);
 
             // Rounds to one decimal place. When the span is at least 1, the next line truncates to
             // a whole degree.
@@ -657,7 +657,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (lessthan < TEMP_CELSIUS_MIN)
                 lessthan = TEMP_CELSIUS_MIN;
             
-            float morethan = center + (float)(YTSpanNow * X_CHECK_POINTS / 2.0f);
+            float morethan = center + (float)(YTSpanNow * DIV_NUM_X / 2.0f);
 
             morethan = (float)Math.Round(morethan * 10.0) / 10.0f;
  
@@ -704,7 +704,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // StartYTAx keeps the unclamped bottom even when the labels were anchored at the
             // minimum or maximum above.
             StartYTAx = lessthan;
-            EndYTAx = StartYTAx + (YTSpanNow * X_CHECK_POINTS);
+            EndYTAx = StartYTAx + (YTSpanNow * DIV_NUM_X);
         }
         #endregion
         #region 圧力
@@ -712,13 +712,13 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // The pressure bounds are truncated to int. A fractional centre or span loses its
             // fraction here.
-            float lessthan = (int)(center - YPSpanNow * X_CHECK_POINTS / 2.0f);
+            float lessthan = (int)(center - YPSpanNow * DIV_NUM_X / 2.0f);
             if (lessthan < 0) lessthan = 0;
-            float morethan = (int)(center + YPSpanNow * X_CHECK_POINTS / 2.0f);
+            float morethan = (int)(center + YPSpanNow * DIV_NUM_X / 2.0f);
             if (morethan > (int)(PressureMax * PressCofficient)) morethan = (int)(PressureMax * PressCofficient);
 
             //最下値をminにした時
-            if ((morethan - YPSpanNow * X_CHECK_POINTS) <= 0)
+            if ((morethan - YPSpanNow * DIV_NUM_X) <= 0)
             {
                 for (int j = 0; !(j > 5); j++)
                 {
@@ -726,10 +726,10 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }
                 StartYPAx = 0;
-                EndYPAx = 0 + YPSpanNow * X_CHECK_POINTS;
+                EndYPAx = 0 + YPSpanNow * DIV_NUM_X;
             }
             //最上値をmaxにした時
-            else if ((lessthan + YPSpanNow * X_CHECK_POINTS) >= (int)(PressureMax * PressCofficient))
+            else if ((lessthan + YPSpanNow * DIV_NUM_X) >= (int)(PressureMax * PressCofficient))
             {
                 for (int j = 5; !(j < 0); j--)
                 {
@@ -738,7 +738,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }
                 EndYPAx = (int)(PressureMax * PressCofficient);
-                StartYPAx = (int)(PressureMax * PressCofficient) - YPSpanNow * X_CHECK_POINTS;
+                StartYPAx = (int)(PressureMax * PressCofficient) - YPSpanNow * DIV_NUM_X;
             }
             else
             {
@@ -754,7 +754,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     count++;
                 }
                 StartYPAx = lessthan;
-                EndYPAx = lessthan + (YPSpanNow * X_CHECK_POINTS);
+                EndYPAx = lessthan + (YPSpanNow * DIV_NUM_X);
             }
         }
         #endregion
@@ -764,28 +764,28 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // Integer arithmetic throughout. Example: centre 100, span 7, 5 steps gives 100 - 35 /
             // 2, which is 100 - 17 = 83.
-            int lessthan = center - YRSpanNow * X_CHECK_POINTS / 2;
+            int lessthan = center - YRSpanNow * DIV_NUM_X / 2;
             if (lessthan < 0)
                 lessthan = 0;
-            int morethan = center + YRSpanNow * X_CHECK_POINTS / 2;
+            int morethan = center + YRSpanNow * DIV_NUM_X / 2;
             if (morethan > REVOLUTION_MAX)
                 morethan = REVOLUTION_MAX;
             //最下値をminにした時
-            if ((morethan - YRSpanNow * X_CHECK_POINTS) <= 0)
+            if ((morethan - YRSpanNow * DIV_NUM_X) <= 0)
             {
-                // This loop writes indices 0 to X_CHECK_POINTS, so YAxR must hold at least
-                // X_CHECK_POINTS + 1 labels.
-                for (int j = 0; !(j > X_CHECK_POINTS); j++)
+                // This loop writes indices 0 to DIV_NUM_X, so YAxR must hold at least
+                // DIV_NUM_X + 1 labels.
+                for (int j = 0; !(j > DIV_NUM_X); j++)
                 {
                     YAxR[j].Text = (YRSpanNow * j).ToString();
                 }
             }
             //最上値をmaxにした時
-            else if ((lessthan + YRSpanNow * X_CHECK_POINTS) >= REVOLUTION_MAX)
+            else if ((lessthan + YRSpanNow * DIV_NUM_X) >= REVOLUTION_MAX)
             {
-                for (int j = X_CHECK_POINTS; !(j < 0); j--)
+                for (int j = DIV_NUM_X; !(j < 0); j--)
                 {
-                    YAxR[j].Text = (REVOLUTION_MAX - YRSpanNow * (X_CHECK_POINTS - j)).ToString();
+                    YAxR[j].Text = (REVOLUTION_MAX - YRSpanNow * (DIV_NUM_X - j)).ToString();
                 }
             }
             else
@@ -819,9 +819,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             float f = 0;
             if (float.TryParse(textBox18RH.Text, out f))
             {
-                // The upper speed must be between X_CHECK_POINTS and 350 so that a span of at
+                // The upper speed must be between DIV_NUM_X and 350 so that a span of at
                 // least 1 fits.
-                IsChanged = InputYAxisCheck(X_CHECK_POINTS, 350, (int)f);
+                IsChanged = InputYAxisCheck(DIV_NUM_X, 350, (int)f);
                 if (IsChanged)
                 {
                     if ((int)f >= StartYRAx + 5)
@@ -860,22 +860,22 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Rounds the span up so the top stays at the typed value. Example: Start 0 and End 23
             // give 23 % 5 != 0, so the span is 4 + 1 = 5 and the new Start is 23 - 25 = -2, which
             // is corrected below.
-            if (((EndYRAx - StartYRAx) % X_CHECK_POINTS) == 0)
+            if (((EndYRAx - StartYRAx) % DIV_NUM_X) == 0)
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
             }
             else
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS) + 1;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X) + 1;
             }
-            StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
             //開始位置修正
             if (StartYRAx < 0)
             {
                 // Rounding up pushed Start below zero, so the span steps back by one. Example: a
                 // span of 4 gives Start 23 - 20 = 3.
                 YRSpanNow = YRSpanNow - 1; //後半はUPしてしまっているから
-                StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
             }
         }
 
@@ -884,17 +884,17 @@ namespace JALVORIO.NVC_3000.MONITOR
             EndYRAx = (int)dbl;
             // The new top is within 5 of Start, so the span is floored and raised to at least 1.
             // Start is then moved down so that Start = End - 5 * span.
-            YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
+            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
             //終点位置修正
             if (YRSpanNow < 1) YRSpanNow = 1;//5で割るから
-            StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
 
             //開始位置修正
             if (StartYRAx < 0)
             {
                 StartYRAx = 0;
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
-                StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
             }
         }
 
@@ -903,13 +903,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             EndYRAx = (int)dbl;
             // The typed top is at or below Start. The span is kept and Start moves down under the
             // new top. If that goes below zero, the span is recomputed from 0.
-            StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
             //開始位置修正
             if (StartYRAx < 0)
             {
                 StartYRAx = 0;
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
-                StartYRAx = EndYRAx - YRSpanNow * X_CHECK_POINTS;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
             }
         }
 
@@ -958,51 +958,51 @@ namespace JALVORIO.NVC_3000.MONITOR
             StartYRAx = (int)dbl;
             // Mirror of RHTextboxAtNormal. The bottom is fixed and the span is rounded up, so End
             // may grow past the typed range.
-            if (((EndYRAx - StartYRAx) % X_CHECK_POINTS) == 0)
+            if (((EndYRAx - StartYRAx) % DIV_NUM_X) == 0)
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
             }
             else
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS) + 1;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X) + 1;
             }
-            EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             //修正
             if (EndYRAx > REVOLUTION_MAX)
             {
                 // Rounding up pushed End above REVOLUTION_MAX, so the span drops by one.
                 YRSpanNow = YRSpanNow - 1;
-                EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             }
         }
 
         private void RLTextboxAtMoveEnd(float dbl)
         {
             StartYRAx = (int)dbl;
-            YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
+            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
             //修正
             if (YRSpanNow < 1) YRSpanNow = 1;
-            EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             if (EndYRAx > REVOLUTION_MAX)
             {
                 EndYRAx = REVOLUTION_MAX;
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
-                EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             }
         }
 
         private void RHTextboxAtOverEnd(float dbl)
         {
             StartYRAx = (int)dbl;
-            EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             //修正
             if (EndYRAx > REVOLUTION_MAX)
             {
                 EndYRAx = REVOLUTION_MAX; //修正
                 // End is clamped to the maximum and the span recomputed. Integer division may
                 // leave End slightly below REVOLUTION_MAX.
-                YRSpanNow = ((EndYRAx - StartYRAx) / X_CHECK_POINTS);
-                EndYRAx = StartYRAx + YRSpanNow * X_CHECK_POINTS;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
             }
         }
 
@@ -1017,12 +1017,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     // In kPa the top must allow a span of at least 1 per step. In MPa the smallest
                     // span is 0.1 per step.
-                    infmin = (int)Math.Ceiling(X_CHECK_POINTS * 1.0);
+                    infmin = (int)Math.Ceiling(DIV_NUM_X * 1.0);
                     infmax = (int)(PressureMax * PressCofficient);
                 }
                 else                                            //選択数１ MPa
                 {
-                    infmin = (float)(X_CHECK_POINTS * 0.1);
+                    infmin = (float)(DIV_NUM_X * 0.1);
                     infmax = (int)(PressureMax * PressCofficient);
                 }
                 IsChanged = InputYAxisCheck(infmin,
@@ -1036,11 +1036,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     #region EndYPAx設定
                     // Three cases, by how far the new top lies above the current bottom: at least
                     // one step per label, less than that, or at or below the bottom.
-                    if (EndYPAx >= StartYPAx + X_CHECK_POINTS)
+                    if (EndYPAx >= StartYPAx + DIV_NUM_X)
                     {
                         PHTextboxAtNormal();
                     }
-                    else if (EndYPAx < StartYPAx + X_CHECK_POINTS && StartYPAx < EndYPAx)
+                    else if (EndYPAx < StartYPAx + DIV_NUM_X && StartYPAx < EndYPAx)
                     {
                         PHTextboxAtMoveStart();
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Management;
-using Settings = JALVORIO.NVC_3000.MONITOR.Properties.Settings;
 
 using System.Drawing;
 using JALVORIO.NVC_3000;

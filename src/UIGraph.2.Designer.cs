@@ -120,7 +120,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             AllData firstData = new AllData();
             AllData lastData = new AllData();
-            int select_tab_index = this.Form1Instance.ActiveTabIndex;
+            int select_tab_index = Form1Instance.ActiveTabIndex;
             if ( Form1Instance.GetTabsetsCommunicatoinF( select_tab_index ) )
             {
                 TimeSpan dataSpan, graphedDataSpan;
@@ -1003,7 +1003,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         //clear Control.Forcas
         private void MyClearForcus()
         {
-            System.Windows.Input.Keyboard.ClearFocus();
+            this.ActiveControl = null;
         }
         public void RestoreMinimizedWindow()
         {

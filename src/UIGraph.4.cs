@@ -584,9 +584,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                     bad.AllDataInBig.MarkPress = cal;
                     TabSets[index]._mark_press = bad.AllDataInBig.MarkPress;
                 }
-                else if (TabSets[index]._mark_press != bad.AllDataInBig.MarkPress && bad.AllDataInBig.MarkPress == NvcMonitor.UNCONECTED && bad.AllDataInBig.Mode == (int)Mode.Evaing) //前回と違ってマークがアンコネクトなら、濃縮中かどうかを判断して、そのまま維持するか、アンコネクトした状態にするかを判断する。
+                else if (TabSets[index]._mark_press != bad.AllDataInBig.MarkPress && bad.AllDataInBig.MarkPress == NvcMonitor.UNCONECTED && bad.AllDataInBig.Mode == (int)enumOpeMode.Auto) //前回と違ってマークがアンコネクトなら、濃縮中かどうかを判断して、そのまま維持するか、アンコネクトした状態にするかを判断する。
                     bad.AllDataInBig.MarkPress = TabSets[index]._mark_press;
-                else if (TabSets[index]._mark_press != bad.AllDataInBig.MarkPress && bad.AllDataInBig.MarkPress == NvcMonitor.UNCONECTED && bad.AllDataInBig.Mode != (int)Mode.Evaing)
+                else if (TabSets[index]._mark_press != bad.AllDataInBig.MarkPress && bad.AllDataInBig.MarkPress == NvcMonitor.UNCONECTED && bad.AllDataInBig.Mode != (int)enumOpeMode.Auto)
                     TabSets[index]._mark_press = NvcMonitor.UNCONECTED;
 
                 // Auto-select turns on display channel 5 when channel 0 is shown and a mark

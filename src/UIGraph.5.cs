@@ -500,12 +500,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// <returns>Ｙ軸の座標</returns>
         private static IEnumerable<int> CalcYPoint(AllData num, int hi)
         {
-            yield return CalcAPoint(StartRAx, EndRAx, num.Revolution, hi);
-            yield return CalcAPoint(StartPAx, EndPAx, num.Pressure, hi);
-            yield return CalcAPoint(StartTAx, EndTAx, num.VaperT, hi);
-            yield return CalcAPoint(StartTAx, EndTAx, num.BathT, hi);
-            yield return CalcAPoint(StartTAx, EndTAx, num.CoolerT, hi);
-            yield return CalcAPoint(StartPAx, EndPAx, num.MarkPress, hi);
+            yield return CalcAPoint(StartYPAx, EndYPAx, num.Pressure, hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, num.VaperT, hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, num.BathT, hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, num.CoolerT, hi);
+            yield return CalcAPoint(StartYRAx, EndYRAx, num.Revolution, hi);
+            yield return CalcAPoint(StartYPAx, EndYPAx, num.MarkPress, hi);
             // The seventh slot is a fixed 0, which fills out the seven pen and checkbox slots.
             yield return 0;
         }

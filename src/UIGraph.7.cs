@@ -852,7 +852,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 mode = WholeData[_wholedata_count - 1].Mode;
             }
-            if (mode == (int)MODE.WAIT)
+            if (mode == (int)enumOpeMode.Stop)
             {
                 if (GetTabsetsRecordF(ActiveTabIndex))
                 {
@@ -1114,7 +1114,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// folder too.
         /// </summary>
         private void PowerSelectDefoltFolder(int index, string fileserial, string dtnow){
-            PathName.UserData = "c:\\NVC3000\\UserData\\";
+            PathName.UserData = PathName.Folder("UserData");
             string fpath = PathName.UserData + fileserial + "_{0}.csv";
             StreamWriter sw_;
             lock(LockClass._lock_TabSets){

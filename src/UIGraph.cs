@@ -289,6 +289,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         //  y軸のLabelと軸の間を開けるスペース
         private readonly int AXIS_Y_WIDTH = 50;
 
+        //  X軸の幅 (X のスパンを広げるグラフの幅)
+        private int AXIS_X_WIDTH { get { return pictureBox8UIGraph.Width; } }
+
         //  1000,サンプリング周期ごとにXAxisLabelの表示間隔を移動する
         //  この変数で、移動した周期数をカウントする
         private int _cycle_num = 0;
@@ -691,33 +694,6 @@ namespace JALVORIO.NVC_3000.MONITOR
         private TabPage _old_page;
 
         private List<Tabset> _tab_sets;
-
-        class Tabset
-        {
-            C_main _para_main;
-            G_setting _para_second;
-            List<Signal_p> _serie_display_set;
-            string key;
-
-
-            /// <summary>
-            /// _v_name needs at least 12 entries, and entry 11 must contain '='. Otherwise the
-            /// indexing or Split(...)[1] throws. The key is the text after the first '=' up to any
-            /// second one.
-            /// </summary>
-            public Tabset(ref C_main para_main, ref G_setting para_second, List<PictureBox> _v_se_display,ref List<string> _v_name)
-            {
-                _para_main = para_main;
-                _para_second = para_second;
-                key = _v_name[11].Split('=')[1];
-
-            }
-            public Tabset()
-            {
-
-            }
-
-        }
 
         /// <summary>
         /// A field initializer cannot read instance members, so _ex1 and _ex2 must be static. They

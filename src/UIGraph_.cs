@@ -417,7 +417,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             int i = 0;
             // Checkbox states are rebuilt in the order the form's checkboxes come, which matches
-            // the Display_Checkboxes and Setting_CheckBoxes enums.
+            // the CHECKBOX and SETTING_FLAG enums.
             this.DisplayCheckBoxL.Clear();
             foreach (CheckBox c in Form1Instance.DisplayCheckBox1)
             {
@@ -494,22 +494,22 @@ namespace JALVORIO.NVC_3000.MONITOR
         }
         #endregion
 
-        public enum Display_Checkboxes
+        public enum CHECKBOX
         {
-            Press = 0,
-            VaperT = 1,
+            Press1 = 0,
+            VaporT = 1,
             BathT = 2,
             CoolerT = 3,
-            Rev = 4,
-            Mpress = 5,
+            Revolution = 4,
+            Mark = 5,
         }
 
-        public enum Y_Axises
+        public enum AXIS_FLAG
         {
             non = 0,
-            temp = 1,
-            press = 2,
-            rev = 3,
+            Temp = 1,
+            Press = 2,
+            Rev = 3,
         }
 
         public enum File_Row_Order
@@ -528,7 +528,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             SaveOrNot = 11,
         } 
 
-        public enum Setting_CheckBoxes
+        public enum SETTING_FLAG
         {
             AutoSelect = 0,
             Slave = 1,
@@ -586,6 +586,15 @@ namespace JALVORIO.NVC_3000.MONITOR
             Auto = 2,
             Prrogram = 3,
             Step = 4
+        }
+
+        /// <summary>
+        /// Positions in the _visible_change_set_* lists: the axis's high and low text boxes.
+        /// </summary>
+        private enum GRAPH_INDEX
+        {
+            ColorRld_Text = 7,
+            ColorRld_Text_ = 8,
         }
 
         private enum Pen_Propaty

@@ -25,5 +25,7 @@ namespace JALVORIO.NVC_3000.MONITOR
     GradientPressureDrop,
     GradientPressureRise,
     SlopeDecompressionCapacityShortage,
+    K1LDetect,
+    PumpOverCurrent = DecompressionCapacityShortage,
   }
 }

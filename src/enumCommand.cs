@@ -20,6 +20,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         BusTemp = 25,
         CoolantTemp = 26,
         MarkPress = 27,
-        MarkTemp = 28
+        MarkTemp = 28,
+        UnDefine = -1
     }
 }
