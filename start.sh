@@ -13,5 +13,5 @@ done
 sleep 1
 set -- mono Program.exe
 [ -n "$DISPLAY" ] || set -- xvfb-run -a -s "-screen 0 1366x768x24" "$@"
-MONO_IOMAP=all LD_PRELOAD="$top/stubs/bin/libptyfix.so" LD_LIBRARY_PATH="$top/stubs/bin" "$@" || true
+MONO_IOMAP=all FONTCONFIG_FILE="$top/stubs/fontconfig/fonts.conf" LD_PRELOAD="$top/stubs/bin/libptyfix.so" LD_LIBRARY_PATH="$top/stubs/bin" "$@" || true
 kill $(jobs -p) 2>/dev/null || true

@@ -6,6 +6,6 @@ make -s -C "$top/stubs"
 dotnet build "$top/tests/Tests.csproj" -nologo -v q
 work=$(mktemp -d)
 cd "$top/tests/bin/Debug/net48"
-HOME="$work" MONO_IOMAP=all LD_PRELOAD="$top/stubs/bin/libptyfix.so" LD_LIBRARY_PATH="$top/stubs/bin" \
+HOME="$work" MONO_IOMAP=all FONTCONFIG_FILE="$top/stubs/fontconfig/fonts.conf" LD_PRELOAD="$top/stubs/bin/libptyfix.so" LD_LIBRARY_PATH="$top/stubs/bin" \
   xvfb-run -a -s "-screen 0 1366x768x24" \
   mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll "$@"

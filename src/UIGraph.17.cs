@@ -94,6 +94,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void InitGroupBoxLamp()
         {
+            groupBox1Save.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             for (int i = 0; i < _PicBox_Save_lump.Count; i++)
             {
                 LampOnOff(i, BRUSH_LAMP_NOTHING);
@@ -177,11 +178,13 @@ namespace JALVORIO.NVC_3000.MONITOR
         }
 
         /// <summary>
-        /// 画面を対応する解像度に合わせる（終了時に Display.Pop で戻す）
+        /// 画面を対応する解像度に合わせ（終了時に Display.Pop で戻す）、ウィンドウを画面いっぱいにする。
+        /// サイズが変わるとグラフの大きさ（GetGraphSize）が決まる。
         /// </summary>
         private void SetWindowSize()
         {
             MyDisplay.Push();
+            this.Bounds = Screen.FromControl(this).WorkingArea;
         }
 
         /// <summary>

@@ -405,7 +405,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawLines(List<bool> checkboxes)
         {
             // Drawing happens through repainting; the checkboxes argument is not used here.
+            // Mono's Invalidate(true) reaches only direct children, so the graph is invalidated too.
             Invalidate(true);
+            pictureBox8UIGraph.Invalidate();
             Update();
         }
         private void DrawAllLines(Graphics g, List<bool> checkboxes)

@@ -131,6 +131,20 @@ namespace Tests
             return said;
         }
 
+        /// <summary>How many pixels of that colour the control paints.</summary>
+        public static int Pixels(Control c, System.Drawing.Color color)
+        {
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                int n = 0;
+                for (int x = 0; x < bmp.Width; x++)
+                    for (int y = 0; y < bmp.Height; y++)
+                        if (bmp.GetPixel(x, y).ToArgb() == color.ToArgb()) n++;
+                return n;
+            }
+        }
+
         public static IEnumerable<Control> Descendants(Control c)
         {
             foreach (Control child in c.Controls)

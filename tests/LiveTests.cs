@@ -1,0 +1,30 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JALVORIO.NVC_3000.MONITOR;
+using Xunit;
+
+namespace Tests
+{
+    public class LiveTests
+    {
+        [Fact]
+        public void ControllerFoundAtStartGetsItsTabAndTrendIsDrawn()
+        {
+            using (Controller nvc = new Controller("COM5", "ABC123456"))
+            {
+                UIGraph form = Ui.Start();
+                try
+                {
+                    TabControl tabs = Ui.Get<TabControl>(form, "tabControl1");
+                    Assert.Equal("ABC123456", tabs.TabPages[0].Text);
+                    Assert.Equal("ABC123456", Ui.Get<TextBox>(form, "textBoxSerial1").Text);
+                    Ui.Until(() => form.DisplayData.Count >= 3, 15000, "three samples on the graph");
+                    Assert.Equal("1013", Ui.Get<TextBox>(form, "textBoxPressure1").Text);
+                    Assert.True(Ui.Pixels(Ui.Get<PictureBox>(form, "pictureBox8UIGraph"), System.Drawing.Color.Pink) > 10, "pressure line drawn");
+                }
+                finally { Ui.Close(form); }
+            }
+        }
+    }
+}
