@@ -10,6 +10,9 @@ namespace Tests
         [Fact]
         public void MainWindowStartsWithEmptyGraphAndItsFolders()
         {
+            Directory.CreateDirectory(PathName.HistoricalData);
+            string stale = PathName.HistoricalData + "TempoOLD123456.csv";
+            File.WriteAllText(stale, "left from an earlier run");
             UIGraph form = Ui.Start();
             try
             {
@@ -22,6 +25,9 @@ namespace Tests
                     Assert.True(Directory.Exists(folder), folder);
                 Assert.True(File.Exists(Path.Combine(PathName.InitSettingPath, "init_setting.csv")));
                 Assert.True(Ui.Get<System.Timers.Timer>(form, "_1STimer").Enabled);
+                Assert.False(File.Exists(stale));
+                Assert.False(Ui.Get<Control>(form, "textBoxMarkTemp1").Visible);
+                Assert.False(Ui.Get<Control>(form, "checkBoxPress1").Enabled);
             }
             finally { Ui.Close(form); }
         }
