@@ -5,6 +5,7 @@ top=$(cd "$(dirname "$0")" && pwd)
 make -s -C "$top/stubs"
 dotnet build "$top/tests/Tests.csproj" -nologo -v q
 work=$(mktemp -d)
+trap 'rm -rf "$work"' EXIT
 cd "$top/tests/bin/Debug/net48"
 HOME="$work" MONO_IOMAP=all FONTCONFIG_FILE="$top/stubs/fontconfig/fonts.conf" LD_PRELOAD="$top/stubs/bin/libptyfix.so" LD_LIBRARY_PATH="$top/stubs/bin" \
   xvfb-run -a -s "-screen 0 1366x768x24" \

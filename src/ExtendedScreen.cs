@@ -903,7 +903,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void DrawRLabel(Graphics g, int position)   ///画面左右のrpmとかが書かれている部分を作成 位置が始まりms
         {
-            pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260));
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
             g.DrawString("rpm", fControl, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
@@ -917,7 +917,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawPLabel(Graphics g, int position)
         {
             string strP = null;
-            pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260));
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
             Point y0;
             if (ExAllData.PEntity == "mmHg")
             {
@@ -945,7 +945,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawTLabel(Graphics g, int position)
         {
 
-            pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260));
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
             g.DrawString(ExAllData.TEntity, fControl, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)

@@ -172,9 +172,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// <param name="alldata"></param>
         void CareComboBoxPEntity(List<AllData> alldata, ref bool data_broken)
         {
-            // Entity values 1 to 5 map to combo indexes 0 to 4. A larger value marks the file as
-            // damaged, and the combo is left alone.
-            if (alldata[0].PDataEntity <= 5)
+            // Entity values 1 to 5 map to combo indexes 0 to 4. Any other value, such as the 0
+            // of a unit line that could not be read, marks the file as damaged, and the combo is
+            // left alone.
+            if (alldata[0].PDataEntity >= 1 && alldata[0].PDataEntity <= 5)
             {
                 if (comboBoxPEntity1.SelectedIndex != alldata[0].PDataEntity - 1)
                 {

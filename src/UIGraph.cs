@@ -884,6 +884,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         public UIGraph()
         {
             InitializeComponent();
+            // Mono's TabControl sends the form no WM_NOTIFY (TCN_SELCHANGING), on which WndProc saves
+            // the leaving tab's state; there its Deselecting event does it (index -1: no tab leaves).
+            if (Type.GetType("Mono.Runtime") != null) tabControl1.Deselecting += (s, e) => { if (e.TabPageIndex >= 0) lock (LockClass._lock_TabSets) TabSets[ActiveTabIndex].SetParameter(); };
             // The boot time is taken right after InitializeComponent, before the remaining setup.
             // Elapsed time measured from it therefore includes the rest of construction.
             _boot_time = DateTime.Now;
