@@ -13,6 +13,9 @@ namespace Tests
         {
             using (Controller nvc = new Controller("COM5", "ABC123456"))
             {
+                // A working file left by a run that did not close normally.
+                Directory.CreateDirectory(PathName.HistoricalData);
+                File.WriteAllText(PathName.TempFile.Replace("Tempo", "TempoABC123456"), new string('0', 2000));
                 UIGraph form = Ui.Start();
                 try
                 {
