@@ -1242,8 +1242,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (pdialog.ShowDialog() == DialogResult.OK)
             {
                 // If the dialog's print-to-file option is chosen, a bitmap is saved instead of
-                // sending the page to the printer.
-                if (pdialog.PrintToFile == false)
+                // sending the page to the printer. The tick is read from PrinterSettings, which Mono's
+                // dialog sets (its PrintToFile stays false).
+                if (pdialog.PrinterSettings.PrintToFile == false)
                 {
                     pd.Print();
                 }

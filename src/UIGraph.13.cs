@@ -108,6 +108,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                                 sw.WriteLine(filecontent);
                             }
                         }
+                        // 一時作業ファイルができたので、拡大画面が使う1000行ごとの目次を作る
+                        GetNewWholeDataContents();
 
                         // チェックボックスすべてオン
                         checkBoxRange.Checked = true;
@@ -1063,8 +1065,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             DialogResult dr = sample.ShowDialog();
             if (dr == DialogResult.OK)
             {
-                // When print to file is ticked, PrintToFile is called instead of print_d.Print.
-                if (sample.PrintToFile == false)
+                // When print to file is ticked, PrintToFile is called instead of print_d.Print. The
+                // tick is read from PrinterSettings, which Mono's dialog sets (its PrintToFile stays false).
+                if (sample.PrinterSettings.PrintToFile == false)
                 {
                     //印刷
                     print_d.Print();

@@ -164,7 +164,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // that this help file is already open.
                 if (FileExistCheck(chmfiles[reserveIndex]) && !IsFileLocked(chmfiles[reserveIndex]))
                 {
-                    ProcessHelp = Process.Start(chmfiles[reserveIndex]);
+                    // Mono's shell execute never reaches the desktop's opener (it gives up after finding
+                    // xdg-open), so elsewhere than Windows the file is handed to xdg-open directly.
+                    ProcessHelp = Environment.OSVersion.Platform == PlatformID.Win32NT ? Process.Start(chmfiles[reserveIndex]) : Process.Start("xdg-open", "\"" + chmfiles[reserveIndex] + "\"");
                     return;
                 }
             }

@@ -55,6 +55,16 @@ namespace JALVORIO.NVC_3000.MONITOR
                 AccessLastData(_last_data);
             }
             EventEvery1Sec();
+            // 高速戻し・早送りの間は毎秒その速さだけ表示範囲を動かし、データの端で止める（CheckOverRun）
+            if (QuickReturn != TimeSpan.Zero || RapidTraverse != TimeSpan.Zero)
+            {
+                StartXAx += RapidTraverse - QuickReturn;
+                EndXAx += RapidTraverse - QuickReturn;
+                CheckOverRun();
+                DrawLines(GetCheckBox());
+            }
+            // X軸の範囲・目盛間が変わったら（AxisChangeF）目盛のラベルを書き直す
+            if (AxisChangeF) { AxisChangeF = false; SetXAxisLabel(); }
             DoConstantScan();
         }
 

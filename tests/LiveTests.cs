@@ -24,7 +24,7 @@ namespace Tests
                     Assert.Equal("ABC123456", Ui.Get<TextBox>(form, "textBoxSerial1").Text);
                     Ui.Until(() => form.DisplayData.Count >= 3, 15000, "three samples on the graph");
                     Assert.Equal("1013", Ui.Get<TextBox>(form, "textBoxPressure1").Text);
-                    Assert.True(Ui.Pixels(Ui.Get<PictureBox>(form, "pictureBox8UIGraph"), System.Drawing.Color.Pink) > 10, "pressure line drawn");
+                    Ui.Until(() => Ui.Pixels(Ui.Get<PictureBox>(form, "pictureBox8UIGraph"), System.Drawing.Color.Pink) > 10, 10000, "the pressure line drawn");
                 }
                 finally { Ui.Close(form); }
             }

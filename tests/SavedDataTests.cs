@@ -1,0 +1,639 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using JALVORIO.NVC_3000.MONITOR;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Jobs on data already in the program: a saved file opened, the tab menu, pens, axes, moving
+    /// in time, the marker, the zoom window, printing, help and exit.
+    /// </summary>
+    public class SavedDataTests
+    {
+        /// <summary>
+        /// Writes a data file as WriteHedder and WriteDataCsv write it: the unit line, the column
+        /// line, then one row a second.
+        /// </summary>
+        static string WriteData(string name, int rows, string pUnit = "Torr", string tUnit = "K")
+        {
+            string path = PathName.UserData + name;
+            var sb = new StringBuilder();
+            sb.Append(",Units, Pressure:," + pUnit + ",     Temp:," + tUnit + ", Rotation:,rpm\r\n");
+            sb.Append("MeasurDate,MeasurTime,Elapsed,Pressure[" + pUnit + "],VaperT[" + tUnit + "],BathT[" + tUnit + "],CirculateT[" + tUnit + "],Rotation[rpm],MarkPress[" + pUnit + "],Condition,Alarm\r\n");
+            DateTime t0 = new DateTime(2024, 5, 1, 10, 0, 0);
+            for (int i = 0; i < rows; i++)
+            {
+                DateTime t = t0.AddSeconds(i);
+                sb.Append(t.ToShortDateString() + "," + t.ToLongTimeString() + "," + TimeSpan.FromSeconds(i) + "," + (700 - i) + ",25.0,30.0,-5.0,100,,Manual,\r\n");
+            }
+            File.WriteAllText(path, sb.ToString(), Encoding.GetEncoding("shift_jis"));
+            return path;
+        }
+
+        /// <summary>
+        /// Answers the next file dialog as a user would: types the path into its file name box and
+        /// presses Open (or Save). Mono's dialog is a modal CommonDialog form.
+        /// </summary>
+        static void AnswerFile(string path)
+        {
+            Timer t = Every(50);
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && Ui.Descendants(x).OfType<Button>().Any(b => b.Text == "Open" || b.Text == "Save"));
+                if (f == null) return;
+                t.Stop();
+                Ui.Descendants(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                Ui.Descendants(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+        }
+
+        static readonly List<Timer> _timers = new List<Timer>();
+        static readonly List<string> _unexpected = new List<string>();
+        static readonly Dictionary<Form, DateTime> _seen = new Dictionary<Form, DateTime>();
+
+        static Timer Every(int ms)
+        {
+            var t = new Timer { Interval = ms };
+            _timers.Add(t);
+            t.Start();
+            return t;
+        }
+
+        static string Said(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text != null ? (string)text.GetValue(f) : f.Text;
+        }
+
+        /// <summary>
+        /// Starts the main window and runs the test on it. A modal box nobody answers within five
+        /// seconds is noted and closed, so that a test fails instead of hanging.
+        /// </summary>
+        static void Run(Action<UIGraph> test)
+        {
+            _unexpected.Clear(); _seen.Clear();
+            UIGraph form = Ui.Start();
+            Timer guard = Every(500);
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    if (!_seen.ContainsKey(f)) _seen[f] = DateTime.Now;
+                    else if (DateTime.Now - _seen[f] > TimeSpan.FromSeconds(5))
+                    {
+                        _unexpected.Add(f.GetType().Name + ": " + Said(f));
+                        _seen.Remove(f);
+                        f.DialogResult = DialogResult.Cancel;
+                        f.Close();
+                    }
+                }
+            };
+            try { test(form); }
+            finally
+            {
+                foreach (Timer t in _timers) { t.Stop(); t.Dispose(); }
+                _timers.Clear();
+                Ui.Close(form);
+            }
+            Assert.Empty(_unexpected);
+        }
+
+        /// <summary>
+        /// Answers the next message boxes in turn by clicking the button with that text, and keeps
+        /// what each said. Mono's MessageBox names its buttons in English (Yes, No, OK) and paints
+        /// its message itself (field msgbox_text), so Ui.Answer would click them but not read them.
+        /// </summary>
+        static List<string> Answer(params string[] buttons)
+        {
+            var said = new List<string>();
+            var left = new Queue<string>(buttons);
+            Timer t = Every(50);
+            t.Tick += (s, e) =>
+            {
+                if (left.Count == 0) { t.Stop(); return; }
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal) continue;
+                    Button b = Ui.Descendants(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == left.Peek());
+                    if (b == null) continue;
+                    said.Add(Said(f));
+                    left.Dequeue();
+                    b.PerformClick();
+                    break;
+                }
+            };
+            return said;
+        }
+
+        /// <summary>Opens a saved file through ファイル→開く.</summary>
+        static void Open(UIGraph form, string path, string menu = "開くOToolStripMenuItem")
+        {
+            AnswerFile(path);
+            Menu(form, menu);
+            // The controls that need data come alive within the next second.
+            Ui.Until(() => C<Button>(form, "button2AutoScale").Enabled, 3000, "the data controls");
+        }
+
+        /// <summary>Opens the menu the item is on, as a user does, then clicks the item.</summary>
+        static void Menu(UIGraph form, string item)
+        {
+            ToolStripMenuItem mi = C<ToolStripMenuItem>(form, item);
+            if (mi.OwnerItem is ToolStripDropDownItem owner) { owner.ShowDropDown(); Ui.Pump(50); }
+            mi.PerformClick();
+        }
+
+        /// <summary>Raises a control's own event (OnClick, OnMouseDown, ...) as the user's action would.</summary>
+        static void Raise(Control c, string on, EventArgs e)
+        {
+            c.GetType().GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        static MouseEventArgs Left(int x, int y) { return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0); }
+
+        /// <summary>Presses a picture button (they act on MouseDown) and lets it go.</summary>
+        static void Press(UIGraph form, string button)
+        {
+            Button b = C<Button>(form, button);
+            Raise(b, "OnMouseDown", Left(5, 5));
+            Raise(b, "OnMouseUp", Left(5, 5));
+        }
+
+        /// <summary>Types the text into the box and presses Enter.</summary>
+        static void Type(UIGraph form, string box, string text)
+        {
+            TextBox tb = C<TextBox>(form, box);
+            form.ActiveControl = tb;
+            tb.Text = text;
+            Raise(tb, "OnKeyPress", new KeyPressEventArgs('\r'));
+        }
+
+        [DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11")] static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, IntPtr[] data, int count);
+        [DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Does what a desktop's window manager does when the user clicks a window: marks it as the
+        /// active one (_NET_ACTIVE_WINDOW on the root window, which Mono reads for Form.ActiveForm).
+        /// Bare Xvfb has no window manager, so no window is ever active there.
+        /// </summary>
+        static void MakeActive(Form f)
+        {
+            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            XChangeProperty(d, XDefaultRootWindow(d), XInternAtom(d, "_NET_ACTIVE_WINDOW", false), (IntPtr)33 /* XA_WINDOW */, 32, 0, new[] { f.Handle }, 1);
+            XCloseDisplay(d);
+            Ui.Until(() => Form.ActiveForm == f, 3000, "the window to be active");
+        }
+
+        /// <summary>
+        /// Looks at the next print preview when its page is shown, notes what the window's colours
+        /// were then (via the check), and closes it as a user does.
+        /// </summary>
+        static List<string> ClosePreview(Func<string> look)
+        {
+            var seen = new List<string>();
+            Timer t = Every(200);
+            t.Tick += (s, e) =>
+            {
+                PrintPreviewDialog f = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault(x => x.Modal);
+                if (f == null) return;
+                t.Stop();
+                Ui.Pump(300);
+                seen.Add(look());
+                Ui.Descendants(f).OfType<Button>().First(b => b.Text == "Close").PerformClick();
+            };
+            return seen;
+        }
+
+        /// <summary>Answers Mono's print dialog: ticks or unticks "Print to file" and presses OK.</summary>
+        static void AnswerPrint(bool toFile)
+        {
+            Timer t = Every(100);
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Text == "Print");
+                if (f == null) return;
+                t.Stop();
+                Ui.Descendants(f).OfType<CheckBox>().First(c => c.Text.Replace("&", "") == "Print to file").Checked = toFile;
+                Ui.Descendants(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            };
+        }
+
+        /// <summary>The PDFs the CUPS PDF printer has written (it writes into the printing user's PDF folder).</summary>
+        static string[] Pdfs()
+        {
+            return new[] { "/root/PDF", "/var/spool/cups-pdf" }.Where(Directory.Exists)
+                .SelectMany(d => Directory.GetFiles(d, "*.pdf", SearchOption.AllDirectories)).ToArray();
+        }
+
+        static List<ExtendedScreen> Zooms() { return Application.OpenForms.OfType<ExtendedScreen>().Where(f => !f.IsDisposed).ToList(); }
+
+        static T S<T>(string name) { return Ui.Get<T>(typeof(UIGraph), name); }
+
+        static T C<T>(UIGraph form, string name) { return Ui.Get<T>(form, name); }
+        static TabControl Tabs(UIGraph form) { return C<TabControl>(form, "tabControl1"); }
+        static int Lines(UIGraph form, Color c) { return Ui.Pixels(C<PictureBox>(form, "pictureBox8UIGraph"), c); }
+
+        [Fact]
+        public void OpenSavedFileMakesItsTabWithItsUnitsAndDrawsIt_TooShortFileIsRefused()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("run1.csv", 30));
+                Assert.Equal(new[] { "run1.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal("Torr", C<Label>(form, "labelEntityP1").Text);
+                Assert.Equal("K", C<Label>(form, "labelEntityVT1").Text);
+                foreach (string box in new[] { "checkBoxPress1", "checkBoxVaperT1", "checkBoxBathT1", "checkBoxCoolerT1", "checkBoxRev1" })
+                    Assert.True(C<CheckBox>(form, box).Checked, box);
+                Assert.Equal(30, form.DisplayData.Count);
+                Assert.True(Lines(form, Color.Pink) > 10, "pressure line drawn");
+
+                // A second file goes to a new tab (after asking); one with too few rows says so and its tab goes.
+                List<string> said = Answer("Yes", "OK");
+                Open(form, WriteData("short.csv", 2), "ファイルを開くToolStripMenuItem");
+                Assert.Equal(2, said.Count);
+                Assert.Contains("欠損", said[1]);
+                Assert.Equal(new[] { "run1.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+            });
+        }
+
+        [Fact]
+        public void TabMenuDeletesShownDataAndClosesTabsButNotTheLastOrACommunicatingOne()
+        {
+            using (new Controller("COM5", "ABC123456"))
+                Run(form =>
+                {
+                    Ui.Until(() => form.DisplayData.Count >= 3, 15000, "three samples");
+                    List<string> said = Answer("Yes");
+                    Ui.Click(form, "表示データの削除ToolStripMenuItem");
+                    Assert.Contains("ABC123456", said.Single());
+                    Assert.True(form.DisplayData.Count < 3, "shown data cleared");
+
+                    said = Answer("OK");
+                    Ui.Click(form, "閉じるToolStripMenuItem");
+                    Assert.Contains("通信中", said.Single());
+                    Assert.Equal("ABC123456", Tabs(form).TabPages[0].Text);
+                });
+            Run(form =>
+            {
+                Open(form, WriteData("a.csv", 30));
+                Answer("Yes");
+                Open(form, WriteData("b.csv", 30));
+                Assert.Equal(new[] { "a.csv", "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                List<string> said = Answer("Yes");
+                Ui.Click(form, "閉じるToolStripMenuItem");
+                Assert.Single(said);
+                Assert.Equal(new[] { "a.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                said = Answer("OK");
+                Ui.Click(form, "閉じるToolStripMenuItem");
+                Assert.Contains("最後のタブ", said.Single());
+                Assert.Equal(1, Tabs(form).TabCount);
+            });
+        }
+
+        [Fact]
+        public void PenSettingsSaveAndOpen_WrongLineCountIsRefused_PickerChangesOneLine()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("pens.csv", 30));
+                string saved = PathName.PenSetting + "mine.csv";
+                AnswerFile(saved);
+                Menu(form, "設定の保存ToolStripMenuItem");
+                Ui.Pump(200);
+                string[] lines = File.ReadAllLines(saved);
+                Assert.Equal("1,Solid,Pink", lines[0]);
+                Assert.Equal(6, lines.Length);
+
+                lines[0] = "3,Solid,Red";
+                File.WriteAllLines(PathName.PenSetting + "red.csv", lines);
+                AnswerFile(PathName.PenSetting + "red.csv");
+                Menu(form, "設定を開くToolStripMenuItem");
+                Ui.Pump(300);
+                Assert.Equal(Color.Red.ToArgb(), form.TabSets[form.ActiveTabIndex].PenSetsL[0].Color.ToArgb());
+                Assert.Equal(0, Lines(form, Color.Pink));
+                Assert.True(Lines(form, Color.Red) > 10, "pressure line red");
+                Assert.True(Ui.Pixels(C<PictureBox>(form, "pictureBoxPressure1"), Color.Red) > 0, "pen sample red");
+
+                // The pen picker (a click on a pen sample) changes that one line.
+                Raise(C<PictureBox>(form, "pictureBoxVaperT1"), "OnClick", EventArgs.Empty);
+                LineSelecter picker = C<LineSelecter>(form, "_line_selecter");
+                Ui.Until(() => picker.Visible, 3000, "the pen picker");
+                Ui.Get<ComboBox>(picker, "comboBoxWidth").SelectedItem = "4";
+                Ui.Click(picker, "buttonOK");
+                Assert.Equal(4f, form.TabSets[form.ActiveTabIndex].PenSetsL[1].Width);
+                Assert.Equal(3f, form.TabSets[form.ActiveTabIndex].PenSetsL[0].Width);
+
+                File.WriteAllLines(PathName.PenSetting + "short.csv", lines.Take(4));
+                List<string> said = Answer("OK");
+                AnswerFile(PathName.PenSetting + "short.csv");
+                Menu(form, "設定を開くToolStripMenuItem");
+                Assert.Contains("読み取りが出来ません", said.Single());
+                Assert.Equal(Color.Red.ToArgb(), form.TabSets[form.ActiveTabIndex].PenSetsL[0].Color.ToArgb());
+            });
+        }
+
+        [Fact]
+        public void YAxesAreSelectedTypedMovedZoomedReorderedAndAutoScaled()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("axes.csv", 30, "hPa", "'C"));
+                PictureBox pAx = C<PictureBox>(form, "pictureBox10PressAx");
+                Raise(pAx, "OnClick", EventArgs.Empty);
+                Assert.Equal(form.SELECTED_AXIS_COLOR, pAx.BackColor);
+                Assert.True(C<TextBox>(form, "textBox20PH").Enabled);
+
+                Type(form, "textBox20PH", "900");
+                Assert.Equal(900f, S<float>("EndYPAx"));
+                List<string> said = Answer("OK");
+                Type(form, "textBox20PH", "5000");
+                Assert.Contains("入力範囲は", said.Single());
+                Assert.Equal(900f, S<float>("EndYPAx"));
+                Assert.Equal("900", C<TextBox>(form, "textBox20PH").Text);
+
+                Type(form, "textBox13YScale", "50");
+                Assert.Equal(50f, S<float>("YPSpanNow"));
+                said = Answer("OK");
+                Type(form, "textBox13YScale", "99999");
+                Assert.Contains("入力範囲は", said.Single());
+                Assert.Equal(50f, S<float>("YPSpanNow"));
+
+                float top = S<float>("EndYPAx");
+                Press(form, "button10Up");
+                Assert.Equal(top + 50, S<float>("EndYPAx"));
+                Press(form, "button11Down");
+                Assert.Equal(top, S<float>("EndYPAx"));
+                Press(form, "button12YExtend");
+                Assert.Equal(25f, S<float>("YPSpanNow"));
+                Press(form, "button13YReduce");
+                Assert.Equal(50f, S<float>("YPSpanNow"));
+
+                // Dragging the pressure axis onto the next slot swaps the two.
+                int from = pAx.Left;
+                Raise(pAx, "OnMouseDown", Left(25, 100));
+                Raise(pAx, "OnMouseUp", Left(from == 0 ? 75 : -25, 100));
+                Assert.NotEqual(from, pAx.Left);
+                Assert.Contains(new[] { "pictureBox11TempAx", "pictureBox9RevAx" }, n => C<PictureBox>(form, n).Left == from);
+
+                // Auto scale: the axes follow the data and can no longer be picked, unless P スケール is ticked.
+                C<Button>(form, "button2AutoScale").PerformClick();
+                Assert.Equal("フリースケール", C<Button>(form, "button2AutoScale").Text);
+                Assert.True(S<float>("StartYPAx") <= 671 && S<float>("EndYPAx") >= 700, "pressure axis fits the data");
+                Assert.False(C<TextBox>(form, "textBox14XScaleD").Enabled, "X boxes locked with AllData");
+                Raise(pAx, "OnClick", EventArgs.Empty);
+                Assert.Equal(form.BACK_COLOR, pAx.BackColor);
+                C<CheckBox>(form, "checkBoxHoming").Checked = true;
+                Raise(pAx, "OnClick", EventArgs.Empty);
+                Assert.Equal(form.SELECTED_AXIS_COLOR, pAx.BackColor);
+                Assert.False(C<TextBox>(form, "textBox20PH").Enabled);
+                C<CheckBox>(form, "checkBoxRange").Checked = false;
+                Assert.True(C<TextBox>(form, "textBox14XScaleD").Enabled, "X boxes free without AllData");
+            });
+        }
+
+        [Fact]
+        public void XAxisBoxesSetTheDivisionAndButtonsStepIt()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("x.csv", 600));
+                Type(form, "textBox16XScaleM", "2");
+                Assert.Equal(TimeSpan.FromMinutes(2), S<TimeSpan>("XTimeSpan"));
+                Assert.Equal("0", C<TextBox>(form, "textBox17XScaleS").Text);
+                Ui.Until(() => C<Label>(form, "labelTotal").Text.Contains("00:10:00"), 3000, "the X labels to follow");
+                List<string> said = Answer("OK");
+                Type(form, "textBox14XScaleD", "3");
+                Assert.Contains("2日", said.Single());
+                Assert.Equal(TimeSpan.FromMinutes(2), S<TimeSpan>("XTimeSpan"));
+
+                Press(form, "button14XExtend");
+                TimeSpan narrower = S<TimeSpan>("XTimeSpan");
+                Assert.True(narrower < TimeSpan.FromMinutes(2), "X拡大 narrows: " + narrower);
+                Press(form, "button15XReduce");
+                Assert.Equal(TimeSpan.FromMinutes(2), S<TimeSpan>("XTimeSpan"));
+            });
+        }
+
+        [Fact]
+        public void TimeButtonsMoveTheView()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("time.csv", 200));
+                DateTime first = new DateTime(2024, 5, 1, 10, 0, 0), last = first.AddSeconds(199);
+                Type(form, "textBox17XScaleS", "10");
+                Press(form, "button3StartPoint");
+                Assert.Equal(first, S<DateTime>("StartXAx"));
+                Assert.Equal(first.AddSeconds(50), S<DateTime>("EndXAx"));
+                Press(form, "button7Next");
+                Assert.Equal(first.AddSeconds(10), S<DateTime>("StartXAx"));
+                Ui.Until(() => C<Label>(form, "label18XAx1").Text == first.AddSeconds(10).ToString("T"), 3000, "the X labels to follow");
+                Press(form, "button5Back");
+                Assert.Equal(first, S<DateTime>("StartXAx"));
+                Press(form, "button9EndPoint");
+                Assert.Equal(last, S<DateTime>("EndXAx"));
+
+                // Quick return runs the view back until it reaches the start; stop halts a run.
+                Press(form, "button4QuickReturn");
+                Ui.Until(() => S<DateTime>("EndXAx") < last, 3000, "quick return moving");
+                Press(form, "button6Stop");
+                DateTime stopped = S<DateTime>("StartXAx");
+                Ui.Pump(1500);
+                Assert.Equal(stopped, S<DateTime>("StartXAx"));
+                for (int i = 0; i < 9; i++) Press(form, "button4QuickReturn");
+                Ui.Until(() => S<DateTime>("StartXAx") == first && Ui.Get<TimeSpan>(form, "QuickReturn") == TimeSpan.Zero, 10000, "quick return stopping at the start");
+
+                // Rapid traverse runs it forward until it reaches the end.
+                for (int i = 0; i < 9; i++) Press(form, "button8RapidTraverse");
+                Ui.Until(() => S<DateTime>("EndXAx") == last && Ui.Get<TimeSpan>(form, "RapidTraverse") == TimeSpan.Zero, 10000, "rapid traverse stopping at the end");
+                Ui.Until(() => C<Label>(form, "label18XAx1").Text == last.AddSeconds(-50).ToString("T"), 3000, "the X labels to follow");
+            });
+        }
+
+        [Fact]
+        public void DraggingTheMarkerShowsTheValuesAtThatTime()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("marker.csv", 30, "hPa", "'C"));
+                PictureBox marker = C<PictureBox>(form, "pictureBox13Marker"), graph = C<PictureBox>(form, "pictureBox8UIGraph");
+                Raise(marker, "OnMouseDown", Left(7, 4));
+                int x = graph.Width * 2 / 5 + 3;
+                Cursor.Position = graph.PointToScreen(new Point(x, graph.Height / 2));
+                Ui.Pump(100);
+                Raise(marker, "OnMouseMove", Left(7 + graph.Left + x - marker.Left, 4));
+                DateTime start = S<DateTime>("StartXAx"), end = S<DateTime>("EndXAx");
+                DateTime at = start + TimeSpan.FromTicks((long)((end - start).Ticks * ((double)x / graph.Width)));
+                int row = (int)Math.Round((at - new DateTime(2024, 5, 1, 10, 0, 0)).TotalSeconds);
+                Assert.Equal((700 - row).ToString(), C<TextBox>(form, "textBoxPressure1").Text);
+                Assert.Equal("25", C<TextBox>(form, "textBoxVaperT1").Text);
+                Assert.Equal("100", C<TextBox>(form, "textBoxRevolution1").Text);
+                Assert.True(C<PictureBox>(form, "pictureBox14Bar").Visible);
+            });
+        }
+
+        [Fact]
+        public void ExitAsksFlushesPendingRowsEmptiesHistoricalDataAndCloses()
+        {
+            using (new Controller("COM5", "ABC123456"))
+                Run(form =>
+                {
+                    Ui.Until(() => form.DisplayData.Count >= 2, 15000, "samples");
+                    C<Button>(form, "buttonStart1").PerformClick();
+                    Ui.Until(() => form.TabSets[0].FailWriteDatasSL.Count >= 3, 15000, "rows waiting to be saved");
+                    string saved = form.TabSets[0].UserDataFileFllPathL;
+
+                    List<string> said = Answer("No");
+                    Menu(form, "終了ToolStripMenuItem");
+                    Assert.Contains("終了しますか", said.Single());
+                    Assert.False(form.IsDisposed);
+
+                    said = Answer("Yes");
+                    Menu(form, "終了ToolStripMenuItem");
+                    Assert.Single(said);
+                    Assert.True(form.IsDisposed, "window closed");
+                    Assert.True(File.ReadAllLines(saved).Skip(2).Count(l => l.Split(',').Length == 11) >= 3, "pending rows written");
+                    Assert.Empty(Directory.GetFiles(PathName.HistoricalData, "*.csv"));
+                });
+        }
+
+        [Fact]
+        public void ZoomWindowOpensFromADraggedBoxOrTheMenu_AtMostTwo_SavesItsRange_LegendsMove()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("zoom.csv", 60, "hPa", "'C"));
+                PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
+                MakeActive(form);
+                Raise(graph, "OnMouseDown", Left(graph.Width / 5, graph.Height / 5));
+                Raise(graph, "OnMouseMove", Left(graph.Width * 3 / 5, graph.Height * 4 / 5));
+                Raise(graph, "OnMouseUp", Left(graph.Width * 3 / 5, graph.Height * 4 / 5));
+                Ui.Until(() => Zooms().Count == 1, 5000, "the zoom window from the box");
+                ExtendedScreen ex = Zooms()[0];
+                DateTime first = new DateTime(2024, 5, 1, 10, 0, 0);
+                Ui.Until(() => Ui.Pixels(Ui.Get<PictureBox>(ex, "pictureBox1"), Color.Pink) > 10, 5000, "the magnified pressure line");
+                Assert.True(ex.WriteExStartX > first && ex.WriteExEndX < first.AddSeconds(59), ex.WriteExStartX + " to " + ex.WriteExEndX);
+
+                Menu(form, "全画面拡大表示toolStripMenuItem");
+                Ui.Until(() => Zooms().Count == 2, 5000, "the zoom window from the menu");
+                List<string> said = Answer("OK");
+                Menu(form, "全画面拡大表示toolStripMenuItem");
+                Assert.Contains("2画面まで", said.Single());
+                Assert.Equal(2, Zooms().Count);
+
+                // 保存 writes the rows of the magnified range.
+                string csv = PathName.UserData + "part.csv";
+                AnswerFile(csv);
+                Ui.Click(ex, "保存ToolStripMenuItem");
+                string[] rows = File.ReadAllLines(csv).Where(l => l.Split(',').Length == 11).Skip(1).ToArray();
+                Assert.NotEmpty(rows);
+                Assert.All(rows, r => Assert.InRange(DateTime.Parse(r.Split(',')[0] + " " + r.Split(',')[1]), ex.WriteExStartX, ex.WriteExEndX));
+
+                // A legend can be dragged to another place.
+                Label legend = ex.Controls.OfType<Label>().First(l => l.Visible && l.Text != "");
+                Point at = legend.Location;
+                Raise(legend, "OnMouseDown", Left(3, 3));
+                Raise(legend, "OnMouseMove", Left(43, 23));
+                Raise(legend, "OnMouseUp", Left(43, 23));
+                Assert.Equal(new Point(at.X + 40, at.Y + 20), legend.Location);
+
+                // Its print preview and print work as the main window's: black on white, then back.
+                List<string> seen = ClosePreview(() => Ui.Get<Color>(ex, "BACK_COLOR").Name);
+                Ui.Click(ex, "印刷プレビューVToolStripMenuItem");
+                Assert.Equal("White", seen.Single());
+                Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
+                AnswerPrint(true);
+                AnswerFile(PathName.Copy + "zoom.bmp");
+                Ui.Click(ex, "画面印刷ToolStripMenuItem");
+                using (Bitmap bmp = new Bitmap(PathName.Copy + "zoom.bmp"))
+                    Assert.Equal(Ui.Get<PictureBox>(ex, "pictureBox1").Size, bmp.Size);
+                Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
+            });
+        }
+
+        [Fact]
+        public void HelpOpensTheFirstChmWithTheDesktopsOpener()
+        {
+            Run(form => Assert.False(C<ToolStripMenuItem>(form, "ヘルプToolStripMenuItem").Enabled, "no help file, no help"));
+
+            // The desktop's opener (xdg-open on the PATH) is stood in for by one that notes what it was given.
+            string bin = Path.Combine(Path.GetTempPath(), "opener" + Guid.NewGuid().ToString("N"));
+            string path = Environment.GetEnvironmentVariable("PATH"), opened = Path.Combine(bin, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            Directory.CreateDirectory(PathName.Help + "sub");
+            File.WriteAllText(PathName.Help + "readme.txt", "not help");
+            File.WriteAllText(PathName.Help + "sub/manual.chm", "help");
+            try
+            {
+                Run(form =>
+                {
+                    Menu(form, "ヘルプToolStripMenuItem");
+                    Ui.Until(() => File.Exists(opened) && File.ReadAllText(opened).Trim() != "", 5000, "the opener");
+                    Assert.Equal(PathName.Help + "sub/manual.chm", File.ReadAllText(opened).Trim());
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+                Directory.Delete(PathName.Help, true);
+                Directory.CreateDirectory(PathName.Help);
+            }
+        }
+
+        [Fact]
+        public void PrintPreviewIsBlackOnWhite_PrintGivesOneLandscapePage_PrintToFileSavesABitmap()
+        {
+            Run(form =>
+            {
+                Open(form, WriteData("print.csv", 30, "hPa", "'C"));
+                PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
+                List<string> seen = ClosePreview(() => form.BACK_COLOR.Name + " " + (Ui.Pixels(graph, Color.White) > graph.Width * graph.Height / 2));
+                Menu(form, "印刷プレビューToolStripMenuItem");
+                Assert.Equal("White True", seen.Single());
+                Assert.Equal(Color.Black, form.BACK_COLOR);
+                Assert.True(Ui.Pixels(graph, Color.Black) > graph.Width * graph.Height / 2, "black again");
+
+                string[] before = Pdfs();
+                AnswerPrint(false);
+                Menu(form, "画面印刷ToolStripMenuItem");
+                Ui.Until(() => Pdfs().Except(before).Any(), 30000, "the printed page");
+                string pdf = Pdfs().Except(before).Single();
+                Ui.Until(() => File.ReadAllText(pdf, Encoding.ASCII).Contains("%%EOF"), 10000, "the whole PDF");
+                string text = File.ReadAllText(pdf, Encoding.ASCII);
+                Assert.Contains("/Count 1", text);
+                System.Text.RegularExpressions.Match box = System.Text.RegularExpressions.Regex.Match(text, @"/MediaBox \[0 0 (\d+) (\d+)\]");
+                Assert.True(int.Parse(box.Groups[1].Value) > int.Parse(box.Groups[2].Value), "landscape: " + box.Value);
+                Assert.Equal(Color.Black, form.BACK_COLOR);
+
+                AnswerPrint(true);
+                AnswerFile(PathName.Copy + "window.bmp");
+                Menu(form, "画面印刷ToolStripMenuItem");
+                using (Bitmap bmp = new Bitmap(PathName.Copy + "window.bmp"))
+                {
+                    Assert.Equal(form.ClientSize, bmp.Size);
+                    Point at = form.PointToClient(graph.PointToScreen(Point.Empty));
+                    int white = 0;
+                    for (int x = 0; x < graph.Width; x += 4)
+                        for (int y = 0; y < graph.Height; y += 4)
+                            if (bmp.GetPixel(at.X + x, at.Y + y).ToArgb() == Color.White.ToArgb()) white++;
+                    Assert.True(white > graph.Width * graph.Height / 32, "the graph captured black on white");
+                }
+                Assert.Equal(Color.Black, form.BACK_COLOR);
+            });
+        }
+    }
+}
