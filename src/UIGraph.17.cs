@@ -61,7 +61,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 StartXAx += RapidTraverse - QuickReturn;
                 EndXAx += RapidTraverse - QuickReturn;
                 CheckOverRun();
-                DrawLines(GetCheckBox());
+                WriteGraphLine();
             }
             // X軸の範囲・目盛間が変わったら（AxisChangeF）目盛のラベルを書き直す
             if (AxisChangeF) { AxisChangeF = false; SetXAxisLabel(); }
@@ -89,7 +89,6 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             ActiveTabIndex = tabControl1.SelectedIndex;
             _active_page = tabControl1.SelectedTab;
-            SetToolStripMenuItem();
         }
 
         /// <summary>
