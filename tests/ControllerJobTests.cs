@@ -43,8 +43,8 @@ namespace Tests
                     // ファイル→全保存 copies the whole history, rows not yet in the working file too.
                     Ui.Pump(2500);
                     string all = Path.Combine(Home, "all.csv");
-                    Dialog(f => Ui.Descendants(f).OfType<ComboBox>().First(c => c.Text.StartsWith("TRD100001_")).Text = all, "Save");
-                    Menu(form, "ファイルToolStripMenuItem", "保存ToolStripMenuItem");
+                    Ui.FileDialog(f => Ui.Descendants(f).OfType<ComboBox>().First(c => c.Text.StartsWith("TRD100001_")).Text = all, "Save");
+                    Ui.Menu(form, "保存ToolStripMenuItem");
                     Assert.Equal(File.ReadAllText(work), File.ReadAllText(all));
                     Assert.True(File.ReadAllLines(all).Length > lines.Length, "rows after the batch");
                 }
@@ -64,13 +64,13 @@ namespace Tests
                     Ui.Until(() => form.DisplayData.Count >= 2, 15000, "trend");
                     // 設定→保存先の指定: the user picks a folder, then is told the free space.
                     Directory.CreateDirectory(folder);
-                    Dialog(f =>
+                    Ui.FileDialog(f =>
                     {
                         TreeView tree = Ui.Descendants(f).OfType<TreeView>().Single();
                         tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Records");
                     }, "OK");
                     List<string> said = Ui.Answer("OK");
-                    Menu(form, "設定ToolStripMenuItem", "保存先の指定ToolStripMenuItem");
+                    Ui.Menu(form, "保存先の指定ToolStripMenuItem");
                     Ui.Until(() => said.Count == 1, 5000, "free space notice");
 
                     // 保存開始 ... 保存停止
@@ -121,11 +121,11 @@ namespace Tests
                     TextBox mode = Ui.Get<TextBox>(form, "textBoxMode1"), press = Ui.Get<TextBox>(form, "textBoxPressure1");
                     Ui.Until(() => mode.Text == "Stanby", 15000, "mode shown");
                     List<string> said = Ui.Answer("Yes");
-                    Menu(form, "運転MToolStripMenuItem", "運転開始ToolStripMenuItem");
+                    Ui.Menu(form, "運転開始ToolStripMenuItem");
                     Assert.Equal("Yes\nNo\nQuestion", said.Single());
                     Ui.Until(() => mode.Text == "Manual" && int.Parse(press.Text) < 900, 15000, "run: mode and falling pressure");
                     Ui.Answer("Yes");
-                    Menu(form, "運転MToolStripMenuItem", "運転停止ToolStripMenuItem");
+                    Ui.Menu(form, "運転停止ToolStripMenuItem");
                     Ui.Until(() => mode.Text == "Stanby" && int.Parse(press.Text) > 950, 15000, "stop: mode and rising pressure");
                 }
                 finally { Ui.Close(form); }
@@ -266,30 +266,5 @@ namespace Tests
             Ui.Call(form, "WndProc", Message.Create(form.Handle, 0x0219, (IntPtr)7, IntPtr.Zero));
         }
 
-        /// <summary>Opens a menu (its items are enabled on opening) and clicks one of its items.</summary>
-        private static void Menu(UIGraph form, string menu, string item)
-        {
-            ToolStripMenuItem m = Ui.Get<ToolStripMenuItem>(form, menu);
-            m.ShowDropDown();
-            Ui.Click(form, item);
-            m.HideDropDown();
-            Ui.Pump(100);
-        }
-
-        /// <summary>Fills in the next file or folder dialog and clicks its button.</summary>
-        private static void Dialog(Action<Form> fill, string button)
-        {
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.GetType().Name == "DialogForm");
-                if (f == null) return;
-                t.Stop();
-                t.Dispose();
-                fill(f);
-                Ui.Descendants(f).OfType<Button>().First(b => b.Text == button).PerformClick();
-            };
-            t.Start();
-        }
     }
 }

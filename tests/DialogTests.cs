@@ -51,7 +51,7 @@ namespace Tests
                 try
                 {
                     Ui.Until(() => form.DisplayData.Count >= 2, 15000, "samples");
-                    Menu(form, "設定ToolStripMenuItem", "保存間隔ToolStripMenuItem");
+                    Ui.Menu(form, "保存間隔ToolStripMenuItem");
                     SaveFreq dialog = Application.OpenForms.OfType<SaveFreq>().Single();
                     Ui.Get<ComboBox>(dialog, "comboBox1").SelectedItem = 2;
                     Press(dialog, "OK");
@@ -174,7 +174,7 @@ namespace Tests
             try
             {
                 string path = WriteData("ABC123456_240501100000.csv", "???", 30);
-                AnswerFile(path);
+                Ui.AnswerFile(path);
                 Ui.Answer("Yes", "OK");   // 修復してみますか？ / 修復しました
                 WhenShown<FixEntity>(d =>
                 {
@@ -184,7 +184,7 @@ namespace Tests
                 Ui.Click(form, "開くOToolStripMenuItem");
                 Assert.StartsWith(",Units, Pressure:,kPa,", File.ReadAllLines(path)[0]);
 
-                AnswerFile(path);
+                Ui.AnswerFile(path);
                 Ui.Click(form, "開くOToolStripMenuItem");
                 Assert.Equal(30, form.WholeData.Count);
                 Assert.Equal("kPa", Ui.Get<ComboBox>(form, "comboBoxPEntity1").Text);
@@ -280,15 +280,6 @@ namespace Tests
         }
 
         /// <summary>Opens a menu's drop-down, which enables its items, and clicks one.</summary>
-        static void Menu(UIGraph form, string top, string item)
-        {
-            ToolStripMenuItem menu = Ui.Get<ToolStripMenuItem>(form, top);
-            menu.ShowDropDown();
-            Ui.Pump(100);
-            Ui.Click(form, item);
-            menu.HideDropDown();
-        }
-
         /// <summary>A mouse click on a control that has no PerformClick, such as a picture box.</summary>
         static void ClickControl(Control c)
         {
@@ -317,19 +308,6 @@ namespace Tests
         }
 
         /// <summary>Answers the next file dialog with that path, typed in its file name box.</summary>
-        static void AnswerFile(string path)
-        {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.GetType().FullName.Contains("DialogForm"));
-                if (f == null) return;
-                t.Stop(); t.Dispose();
-                Ui.Descendants(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-                Ui.Descendants(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            };
-            t.Start();
-        }
 
         /// <summary>Writes a data file as WriteHedder and WriteDataCsv write it: unit line, column line, a row a second.</summary>
         static string WriteData(string name, string pUnit, int rows)

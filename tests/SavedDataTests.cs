@@ -38,22 +38,6 @@ namespace Tests
             return path;
         }
 
-        /// <summary>
-        /// Answers the next file dialog as a user would: types the path into its file name box and
-        /// presses Open (or Save). Mono's dialog is a modal CommonDialog form.
-        /// </summary>
-        static void AnswerFile(string path)
-        {
-            Timer t = Every(50);
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && Ui.Descendants(x).OfType<Button>().Any(b => b.Text == "Open" || b.Text == "Save"));
-                if (f == null) return;
-                t.Stop();
-                Ui.Descendants(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-                Ui.Descendants(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-            };
-        }
 
         static readonly List<Timer> _timers = new List<Timer>();
         static readonly List<string> _unexpected = new List<string>();
@@ -136,19 +120,12 @@ namespace Tests
         /// <summary>Opens a saved file through ファイル→開く.</summary>
         static void Open(UIGraph form, string path, string menu = "開くOToolStripMenuItem")
         {
-            AnswerFile(path);
-            Menu(form, menu);
+            Ui.AnswerFile(path);
+            Ui.Menu(form, menu);
             // The controls that need data come alive within the next second.
             Ui.Until(() => C<Button>(form, "button2AutoScale").Enabled, 3000, "the data controls");
         }
 
-        /// <summary>Opens the menu the item is on, as a user does, then clicks the item.</summary>
-        static void Menu(UIGraph form, string item)
-        {
-            ToolStripMenuItem mi = C<ToolStripMenuItem>(form, item);
-            if (mi.OwnerItem is ToolStripDropDownItem owner) { owner.ShowDropDown(); Ui.Pump(50); }
-            mi.PerformClick();
-        }
 
         /// <summary>Raises a control's own event (OnClick, OnMouseDown, ...) as the user's action would.</summary>
         static void Raise(Control c, string on, EventArgs e)
@@ -307,8 +284,8 @@ namespace Tests
             {
                 Open(form, WriteData("pens.csv", 30));
                 string saved = PathName.PenSetting + "mine.csv";
-                AnswerFile(saved);
-                Menu(form, "設定の保存ToolStripMenuItem");
+                Ui.AnswerFile(saved);
+                Ui.Menu(form, "設定の保存ToolStripMenuItem");
                 Ui.Pump(200);
                 string[] lines = File.ReadAllLines(saved);
                 Assert.Equal("1,Solid,Pink", lines[0]);
@@ -316,8 +293,8 @@ namespace Tests
 
                 lines[0] = "3,Solid,Red";
                 File.WriteAllLines(PathName.PenSetting + "red.csv", lines);
-                AnswerFile(PathName.PenSetting + "red.csv");
-                Menu(form, "設定を開くToolStripMenuItem");
+                Ui.AnswerFile(PathName.PenSetting + "red.csv");
+                Ui.Menu(form, "設定を開くToolStripMenuItem");
                 Ui.Pump(300);
                 Assert.Equal(Color.Red.ToArgb(), form.TabSets[form.ActiveTabIndex].PenSetsL[0].Color.ToArgb());
                 Assert.Equal(0, Lines(form, Color.Pink));
@@ -335,8 +312,8 @@ namespace Tests
 
                 File.WriteAllLines(PathName.PenSetting + "short.csv", lines.Take(4));
                 List<string> said = Answer("OK");
-                AnswerFile(PathName.PenSetting + "short.csv");
-                Menu(form, "設定を開くToolStripMenuItem");
+                Ui.AnswerFile(PathName.PenSetting + "short.csv");
+                Ui.Menu(form, "設定を開くToolStripMenuItem");
                 Assert.Contains("読み取りが出来ません", said.Single());
                 Assert.Equal(Color.Red.ToArgb(), form.TabSets[form.ActiveTabIndex].PenSetsL[0].Color.ToArgb());
             });
@@ -494,12 +471,12 @@ namespace Tests
                     string saved = form.TabSets[0].UserDataFileFllPathL;
 
                     List<string> said = Answer("No");
-                    Menu(form, "終了ToolStripMenuItem");
+                    Ui.Menu(form, "終了ToolStripMenuItem");
                     Assert.Contains("終了しますか", said.Single());
                     Assert.False(form.IsDisposed);
 
                     said = Answer("Yes");
-                    Menu(form, "終了ToolStripMenuItem");
+                    Ui.Menu(form, "終了ToolStripMenuItem");
                     Assert.Single(said);
                     Assert.True(form.IsDisposed, "window closed");
                     Assert.True(File.ReadAllLines(saved).Skip(2).Count(l => l.Split(',').Length == 11) >= 3, "pending rows written");
@@ -524,16 +501,16 @@ namespace Tests
                 Ui.Until(() => Ui.Pixels(Ui.Get<PictureBox>(ex, "pictureBox1"), Color.Pink) > 10, 5000, "the magnified pressure line");
                 Assert.True(ex.WriteExStartX > first && ex.WriteExEndX < first.AddSeconds(59), ex.WriteExStartX + " to " + ex.WriteExEndX);
 
-                Menu(form, "全画面拡大表示toolStripMenuItem");
+                Ui.Menu(form, "全画面拡大表示toolStripMenuItem");
                 Ui.Until(() => Zooms().Count == 2, 5000, "the zoom window from the menu");
                 List<string> said = Answer("OK");
-                Menu(form, "全画面拡大表示toolStripMenuItem");
+                Ui.Menu(form, "全画面拡大表示toolStripMenuItem");
                 Assert.Contains("2画面まで", said.Single());
                 Assert.Equal(2, Zooms().Count);
 
                 // 保存 writes the rows of the magnified range.
                 string csv = PathName.UserData + "part.csv";
-                AnswerFile(csv);
+                Ui.AnswerFile(csv);
                 Ui.Click(ex, "保存ToolStripMenuItem");
                 string[] rows = File.ReadAllLines(csv).Where(l => l.Split(',').Length == 11).Skip(1).ToArray();
                 Assert.NotEmpty(rows);
@@ -553,7 +530,7 @@ namespace Tests
                 Assert.Equal("White", seen.Single());
                 Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
                 AnswerPrint(true);
-                AnswerFile(PathName.Copy + "zoom.bmp");
+                Ui.AnswerFile(PathName.Copy + "zoom.bmp");
                 Ui.Click(ex, "画面印刷ToolStripMenuItem");
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "zoom.bmp"))
                     Assert.Equal(Ui.Get<PictureBox>(ex, "pictureBox1").Size, bmp.Size);
@@ -580,7 +557,7 @@ namespace Tests
             {
                 Run(form =>
                 {
-                    Menu(form, "ヘルプToolStripMenuItem");
+                    Ui.Menu(form, "ヘルプToolStripMenuItem");
                     Ui.Until(() => File.Exists(opened) && File.ReadAllText(opened).Trim() != "", 5000, "the opener");
                     Assert.Equal(PathName.Help + "sub/manual.chm", File.ReadAllText(opened).Trim());
                 });
@@ -602,14 +579,14 @@ namespace Tests
                 Open(form, WriteData("print.csv", 30, "hPa", "'C"));
                 PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
                 List<string> seen = ClosePreview(() => form.BACK_COLOR.Name + " " + (Ui.Pixels(graph, Color.White) > graph.Width * graph.Height / 2));
-                Menu(form, "印刷プレビューToolStripMenuItem");
+                Ui.Menu(form, "印刷プレビューToolStripMenuItem");
                 Assert.Equal("White True", seen.Single());
                 Assert.Equal(Color.Black, form.BACK_COLOR);
                 Assert.True(Ui.Pixels(graph, Color.Black) > graph.Width * graph.Height / 2, "black again");
 
                 string[] before = Pdfs();
                 AnswerPrint(false);
-                Menu(form, "画面印刷ToolStripMenuItem");
+                Ui.Menu(form, "画面印刷ToolStripMenuItem");
                 Ui.Until(() => Pdfs().Except(before).Any(), 30000, "the printed page");
                 string pdf = Pdfs().Except(before).Single();
                 Ui.Until(() => File.ReadAllText(pdf, Encoding.ASCII).Contains("%%EOF"), 10000, "the whole PDF");
@@ -620,8 +597,8 @@ namespace Tests
                 Assert.Equal(Color.Black, form.BACK_COLOR);
 
                 AnswerPrint(true);
-                AnswerFile(PathName.Copy + "window.bmp");
-                Menu(form, "画面印刷ToolStripMenuItem");
+                Ui.AnswerFile(PathName.Copy + "window.bmp");
+                Ui.Menu(form, "画面印刷ToolStripMenuItem");
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "window.bmp"))
                 {
                     Assert.Equal(form.ClientSize, bmp.Size);

@@ -98,6 +98,45 @@ namespace Tests
             throw new MissingMethodException(name);
         }
 
+        /// <summary>
+        /// Opens the menu the item is on (its items are enabled on opening), as a user does, and
+        /// clicks the item.
+        /// </summary>
+        public static void Menu(object form, string item)
+        {
+            ToolStripMenuItem mi = Get<ToolStripMenuItem>(form, item);
+            ToolStripDropDownItem owner = mi.OwnerItem as ToolStripDropDownItem;
+            if (owner != null) { owner.ShowDropDown(); Pump(50); }
+            mi.PerformClick();
+            if (owner != null && !owner.IsDisposed) owner.HideDropDown();
+            Pump(100);
+        }
+
+        /// <summary>
+        /// Fills in the next file or folder dialog (Mono's DialogForm) and clicks its button; with no
+        /// button named, Open or Save.
+        /// </summary>
+        public static void FileDialog(Action<Form> fill, string button = null)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.GetType().Name == "DialogForm");
+                if (f == null) return;
+                t.Stop();
+                t.Dispose();
+                fill(f);
+                Descendants(f).OfType<Button>().First(b => button != null ? b.Text == button : b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+            t.Start();
+        }
+
+        /// <summary>Answers the next file dialog as a user would: types the path into its name box.</summary>
+        public static void AnswerFile(string path)
+        {
+            FileDialog(f => Descendants(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path);
+        }
+
         public static void Click(object form, string menuOrButton)
         {
             object c = Get<object>(form, menuOrButton);
