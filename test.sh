@@ -12,5 +12,6 @@ HOME="$work" MONO_IOMAP=all FONTCONFIG_FILE="$top/stubs/fontconfig/fonts.conf" L
   mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll "$@" \
   > "$work/out.txt" 2>&1 || status=$?
 cat "$work/out.txt"
+grep -A1 "\[FAIL\]" "$work/out.txt" || true
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/echo "tests: $((\1-\2-\3-\4)) passed, $((\2+\3)) failed, \4 skipped"/p' "$work/out.txt" | sh
 exit ${status:-0}

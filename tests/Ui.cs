@@ -121,12 +121,13 @@ namespace Tests
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.GetType().Name == "DialogForm");
+                Func<Button, bool> mine = b => button != null ? b.Text == button : b.Text == "Open" || b.Text == "Save";
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.GetType().Name == "DialogForm" && Descendants(x).OfType<Button>().Any(mine));
                 if (f == null) return;
                 t.Stop();
                 t.Dispose();
                 fill(f);
-                Descendants(f).OfType<Button>().First(b => button != null ? b.Text == button : b.Text == "Open" || b.Text == "Save").PerformClick();
+                Descendants(f).OfType<Button>().First(mine).PerformClick();
             };
             t.Start();
         }
