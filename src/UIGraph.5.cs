@@ -500,14 +500,19 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         /// <param name="num">Ｙ軸にする数値</param>
         /// <returns>Ｙ軸の座標</returns>
-        private static IEnumerable<int> CalcYPoint(AllData num, int hi)
+        private IEnumerable<int> CalcYPoint(AllData num, int hi)
         {
-            yield return CalcAPoint(StartYPAx, EndYPAx, num.Pressure, hi);
-            yield return CalcAPoint(StartYTAx, EndYTAx, num.VaperT, hi);
-            yield return CalcAPoint(StartYTAx, EndYTAx, num.BathT, hi);
-            yield return CalcAPoint(StartYTAx, EndYTAx, num.CoolerT, hi);
+            // The pressure axis is in the unit shown and the temperature axis in Celsius, so each
+            // sample is converted from the unit it was recorded in. UNCONECTED is left as it is,
+            // so such a point still lies on the air level.
+            float p = DecideCoefficientP(num.PDataEntity), t = DecideCoefficientToCelsius(num.TDataEntity);
+            Func<float, float> press = v => v == NvcMonitor.UNCONECTED ? v : v * p, temp = v => v == NvcMonitor.UNCONECTED ? v : v + t;
+            yield return CalcAPoint(StartYPAx, EndYPAx, press(num.Pressure), hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, temp(num.VaperT), hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, temp(num.BathT), hi);
+            yield return CalcAPoint(StartYTAx, EndYTAx, temp(num.CoolerT), hi);
             yield return CalcAPoint(StartYRAx, EndYRAx, num.Revolution, hi);
-            yield return CalcAPoint(StartYPAx, EndYPAx, num.MarkPress, hi);
+            yield return CalcAPoint(StartYPAx, EndYPAx, press(num.MarkPress), hi);
             // The seventh slot is a fixed 0, which fills out the seven pen and checkbox slots.
             yield return 0;
         }

@@ -101,6 +101,9 @@ namespace Tests
                     Ui.Get<CheckBox>(form, "checkBoxPress1").Checked = false;
                     Ui.Get<CheckBox>(form, "checkBox1AutoSelect").Checked = true;
                     Assert.Equal(new[] { true, true, true, true, true, false }, form.DisplayCheckBox1.Take(6).Select(c => c.Checked));
+                    // A mark pressure set on the controller is shown, and its channel selected.
+                    nvc.Type("mark 30");
+                    Ui.Until(() => Ui.Get<TextBox>(form, "textBoxMarkPress1").Text == "30" && form.DisplayCheckBox1[5].Checked, 10000, "the mark and its channel");
                 }
                 finally
                 {
@@ -166,10 +169,18 @@ namespace Tests
                 {
                     TextBox press = Ui.Get<TextBox>(form, "textBoxPressure1"), vapour = Ui.Get<TextBox>(form, "textBoxVaperT1");
                     ComboBox punit = Ui.Get<ComboBox>(form, "comboBoxPEntity1"), tunit = Ui.Get<ComboBox>(form, "comboBoxTEntity1");
-                    Ui.Until(() => press.Text == "1013" && vapour.Text == "25", 15000, "hPa and Celsius");
+                    PictureBox graph = Ui.Get<PictureBox>(form, "pictureBox8UIGraph");
+                    // A trace stays at its height whatever unit is shown or its samples came in.
+                    Tuple<int, int> pressLine = null, vapourLine = null;
+                    Func<System.Drawing.Color, Tuple<int, int>, bool> inPlace = (pen, line) =>
+                    {
+                        Tuple<int, int> now = Ui.Rows(graph, pen);
+                        return now != null && Math.Abs(now.Item1 - line.Item1) <= 1 && Math.Abs(now.Item2 - line.Item2) <= 1;
+                    };
+                    Ui.Until(() => press.Text == "1013" && vapour.Text == "25" && (pressLine = Ui.Rows(graph, System.Drawing.Color.Pink)) != null, 15000, "hPa and Celsius");
                     punit.SelectedIndex = 1;
                     tunit.SelectedIndex = 1;
-                    Ui.Until(() => press.Text == "101.3" && vapour.Text == "298.2", 5000, "kPa and K");
+                    Ui.Until(() => press.Text == "101.3" && vapour.Text == "298.2" && inPlace(System.Drawing.Color.Pink, pressLine), 5000, "kPa and K, the kPa line where the hPa one was");
                     punit.SelectedIndex = 0;
                     tunit.SelectedIndex = 0;
                     Ui.Until(() => press.Text == "1013" && vapour.Text == "25", 5000, "hPa and Celsius again");
@@ -177,6 +188,18 @@ namespace Tests
                     nvc.Type("punit 2");
                     Ui.Until(() => form.ComMessBox != null && form.ComMessBox.Visible, 10000, "unit change notice");
                     Ui.Until(() => punit.SelectedIndex == 1 && press.Text == "101.3", 10000, "display in the controller's kPa");
+                    Ui.Pump(2500);
+                    Ui.Until(() => inPlace(System.Drawing.Color.Pink, pressLine), 3000, "hPa and kPa samples on one line");
+
+                    // Kelvin from the controller, shown in K.
+                    Ui.Click(form.ComMessBox, "button1");
+                    Ui.Pump(1500);
+                    tunit.SelectedIndex = 1;
+                    Ui.Until(() => vapour.Text == "298.2" && (vapourLine = Ui.Rows(graph, System.Drawing.Color.Green)) != null, 5000, "K");
+                    nvc.Type("tunit 2");
+                    Ui.Until(() => form.ComMessBox != null && form.ComMessBox.Visible, 10000, "unit change notice");
+                    Ui.Pump(2500);
+                    Ui.Until(() => vapour.Text == "298.2" && inPlace(System.Drawing.Color.Green, vapourLine), 5000, "Kelvin samples on the Celsius ones' line");
                 }
                 finally { Ui.Close(form); }
             }

@@ -185,6 +185,17 @@ namespace Tests
             }
         }
 
+        /// <summary>The first and last rows where the control paints that colour, or null.</summary>
+        public static Tuple<int, int> Rows(Control c, System.Drawing.Color color)
+        {
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                List<int> rows = Enumerable.Range(0, bmp.Height).Where(y => Enumerable.Range(0, bmp.Width).Any(x => bmp.GetPixel(x, y).ToArgb() == color.ToArgb())).ToList();
+                return rows.Any() ? Tuple.Create(rows.First(), rows.Last()) : null;
+            }
+        }
+
         public static IEnumerable<Control> Descendants(Control c)
         {
             foreach (Control child in c.Controls)

@@ -10,14 +10,14 @@
  * Protocol (as src/NvcMonitor.cs speaks it), every frame ends with CR:
  *   "#Rnnnn"   -> "#Rnnnn<data>" (unknown command -> "#E01", enumErrorCode.UnDefine)
  *   "#W00100x" run stop/start, "#W00110x" trend stop/start; no reply to any #W frame.
- *   While trend is on, frames 20..26 go out once a second in one write. Trend stops when the
+ *   While trend is on, frames 20..28 go out once a second in one write. Trend stops when the
  *   port is closed (the slave side hangs up), as the program starts it again on every connect.
  *
  * Standard input, one command a line (EOF only stops reading it):
  *   run | stop              same as #W001001 / #W001000
  *   alarm <code> set|reset  the next #R0019 polls report it (the program polls, see CheckAlarm)
  *   punit <1-5>             pressure unit (enumPressUnit: 1 hPa 2 kPa 3 mbar 4 mmHg 5 Torr)
- *   tunit <1-2>             temperature unit (enumTempUnit: 1 Celsius 2 Fahrenheit)
+ *   tunit <1-2>             temperature unit (enumTempUnit: 1 Celsius 2 Kelvin)
  *   mark <hPa> | mark off   mark pressure (#R0027) and mark temperature (#R0028); off by default
  */
 #define _GNU_SOURCE
@@ -58,7 +58,7 @@ static void fmt_press(char *out, double hpa)
 /* Temperature in the current unit: unit digit then 5 characters, "025.3" or "-05.0" (ExtractTemp). */
 static void fmt_temp(char *out, double c)
 {
-    sprintf(out, "%d%05.1f", tunit, tunit == 2 ? c * 9 / 5 + 32 : c);
+    sprintf(out, "%d%05.1f", tunit, tunit == 2 ? c + 273.2 : c);
 }
 
 static int bath_c10(void) { return 400 + (int)(3 * sin(time(NULL) / 10.0)); } /* tenths of C */
@@ -139,7 +139,7 @@ static void tick(int fd, const char *serial)
     press += ((running ? 20.0 : 1013.0) - press) * 0.15;
     vapour += ((running ? 35.0 : 25.0) - vapour) * 0.1;
     if (!trend) return;
-    for (int cmd = 20; cmd <= 26; cmd++) {
+    for (int cmd = 20; cmd <= 28; cmd++) {
         data_for(cmd, d, serial);
         len += sprintf(out + len, "#R%04d%s\r", cmd, d);
     }
