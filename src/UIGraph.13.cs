@@ -330,9 +330,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             /// タブのリセット ////////////
             if (tabControl1.TabCount > 1)//表示するタブが2枚以上なら
             {
-                // With more than one page, only the selected page is removed. The last remaining
-                // page is instead emptied and redrawn.
-                tabControl1.TabPages.Remove(tabControl1.SelectedTab);//選択しているページを消す
+                // With more than one page, the selected tab is closed whole (page, tab set and
+                // monitor entry). The last remaining page is instead emptied and redrawn.
+                CloseTab(ActiveTabIndex);//選択しているページを消す
             }
             else
             {
@@ -928,9 +928,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         void SavePenFile(string filename)
         {
-            // The file is opened in append mode, so an existing file keeps its old lines ahead of
-            // the new ones.
-            StreamWriter sw = new StreamWriter(filename, true, Encoding.GetEncoding("shift_jis"));
+            // The file is written afresh, so saving over an existing file replaces its lines.
+            StreamWriter sw = new StreamWriter(filename, false, Encoding.GetEncoding("shift_jis"));
             lock (LockClass._lock_TabSets)
             {
                 foreach (Pen p in TabSets[ActiveTabIndex].PenSetsL)

@@ -252,10 +252,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 AllData all = new AllData();
                 string[] one_line = line.Split(',');
 
-                // Joins the date column and the time column so they can be parsed as one
-                // Japanese-culture timestamp.
-                string date = one_line[0] + ' ' + one_line[1];
-
                 all.PDataEntity = p_entity;
                 all.TDataEntity = t_entity;
 
@@ -265,8 +261,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 DateTime dt;
 
                 // Only rows with exactly 11 comma-separated fields and a valid date are kept.
-                // Shorter or longer rows are dropped without notice.
-                if (one_line.Count() == 11 && DateTime.TryParse(date, culture, System.Globalization.DateTimeStyles.AssumeLocal, out dt))
+                // Shorter or longer rows are dropped without notice. The date column and the time
+                // column are joined so they can be parsed as one Japanese-culture timestamp.
+                if (one_line.Count() == 11 && DateTime.TryParse(one_line[0] + ' ' + one_line[1], culture, System.Globalization.DateTimeStyles.AssumeLocal, out dt))
                 {
                     all.DateTimeMeasure = dt;
 

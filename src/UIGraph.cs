@@ -289,8 +289,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         //  y軸のLabelと軸の間を開けるスペース
         private readonly int AXIS_Y_WIDTH = 50;
 
-        //  X軸の幅 (X のスパンを広げるグラフの幅)
-        private int AXIS_X_WIDTH { get { return pictureBox8UIGraph.Width; } }
+        //  X軸の1目盛の幅 (XTimeSpan 1つ分のグラフの幅)
+        private int AXIS_X_WIDTH { get { return pictureBox8UIGraph.Width / DIV_NUM_X; } }
 
         //  1000,サンプリング周期ごとにXAxisLabelの表示間隔を移動する
         //  この変数で、移動した周期数をカウントする

@@ -173,9 +173,12 @@ namespace Tests
             UIGraph form = Ui.Start();
             try
             {
+                // Beside another tab, so the damaged file's tab has to go whole.
+                Ui.AnswerFile(WriteData("other.csv", "hPa", 30));
+                Ui.Click(form, "開くOToolStripMenuItem");
                 string path = WriteData("ABC123456_240501100000.csv", "???", 30);
                 Ui.AnswerFile(path);
-                Ui.Answer("Yes", "OK");   // 修復してみますか？ / 修復しました
+                Ui.Answer("Yes", "Yes", "OK");   // 新しいタブ / 修復してみますか？ / 修復しました
                 WhenShown<FixEntity>(d =>
                 {
                     Ui.Get<ComboBox>(d, "comboBoxP").SelectedItem = "kPa";
@@ -185,9 +188,12 @@ namespace Tests
                 Assert.StartsWith(",Units, Pressure:,kPa,", File.ReadAllLines(path)[0]);
 
                 Ui.AnswerFile(path);
+                Ui.Answer("Yes");
                 Ui.Click(form, "開くOToolStripMenuItem");
                 Assert.Equal(30, form.WholeData.Count);
                 Assert.Equal("kPa", Ui.Get<ComboBox>(form, "comboBoxPEntity1").Text);
+                Assert.Equal(2, Ui.Get<TabControl>(form, "tabControl1").TabCount);
+                Assert.Equal(2, form.TabSets.Count);
             }
             finally { Ui.Close(form); }
         }

@@ -20,9 +20,9 @@ namespace Tests
     {
         /// <summary>
         /// Writes a data file as WriteHedder and WriteDataCsv write it: the unit line, the column
-        /// line, then one row a second.
+        /// line, then one row every step seconds.
         /// </summary>
-        static string WriteData(string name, int rows, string pUnit = "Torr", string tUnit = "K")
+        static string WriteData(string name, int rows, string pUnit = "Torr", string tUnit = "K", int step = 1)
         {
             string path = PathName.UserData + name;
             var sb = new StringBuilder();
@@ -31,8 +31,8 @@ namespace Tests
             DateTime t0 = new DateTime(2024, 5, 1, 10, 0, 0);
             for (int i = 0; i < rows; i++)
             {
-                DateTime t = t0.AddSeconds(i);
-                sb.Append(t.ToShortDateString() + "," + t.ToLongTimeString() + "," + TimeSpan.FromSeconds(i) + "," + (700 - i) + ",25.0,30.0,-5.0,100,,Manual,\r\n");
+                DateTime t = t0.AddSeconds(i * step);
+                sb.Append(t.ToShortDateString() + "," + t.ToLongTimeString() + "," + TimeSpan.FromSeconds(i * step) + "," + (700 - i) + ",25.0,30.0,-5.0,100,,Manual,\r\n");
             }
             File.WriteAllText(path, sb.ToString(), Encoding.GetEncoding("shift_jis"));
             return path;
@@ -240,6 +240,13 @@ namespace Tests
                 Assert.Equal(2, said.Count);
                 Assert.Contains("欠損", said[1]);
                 Assert.Equal(new[] { "run1.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+
+                // So is a file that is not a CSV.
+                File.WriteAllText(PathName.UserData + "notes.txt", "plain\r\ntext\r\nwith no\r\ncommas\r\nat all\r\n");
+                said = Answer("Yes", "OK");
+                Open(form, PathName.UserData + "notes.txt", "ファイルを開くToolStripMenuItem");
+                Assert.Contains("欠損", said[1]);
+                Assert.Equal(new[] { "run1.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
             });
         }
 
@@ -284,6 +291,10 @@ namespace Tests
             {
                 Open(form, WriteData("pens.csv", 30));
                 string saved = PathName.PenSetting + "mine.csv";
+                Ui.AnswerFile(saved);
+                Ui.Menu(form, "設定の保存ToolStripMenuItem");
+                // Saved again over it, as the overwrite question allows: the file is written afresh.
+                Answer("OK");
                 Ui.AnswerFile(saved);
                 Ui.Menu(form, "設定の保存ToolStripMenuItem");
                 Ui.Pump(200);
@@ -442,16 +453,19 @@ namespace Tests
         {
             Run(form =>
             {
-                Open(form, WriteData("marker.csv", 30, "hPa", "'C"));
+                // Rows 10 s apart, 10 min a division: a pixel covers about 3 s, so the marker, which reads
+                // the time in whole seconds, takes a row up to 2 s away. It goes one second before a row.
+                Open(form, WriteData("marker.csv", 30, "hPa", "'C", 10));
+                Type(form, "textBox16XScaleM", "10");
                 PictureBox marker = C<PictureBox>(form, "pictureBox13Marker"), graph = C<PictureBox>(form, "pictureBox8UIGraph");
+                DateTime start = S<DateTime>("StartXAx"), end = S<DateTime>("EndXAx");
+                Func<int, double> seconds = i => (start - new DateTime(2024, 5, 1, 10, 0, 0)).TotalSeconds + i * (end - start).TotalSeconds / graph.Width;
+                int x = Enumerable.Range(0, graph.Width).First(i => seconds(i) < 290 && seconds(i) % 10 > 9.2 && seconds(i) % 10 < 9.8);
                 Raise(marker, "OnMouseDown", Left(7, 4));
-                int x = graph.Width * 2 / 5 + 3;
                 Cursor.Position = graph.PointToScreen(new Point(x, graph.Height / 2));
                 Ui.Pump(100);
                 Raise(marker, "OnMouseMove", Left(7 + graph.Left + x - marker.Left, 4));
-                DateTime start = S<DateTime>("StartXAx"), end = S<DateTime>("EndXAx");
-                DateTime at = start + TimeSpan.FromTicks((long)((end - start).Ticks * ((double)x / graph.Width)));
-                int row = (int)Math.Round((at - new DateTime(2024, 5, 1, 10, 0, 0)).TotalSeconds);
+                int row = (int)Math.Round(seconds(x) / 10);
                 Assert.Equal((700 - row).ToString(), C<TextBox>(form, "textBoxPressure1").Text);
                 Assert.Equal("25", C<TextBox>(form, "textBoxVaperT1").Text);
                 Assert.Equal("100", C<TextBox>(form, "textBoxRevolution1").Text);
