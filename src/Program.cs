@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -15,8 +16,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         static void Main()
         {
             // The count includes this process, so more than one means another copy is already
-            // running. Only processes with the same executable name are counted.
-            if (System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1)
+            // running. Only processes with the same executable name are counted; under Mono another
+            // copy is named mono-sgen, so those are counted whose command line holds that name.
+            String name = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
+            if (System.Diagnostics.Process.GetProcessesByName(name).Length + (Type.GetType("Mono.Runtime") == null ? 0 : System.Diagnostics.Process.GetProcessesByName("mono-sgen")
+                .Count(p => System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(name + ".exe"))) > 1)
             {
                 System.Windows.Forms.MessageBox.Show("多重起動はできません。");
                 return;

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using JALVORIO.NVC_3000.MONITOR;
 using Xunit;
@@ -30,6 +34,30 @@ namespace Tests
                 Assert.False(Ui.Get<Control>(form, "checkBoxPress1").Enabled);
             }
             finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void ASecondCopyTellsItCannotStartAndEnds()
+        {
+            Process first = Process.Start("mono", "Program.exe"), second = null;
+            try
+            {
+                Ui.Until(() => Xdotool("search --onlyvisible --name NVC3000Monitor").Length > 0, 20000, "the first copy's window");
+                second = Process.Start("mono", "Program.exe");
+                // Its box (多重起動はできません。) is the top window without a title, after the root; Return presses its OK.
+                string[] untitled = null;
+                Ui.Until(() => (untitled = Xdotool("search --onlyvisible --maxdepth 1 --name ^$")).Length > 1, 20000, "the box");
+                Xdotool("mousemove --window " + untitled[1] + " 1 1 key Return");
+                Assert.True(second.WaitForExit(5000));
+                Assert.False(first.HasExited);
+            }
+            finally { first.Kill(); if (second != null && !second.HasExited) second.Kill(); }
+        }
+
+        static string[] Xdotool(string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true }))
+                return p.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }
