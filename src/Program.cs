@@ -110,11 +110,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             System.IO.StreamWriter sw = null;
             // Remove(10) keeps only the date part of the culture-formatted string, for example
             // "yyyy/MM/dd" out of "yyyy/MM/dd 0:00:00". That gives one file per day.
-            String FileName = PathName.ExceptionLog + DateTime.Today.ToString().Remove(10) + ".txt";
-
-            // '/' is a path separator and cannot appear in a file name. Other date separators are
-            // left unchanged.
-            FileName = FileName.Replace("/", "_");
+            // '/' is a path separator and cannot appear in a file name, so the date's '/' become
+            // '_'. Other date separators are left unchanged.
+            String FileName = PathName.ExceptionLog + DateTime.Today.ToString().Remove(10).Replace("/", "_") + ".txt";
 
             ExceptionContents = DateTime.Now.ToString() + ":\r\n" + ExceptionContents + "\r\n";
             try

@@ -59,5 +59,14 @@ namespace Tests
             using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true }))
                 return p.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
+
+        [Fact]
+        public void AnExceptionIsShownAndLoggedInExceptionLogByTheDate()
+        {
+            List<string> said = Ui.Answer("OK");
+            Ui.Call(typeof(UIGraph).Assembly.GetType("JALVORIO.NVC_3000.MONITOR.Program"), "ShowErrorMessage", new Exception("abc"), "");
+            Assert.Equal("OK\n警告", said.Single());
+            Assert.Contains("abc", File.ReadAllText(Directory.GetFiles(PathName.ExceptionLog).Single()));
+        }
     }
 }
