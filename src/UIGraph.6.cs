@@ -665,6 +665,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void DoConstantScan() // 1秒ごとにやるんじゃなくて、第二ボタンが押されてから１秒ごとにやる
         {
+            // Mono (X11) には WM_DEVICECHANGE が来ないので、機器の一覧が前回見たものと違えば WndProc と同じくフラグを立てる
+            if (Type.GetType("Mono.Runtime") != null && !JalvorioSerialPort.EnumDevices2().SequenceEqual(_list_port)) _com_change_first_f = true;
             // _interval counts calls. A scan runs once every SCAN_INTERVAL calls, then the count
             // restarts.
             _interval += 1; // 1秒に付き１アップ。1秒よりデータが長い場合は、1秒ごと。

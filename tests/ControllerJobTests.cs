@@ -195,18 +195,15 @@ namespace Tests
                 Controller nvc = new Controller("COM6", "HOT600006");
                 try
                 {
-                    DeviceChange(form);
                     Ui.Until(() => tabs.SelectedTab.Text == "HOT600006" && form.DisplayData.Count >= 2, 15000, "its tab and trend");
                     Ui.Click(form, "buttonStart1");
                     Ui.Pump(3000);
                 }
                 finally { nvc.Dispose(); }
-                DeviceChange(form);
                 Ui.Until(() => Application.OpenForms.OfType<MyMessageBox>().Any(f => f.Visible && Ui.Descendants(f).Any(c => c.Text == "HOT600006の通信が途絶えました")), 10000, "loss notice");
                 Assert.Equal("保存開始", start.Text);
                 using (nvc = new Controller("COM6", "HOT600006"))
                 {
-                    DeviceChange(form);
                     Ui.Until(() => start.Text == "保存停止", 15000, "recording goes on");
                     Ui.Pump(8000);
                     Ui.Click(form, "buttonStart1");
@@ -259,12 +256,5 @@ namespace Tests
             Ui.Pump(100);
             Assert.Equal(index, tabs.SelectedIndex);
         }
-
-        /// <summary>Delivers WM_DEVICECHANGE (DBT_DEVNODES_CHANGED) to the window, as Windows does when a device comes or goes.</summary>
-        private static void DeviceChange(UIGraph form)
-        {
-            Ui.Call(form, "WndProc", Message.Create(form.Handle, 0x0219, (IntPtr)7, IntPtr.Zero));
-        }
-
     }
 }

@@ -101,8 +101,6 @@ namespace Tests
             {
                 Ui.Until(() => form.DisplayData.Count >= 2, 15000, "samples");
                 nvc.Dispose();   // unplugged
-                // Windows then sends WM_DEVICECHANGE, on which the program rescans its ports.
-                Ui.Call(form, "WndProc", Message.Create(form.Handle, 0x0219, IntPtr.Zero, IntPtr.Zero));
                 Ui.Until(() => form.TabSets[0].DisconnectL != null && form.TabSets[0].DisconnectL.Visible, 10000, "the notice");
 
                 MyMessageBox notice = form.TabSets[0].DisconnectL;
