@@ -82,6 +82,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                             NvcMonList[ActiveTabIndex].Trend = enumTrend.Start;
                         }
                         SetTabsetsCommunicatoinF(ActiveTabIndex, true);
+                        SetCheckBox(); // 通信を始めたタブのチェックボックスをタブ切替時と同じく設定する
                         _last_data_change_f = false;
                         ButtonTextCheng(buttonCom1, "通信開始", "通信停止");
                     }

@@ -88,7 +88,7 @@ namespace Tests
                     Assert.True(lines.Length >= 8, "rows");
 
                     // 機器に連動保存: recording follows the controller's run.
-                    Ui.Get<CheckBox>(form, "checkBox2Slave").Checked = true;
+                    Ui.Click(form, "checkBox2Slave");
                     Assert.Equal("保存開始", start.Text);
                     nvc.Type("run");
                     Ui.Until(() => start.Text == "保存停止", 10000, "recording starts with the run");

@@ -141,7 +141,9 @@ namespace Tests
         public static void Click(object form, string menuOrButton)
         {
             object c = Get<object>(form, menuOrButton);
-            if (c is ToolStripItem) ((ToolStripItem)c).PerformClick(); else ((Button)c).PerformClick();
+            if (c is ToolStripItem) ((ToolStripItem)c).PerformClick();
+            else if (c is CheckBox) { if (((CheckBox)c).CanSelect) Call(c, "OnClick", EventArgs.Empty); }   // a greyed box takes no click
+            else ((Button)c).PerformClick();
         }
 
         /// <summary>
