@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -15,8 +16,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         static void Main()
         {
             // The count includes this process, so more than one means another copy is already
-            // running. Only processes with the same executable name are counted.
-            if (System.Diagnostics.Process.GetProcessesByName(System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1)
+            // running. Only processes with the same executable name are counted; under Mono another
+            // copy is named mono-sgen, so those are counted whose command line holds that name.
+            String name = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
+            if (System.Diagnostics.Process.GetProcessesByName(name).Length + (Type.GetType("Mono.Runtime") == null ? 0 : System.Diagnostics.Process.GetProcessesByName("mono-sgen")
+                .Count(p => System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(name + ".exe"))) > 1)
             {
                 System.Windows.Forms.MessageBox.Show("多重起動はできません。");
                 return;
@@ -106,11 +110,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             System.IO.StreamWriter sw = null;
             // Remove(10) keeps only the date part of the culture-formatted string, for example
             // "yyyy/MM/dd" out of "yyyy/MM/dd 0:00:00". That gives one file per day.
-            String FileName = PathName.ExceptionLog + DateTime.Today.ToString().Remove(10) + ".txt";
-
-            // '/' is a path separator and cannot appear in a file name. Other date separators are
-            // left unchanged.
-            FileName = FileName.Replace("/", "_");
+            // '/' is a path separator and cannot appear in a file name, so the date's '/' become
+            // '_'. Other date separators are left unchanged.
+            String FileName = PathName.ExceptionLog + DateTime.Today.ToString().Remove(10).Replace("/", "_") + ".txt";
 
             ExceptionContents = DateTime.Now.ToString() + ":\r\n" + ExceptionContents + "\r\n";
             try
