@@ -34,11 +34,14 @@ namespace JALVORIO.NVC_3000.MONITOR
         private SaveFreq()
         {
             InitializeComponent();
-            // 今の設定を選んでおく
-            lock (LockClass._lock_TabSets)
+            // 表示する時に今の設定を選んでおく (タブ切替時に破棄されるだけのインスタンスはタブを読まない)
+            Load += (s, e) =>
             {
-                comboBox1.SelectedItem = UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].Save_IntervalL;
-            }
+                lock (LockClass._lock_TabSets)
+                {
+                    comboBox1.SelectedItem = UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].Save_IntervalL;
+                }
+            };
         }
 
         private void button1OK_Click(object sender, EventArgs e)

@@ -273,10 +273,14 @@ namespace Tests
                 Answer("Yes");
                 Open(form, WriteData("b.csv", 30));
                 Assert.Equal(new[] { "a.csv", "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                // The first tab, clicked, is the one closed.
+                Rectangle first = Tabs(form).GetTabRect(0);
+                Raise(Tabs(form), "OnMouseDown", Left(first.X + 5, first.Y + 5));
+                Raise(Tabs(form), "OnMouseUp", Left(first.X + 5, first.Y + 5));
                 List<string> said = Answer("Yes");
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Single(said);
-                Assert.Equal(new[] { "a.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(new[] { "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
                 said = Answer("OK");
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Contains("最後のタブ", said.Single());
