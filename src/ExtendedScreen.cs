@@ -1169,6 +1169,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             { ;}
             //  確実に再描画が行われるまで処理を待つ
             Refresh();
+            _memory_image = UIGraph.Form1Instance.CaptureControl(pictureBox1);
 
 
             // 印刷プレビュー用の関数を呼び出し
@@ -1185,6 +1186,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 印刷プレビューの呼び出し ////////////////////
             printPreviewDialog1.Document = pd;
             printPreviewDialog1.ShowDialog();
+            _memory_image.Dispose();
             ////////////////////////////////////////////
         }
         private void printPreviewDialog1_FormClosing(object sender, FormClosingEventArgs e)
@@ -1217,6 +1219,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             // 画面を再描画
             this.Refresh();
+            _memory_image = UIGraph.Form1Instance.CaptureControl(pictureBox1);
 
 
             // 印刷処理開始
@@ -1264,20 +1267,19 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             this.Refresh();
             pdialog.Dispose();
+            _memory_image.Dispose();
         }
 
 
         /// <summary>
-        /// Each page captures pictureBox1 as it is at that moment, scales it into the margin
-        /// bounds, and disposes the capture. Only one page is ever produced.
+        /// Each page scales pictureBox1, as captured before the dialog, into the margin bounds.
+        /// Only one page is ever produced.
         /// </summary>
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
-            _memory_image = UIGraph.Form1Instance.CaptureControl(pictureBox1);
             e.Graphics.DrawImage(_memory_image, e.MarginBounds);
 
             e.HasMorePages = false;
-            _memory_image.Dispose();
         }
         //--- ここまで 印刷--------------------
 

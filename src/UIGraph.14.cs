@@ -13,10 +13,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void PrintToFile()
         {
-            Form screenArea = this;
             // This bitmap is replaced by the captured one on the next line and is not used.
             Bitmap screenShot = new Bitmap(Width, Height);
-            screenShot = CaptureControl( screenArea );
+            screenShot = memoryImage;
             saveFileDialog1.InitialDirectory = PathName.Copy;
             saveFileDialog1.Filter = "bmp files (*.bmp)|*.bmp|All files (*.*)|*.*";
             // The default file name is made from the current date and the time, with a "AllData"
@@ -33,7 +32,11 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         public Bitmap CaptureControl(Control ctrl)
         {
-            Graphics sourceGraph = ctrl.CreateGraphics();
+            // The screen is read as it is, so what is waiting to be painted is painted first.
+            Application.DoEvents();
+            // The control is read through its form, so that controls over it are in the image too.
+            Graphics sourceGraph = ctrl.FindForm().CreateGraphics();
+            Point at = ctrl.FindForm().PointToClient(ctrl.PointToScreen(Point.Empty));
             // The bitmap is sized to the client area only, so the title bar and borders are not
             // captured.
             Bitmap bmp = new Bitmap(ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height, sourceGraph);
@@ -42,7 +45,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             IntPtr bitmapDC = bitmapGraph.GetHdc();   //get the handle
 
             // bitblt over
-            BitBlt(bitmapDC, 0, 0, bmp.Width, bmp.Height, sourceDC, 0, 0, SRCCOPY);
+            BitBlt(bitmapDC, 0, 0, bmp.Width, bmp.Height, sourceDC, at.X, at.Y, SRCCOPY);
 
             // Each HDC must be released before its Graphics is disposed.
             sourceGraph.ReleaseHdc(sourceDC);    //don't forget to release them

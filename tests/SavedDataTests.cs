@@ -191,18 +191,49 @@ namespace Tests
             return seen;
         }
 
-        /// <summary>Answers Mono's print dialog: ticks or unticks "Print to file" and presses OK.</summary>
-        static void AnswerPrint(bool toFile)
+        /// <summary>
+        /// Answers Mono's print dialog: ticks or unticks "Print to file" and presses OK. Returns what
+        /// the check (if any) saw while the dialog was up.
+        /// </summary>
+        static List<string> AnswerPrint(bool toFile, Func<string> look = null)
         {
+            var seen = new List<string>();
             Timer t = Every(100);
             t.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Text == "Print");
                 if (f == null) return;
                 t.Stop();
+                if (look != null) seen.Add(look());
                 Ui.Descendants(f).OfType<CheckBox>().First(c => c.Text.Replace("&", "") == "Print to file").Checked = toFile;
                 Ui.Descendants(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
             };
+            return seen;
+        }
+
+        /// <summary>
+        /// "white" when the graph's area in a captured image is mostly white (black on white),
+        /// holds none of a dialog's or menu's grey, and the labels over it are there with their
+        /// white background; else what it holds.
+        /// </summary>
+        static string Captured(Image image, Control graph, Control from, params Control[] over)
+        {
+            try
+            {
+                Bitmap bmp = (Bitmap)image;
+                Point at = from.PointToClient(graph.PointToScreen(Point.Empty));
+                int white = 0, grey = 0, all = 0;
+                for (int x = 0; x < graph.Width; x += 4)
+                    for (int y = 0; y < graph.Height; y += 4, all++)
+                    {
+                        int c = bmp.GetPixel(at.X + x, at.Y + y).ToArgb();
+                        if (c == Color.White.ToArgb()) white++;
+                        if (c == SystemColors.Control.ToArgb()) grey++;
+                    }
+                int lost = over.Select(c => from.PointToClient(c.PointToScreen(new Point(1, 1)))).Count(p => bmp.GetPixel(p.X, p.Y).ToArgb() != Color.White.ToArgb());
+                return white > all / 2 && grey == 0 && lost == 0 ? "white" : white + " white, " + grey + " grey of " + all + ", " + lost + " labels lost";
+            }
+            catch (Exception e) { return e.Message; }
         }
 
         /// <summary>The PDFs the CUPS PDF printer has written (it writes into the printing user's PDF folder).</summary>
@@ -524,16 +555,22 @@ namespace Tests
                 Raise(legend, "OnMouseUp", Left(43, 23));
                 Assert.Equal(new Point(at.X + 40, at.Y + 20), legend.Location);
 
-                // Its print preview and print work as the main window's: black on white, then back.
-                List<string> seen = ClosePreview(() => Ui.Get<Color>(ex, "BACK_COLOR").Name);
+                // The zoom window on top (printing reads the screen) prints as the main window: black on white with its legends, then back.
+                ex = Zooms()[1];
+                PictureBox pic = Ui.Get<PictureBox>(ex, "pictureBox1");
+                Func<string> captured = () => Captured(Ui.Get<Bitmap>(ex, "_memory_image"), pic, pic, ex.Controls.OfType<Label>().Where(l => l.Visible && l.Text != "").ToArray());
+                List<string> seen = ClosePreview(() => Ui.Get<Color>(ex, "BACK_COLOR").Name + " " + captured());
                 Ui.Click(ex, "印刷プレビューVToolStripMenuItem");
-                Assert.Equal("White", seen.Single());
+                Assert.Equal("White white", seen.Single());
                 Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
-                AnswerPrint(true);
+                seen = AnswerPrint(true, captured);
                 Ui.AnswerFile(PathName.Copy + "zoom.bmp");
                 Ui.Click(ex, "画面印刷ToolStripMenuItem");
+                Assert.Equal("white", seen.Single());
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "zoom.bmp"))
-                    Assert.Equal(Ui.Get<PictureBox>(ex, "pictureBox1").Size, bmp.Size);
+                    Assert.Equal(pic.Size, bmp.Size);
+                // Mono's file dialog loads the pictures in its folder on a thread that can deadlock with its closing.
+                File.Delete(PathName.Copy + "zoom.bmp");
                 Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
             });
         }
@@ -578,15 +615,18 @@ namespace Tests
             {
                 Open(form, WriteData("print.csv", 30, "hPa", "'C"));
                 PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
-                List<string> seen = ClosePreview(() => form.BACK_COLOR.Name + " " + (Ui.Pixels(graph, Color.White) > graph.Width * graph.Height / 2));
+                // The captured window, which the page shows, has the graph black on white and no menu or dialog over it.
+                Func<string> captured = () => Captured(Ui.Get<Bitmap>(form, "memoryImage"), graph, form);
+                List<string> seen = ClosePreview(() => form.BACK_COLOR.Name + " " + captured());
                 Ui.Menu(form, "印刷プレビューToolStripMenuItem");
-                Assert.Equal("White True", seen.Single());
+                Assert.Equal("White white", seen.Single());
                 Assert.Equal(Color.Black, form.BACK_COLOR);
                 Assert.True(Ui.Pixels(graph, Color.Black) > graph.Width * graph.Height / 2, "black again");
 
                 string[] before = Pdfs();
-                AnswerPrint(false);
+                seen = AnswerPrint(false, captured);
                 Ui.Menu(form, "画面印刷ToolStripMenuItem");
+                Assert.Equal("white", seen.Single());
                 Ui.Until(() => Pdfs().Except(before).Any(), 30000, "the printed page");
                 string pdf = Pdfs().Except(before).Single();
                 Ui.Until(() => File.ReadAllText(pdf, Encoding.ASCII).Contains("%%EOF"), 10000, "the whole PDF");
@@ -602,13 +642,9 @@ namespace Tests
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "window.bmp"))
                 {
                     Assert.Equal(form.ClientSize, bmp.Size);
-                    Point at = form.PointToClient(graph.PointToScreen(Point.Empty));
-                    int white = 0;
-                    for (int x = 0; x < graph.Width; x += 4)
-                        for (int y = 0; y < graph.Height; y += 4)
-                            if (bmp.GetPixel(at.X + x, at.Y + y).ToArgb() == Color.White.ToArgb()) white++;
-                    Assert.True(white > graph.Width * graph.Height / 32, "the graph captured black on white");
+                    Assert.Equal("white", Captured(bmp, graph, form));
                 }
+                File.Delete(PathName.Copy + "window.bmp"); // as zoom.bmp
                 Assert.Equal(Color.Black, form.BACK_COLOR);
             });
         }
