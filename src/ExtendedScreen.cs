@@ -1314,7 +1314,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // ダイアログを表示する
             if (DialogResult.OK == saveFileDialog1.ShowDialog())
             {
-                _printImage.Save(saveFileDialog1.FileName);
+                _printImage.Save(saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
             }
             _printImage.Dispose();
 

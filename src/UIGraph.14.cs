@@ -23,7 +23,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             saveFileDialog1.FileName = DateTime.Now.ToLongDateString() + DateTime.Now.ToString("tthh時mm分ss秒") + "AllData";
             if (DialogResult.OK == saveFileDialog1.ShowDialog())
             {
-                screenShot.Save(saveFileDialog1.FileName);
+                screenShot.Save(saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
             }
             // Disposed whether or not the dialog was confirmed.
             screenShot.Dispose();

@@ -567,6 +567,7 @@ namespace Tests
                 Ui.AnswerFile(PathName.Copy + "zoom.bmp");
                 Ui.Click(ex, "画面印刷ToolStripMenuItem");
                 Assert.Equal("white", seen.Single());
+                Assert.Equal("BM", Encoding.ASCII.GetString(File.ReadAllBytes(PathName.Copy + "zoom.bmp"), 0, 2));
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "zoom.bmp"))
                     Assert.Equal(pic.Size, bmp.Size);
                 // Mono's file dialog loads the pictures in its folder on a thread that can deadlock with its closing.
@@ -639,6 +640,7 @@ namespace Tests
                 AnswerPrint(true);
                 Ui.AnswerFile(PathName.Copy + "window.bmp");
                 Ui.Menu(form, "画面印刷ToolStripMenuItem");
+                Assert.Equal("BM", Encoding.ASCII.GetString(File.ReadAllBytes(PathName.Copy + "window.bmp"), 0, 2));
                 using (Bitmap bmp = new Bitmap(PathName.Copy + "window.bmp"))
                 {
                     Assert.Equal(form.ClientSize, bmp.Size);
