@@ -482,14 +482,18 @@ namespace JALVORIO.NVC_3000.MONITOR
                             break;
                         }
                     }
-                    // A snapshot with a null PortName is not published. This can happen because
-                    // RCommand returns a fresh BigAllData for an unknown or UnDefine command.
+                    // A snapshot with a null PortName is not published. A reply to an unknown or
+                    // UnDefine command leaves the snapshot as it was.
                     if (ald.PortName != null) UIGraph.Form1Instance.LastData = ald;
                 }
                 catch (System.TimeoutException)
                 {
                     UIGraph.Form1Instance.ComErrorMessageBox("タイムアウト");
                 }
+                // A short or noisy reply that a parser cannot read drops this batch.
+                catch (FormatException) { }
+                catch (OverflowException) { }
+                catch (ArgumentOutOfRangeException) { }
             }
             // Remaining bytes are discarded, so a partial frame left at the end is dropped and not
             // merged with the next event.
@@ -552,8 +556,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     rcvBuf.Add(Convert.ToByte(ReadByte()));
                     index++;
-                    // index always equals Count - 1 after a successful add, so this break happens
-                    // only when a read failed and nothing was added.
+                    // index always equals Count - 1 after a successful add, so this break never
+                    // happens; a failed read ends the frame in the catch below.
                     if (index >= rcvBuf.Count)
                     {
                         break;
@@ -567,6 +571,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 catch (Exception)
                 {
+                    // A frame without its CR (timeout) or a port closed while reading ends here.
+                    break;
                 }
             }
             return rcvBuf;
@@ -614,7 +620,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 6, e.g. "#R0012..." is command 12. Convert.ToByte throws for codes above 255.
             enumCommand cmdCode;
             string commandCode = "";
-            BigAllData new_ald = new BigAllData();
+            BigAllData new_ald = ald;
 
             for (int i = 2; i <= 5; i++)
             {
@@ -751,7 +757,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     time = "";
                 }
             }
-            return new TimeSpan(hour, minute, second, milisec);
+            return new TimeSpan(0, hour, minute, second, milisec);
         }
         /// <summary>
         /// 受信した電文から単位とデータ部を取得する

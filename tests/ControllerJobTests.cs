@@ -29,6 +29,10 @@ namespace Tests
                     Ui.Until(() => mode.Text == "Stanby", 15000, "mode shown");
                     nvc.Type("run");
                     Ui.Until(() => mode.Text == "Manual" && elapsed.Text.StartsWith("00:00:0") && elapsed.Text != "00:00:00", 10000, "run mode and elapsed time");
+                    // A short reply (a pressure without its data) is dropped and the trend goes on.
+                    string shown = elapsed.Text;
+                    nvc.Type("send #R0022");
+                    Ui.Until(() => elapsed.Text != shown, 5000, "the trend after a short reply");
                     Ui.Until(() => int.Parse(Ui.Get<TextBox>(form, "textBoxPressure1").Text) < 900, 10000, "pressure follows");
 
                     // The rows reach the working file 30 at a time (HEAP_NUM_TO_WRITE), after its unit line and header.
@@ -216,14 +220,20 @@ namespace Tests
                 string folder = Path.Combine(Home, "NVC3000/UserData");
                 Func<string[]> files = () => Directory.GetFiles(folder, "HOT600006_*.csv").OrderBy(f => f).ToArray();
                 Controller nvc = new Controller("COM6", "HOT600006");
+                object receiving = null;
                 try
                 {
                     Ui.Until(() => tabs.SelectedTab.Text == "HOT600006" && form.DisplayData.Count >= 2, 15000, "its tab and trend");
                     Ui.Click(form, "buttonStart1");
                     Ui.Pump(3000);
+                    // It goes while a frame is half sent: the reading must end and let go of the port.
+                    receiving = Ui.Get<object>(Ui.Get<System.Collections.IList>(form, "NvcMonList")[form.ActiveTabIndex], "_obj_lock_rev");
+                    nvc.Type("part #R0022");
+                    Ui.Pump(100);
                 }
                 finally { nvc.Dispose(); }
                 Ui.Until(() => Application.OpenForms.OfType<MyMessageBox>().Any(f => f.Visible && Ui.Descendants(f).Any(c => c.Text == "HOT600006の通信が途絶えました")), 10000, "loss notice");
+                Ui.Until(() => { if (!System.Threading.Monitor.TryEnter(receiving)) return false; System.Threading.Monitor.Exit(receiving); return true; }, 5000, "the receive lock free");
                 Assert.Equal("保存開始", start.Text);
                 using (nvc = new Controller("COM6", "HOT600006"))
                 {

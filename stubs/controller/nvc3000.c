@@ -19,6 +19,7 @@
  *   punit <1-5>             pressure unit (enumPressUnit: 1 hPa 2 kPa 3 mbar 4 mmHg 5 Torr)
  *   tunit <1-2>             temperature unit (enumTempUnit: 1 Celsius 2 Kelvin)
  *   mark <hPa> | mark off   mark pressure (#R0027) and mark temperature (#R0028); off by default
+ *   send <text> | part <text>  <text> goes out as a frame with its CR, or cut before its CR
  */
 #define _GNU_SOURCE
 #include <errno.h>
@@ -82,8 +83,8 @@ static int data_for(int cmd, char *d, const char *serial)
         }
         break;
     case 20: sprintf(d, "%02d", running); break;      /* enumOpeMode: 0 Stop, 1 Manual */
-    case 21:                                          /* ExtractTime reads DDDDHHMMSS (TimeSpan(d,h,m,s)) */
-        sprintf(d, "%04ld%02ld%02ld%02ld", elapsed / 86400, elapsed / 3600 % 24, elapsed / 60 % 60, elapsed % 60);
+    case 21:                                          /* ExtractTime reads HHHHMMSS and 2 digits of ms */
+        sprintf(d, "%04ld%02ld%02ld00", elapsed / 3600, elapsed / 60 % 60, elapsed % 60);
         break;
     case 22: fmt_press(d, press); break;
     case 23: fmt_temp(d, vapour); break;
@@ -146,7 +147,7 @@ static void tick(int fd, const char *serial)
     if (write(fd, out, len) < 0) { /* nobody reads: dropped */ }
 }
 
-static void handle_stdin_line(char *line)
+static void handle_stdin_line(int fd, char *line)
 {
     char word[16] = "", arg[16] = "";
     int code;
@@ -159,6 +160,11 @@ static void handle_stdin_line(char *line)
     else if (!strcmp(word, "punit") && atoi(arg) >= 1 && atoi(arg) <= 5) punit = atoi(arg);
     else if (!strcmp(word, "tunit") && atoi(arg) >= 1 && atoi(arg) <= 2) tunit = atoi(arg);
     else if (!strcmp(word, "mark") && arg[0]) mark = strcmp(arg, "off") ? atof(arg) : 0;
+    else if ((!strcmp(word, "send") || !strcmp(word, "part")) && arg[0]) {
+        char out[300];
+        int n = snprintf(out, sizeof out, "%s%s", line + 5, word[0] == 's' ? "\r" : "");
+        if (write(fd, out, n) < 0) { /* nobody reads: dropped */ }
+    }
     else if (word[0]) fprintf(stderr, "nvc3000: unknown command: %s\n", line);
 }
 
@@ -232,7 +238,7 @@ int main(int argc, char **argv)
             char *nl;
             while ((nl = memchr(line, '\n', linelen))) {
                 *nl = 0;
-                handle_stdin_line(line);
+                handle_stdin_line(m, line);
                 linelen -= nl + 1 - line;
                 memmove(line, nl + 1, linelen);
             }
