@@ -442,7 +442,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 運転停止ToolStripMenuItem
             // 
             this.運転停止ToolStripMenuItem.Name = "運転停止ToolStripMenuItem";
-            this.運転停止ToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.P | System.Windows.Forms.Keys.Control;
+            this.運転停止ToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.T | System.Windows.Forms.Keys.Control;
             this.運転停止ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
             this.運転停止ToolStripMenuItem.Text = "運転停止コマンド";
             this.運転停止ToolStripMenuItem.Click += new System.EventHandler(this.運転停止ToolStripMenuItem_Click);

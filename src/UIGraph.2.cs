@@ -674,7 +674,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void InitToolStripMenuItem()
         {
             // Every file and run menu item starts disabled. Only the shortcut keys are set here:
-            // Ctrl+G starts a run and Ctrl+P stops it.
+            // Ctrl+G starts a run and Ctrl+T stops it (Ctrl+P is 画面印刷).
             保存ToolStripMenuItem.Enabled = false;
             設定を開くToolStripMenuItem.Enabled = false;
             設定の保存ToolStripMenuItem.Enabled = false;
@@ -684,7 +684,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             保存先の指定ToolStripMenuItem.Enabled = false;
 
             運転開始ToolStripMenuItem.ShortcutKeys = (Keys.G | Keys.Control);
-            運転停止ToolStripMenuItem.ShortcutKeys = (Keys.P | Keys.Control);
+            運転停止ToolStripMenuItem.ShortcutKeys = (Keys.T | Keys.Control);
         }
     }
 }

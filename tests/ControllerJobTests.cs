@@ -131,8 +131,12 @@ namespace Tests
                     Ui.Menu(form, "運転開始ToolStripMenuItem");
                     Assert.Equal("Yes\nNo\nQuestion", said.Single());
                     Ui.Until(() => mode.Text == "Manual" && int.Parse(press.Text) < 900, 15000, "run: mode and falling pressure");
+                    // 運転停止 by its key with the 運転 menu open: Ctrl+T (Ctrl+P is 画面印刷's).
                     Ui.Answer("Yes");
-                    Ui.Menu(form, "運転停止ToolStripMenuItem");
+                    ToolStripMenuItem run = Ui.Get<ToolStripMenuItem>(form, "運転MToolStripMenuItem");
+                    run.ShowDropDown();
+                    Ui.Call(form, "ProcessCmdKey", Message.Create(form.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.T, IntPtr.Zero), Keys.Control | Keys.T);
+                    run.HideDropDown();
                     Ui.Until(() => mode.Text == "Stanby" && int.Parse(press.Text) > 950, 15000, "stop: mode and rising pressure");
                 }
                 finally { Ui.Close(form); }
