@@ -13,14 +13,12 @@ namespace JALVORIO.NVC_3000.MONITOR
     public partial class UIGraph : Form
     {
         /// <summary>
-        /// 各タブの作業用履歴ファイル（HistoricalData\Tempo[シリアル].csv）を新しく作る。
-        /// 前回の実行が残したもの（終了時に消されなかったもの）は消してから作る。
+        /// 各タブの作業用履歴ファイル（HistoricalData\Tempo[シリアル].csv）を作る
         /// </summary>
         private void MakeFileTempHistoricalData()
         {
             for (int i = 0; i < TabsetsCount(); i++)
             {
-                if (GetTabsetsSerialNoL(i) != NO_SERIAL) File.Delete(InsertTempFileSirialNo(GetTabsetsSerialNoL(i)));
                 MakeFileTempHistoricalDataNonCommu(GetTabsetsSerialNoL(i));
             }
         }

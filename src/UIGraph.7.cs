@@ -847,10 +847,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                 TabSets[ActiveTabIndex].ButtonStartEnabledL = false;
             }
             buttonStart1.Enabled = false;
-            int mode;
+            // Before the first sample the controller counts as stopped; recording follows its run later.
+            int mode = (int)enumOpeMode.Stop;
             lock (LockClass._lock_WholeData)
             {
-                mode = WholeData[_wholedata_count - 1].Mode;
+                if (_wholedata_count > 0) mode = WholeData[_wholedata_count - 1].Mode;
             }
             if (mode == (int)enumOpeMode.Stop)
             {

@@ -127,9 +127,10 @@ namespace JALVORIO.NVC_3000.MONITOR {
         /// </summary>
         /// <returns></returns>
         private bool CareExistOldData() {
-            // The default false means "do not start" unless the user answers Yes.
+            // With fewer than 10 points shown there is nothing to ask about: the old data is
+            // discarded as for Yes. Otherwise false means "do not start" unless the user answers Yes.
             bool r1 = false;
-            var result = DialogResult.None;
+            var result = DialogResult.Yes;
             List<AllData> display_data = new List<AllData>();
             // Works on a copy taken under the display lock, so the dialog below is not shown while
             // holding the lock.

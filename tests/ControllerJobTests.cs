@@ -9,9 +9,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The live jobs with the controller stand-in. Each test has its own serial number, because a
-    /// working file left over 1000 bytes keeps the next start with that serial from communicating.
-    /// Mono's MessageBox buttons read "Yes", "No" and "OK" whatever the language.
+    /// The live jobs with the controller stand-in. Each test has its own serial number, so that each
+    /// starts on its own working file. Mono's MessageBox buttons read "Yes", "No" and "OK" whatever
+    /// the language.
     /// </summary>
     public class ControllerJobTests
     {
@@ -91,7 +91,11 @@ namespace Tests
                     Assert.StartsWith("MeasurDate,MeasurTime,Elapsed,Pressure[hPa],VaperT['C]", lines[1]);
                     Assert.True(lines.Length >= 8, "rows");
 
-                    // 機器に連動保存: recording follows the controller's run.
+                    // 機器に連動保存: recording follows the controller's run, also when ticked right after
+                    // 表示データの削除, before the next sample.
+                    Ui.Answer("Yes");
+                    Ui.Click(form, "表示データの削除ToolStripMenuItem");
+                    Assert.Empty(form.WholeData);
                     Ui.Click(form, "checkBox2Slave");
                     Assert.Equal("保存開始", start.Text);
                     nvc.Type("run");
