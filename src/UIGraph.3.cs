@@ -777,10 +777,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     if (serialno == ts.SerialNoL) exists = true;
                     if (ts.CanCommunicationFL) communicationCount++;
-                    // The loop stops at the first tab that can communicate, so communicationCount
-                    // never exceeds 1 and the count < 2 test always passes; the duplicate check
-                    // also covers only the tabs seen before that break.
-                    if (communicationCount == 1)
+                    // The loop stops at the second tab that can communicate; no tab is made then,
+                    // so the duplicate check needs no later tabs.
+                    if (communicationCount == 2)
                     {
                         break;
                     }

@@ -49,7 +49,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         }
                     case enumCommand.SerialNo:
                         {
-                            bad.SoftVersion = data.ToString();
+                            bad.SerialNo = data.ToString();
                             break;
                         }
                     case enumCommand.OpeMode:
@@ -444,8 +444,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                value= AddSerialNoBigAllData(value);
 
                 // The unit's own serial number is put at the head of the connected-equipment list,
-                // with '.' turned into '_'.
-                if (value.ConnectEquipment.Count != 0)
+                // with '.' turned into '_'. A record without a serial number is dropped below.
+                if (value.ConnectEquipment.Count != 0 && value.SerialNo != null)
                 {
                     string sno = value.SerialNo;
                     value.ConnectEquipment.Insert(0, sno.Replace(".", "_"));

@@ -1059,7 +1059,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     lock (LockClass._lock_TabSets)
                     {
-                        if (!IsFileLocked(_file_opened_warnning_box[i].FullPath) && _file_opened_warnning_box[i].WarnningMessBox.Visible)
+                        if (!IsFileLocked(_file_opened_warnning_box[i].FullPath) && _file_opened_warnning_box[i].WarnningMessBox != null && _file_opened_warnning_box[i].WarnningMessBox.Visible)
                         {
                             break;
                         }
