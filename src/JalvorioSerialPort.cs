@@ -66,20 +66,20 @@ namespace JALVORIO.NVC_3000.MONITOR
             TimeSpan limit_ts = new TimeSpan(0, 0, 0, 0, 400);            //最大試行時間を設定する
             try
             {
-                ManagementClass mcPnPEntity =
+                // The WMI class, the collection and each object are released when the scan ends.
+                using ManagementClass mcPnPEntity =
                     new ManagementClass("Win32_PnPEntity");
-                ManagementObjectCollection manageObjCol = null;
                 // Win32_PnpEntity ClassからすべてのPlug&PlayデバイスのDrive情報を取得する
-                manageObjCol = mcPnPEntity.GetInstances();
+                using ManagementObjectCollection manageObjCol = mcPnPEntity.GetInstances();
                 //enumratorから取得した情報を使用してデバイス情報を補填する
                 foreach (ManagementObject mo in manageObjCol)
                 {
+                    using ManagementObject scanned = mo;
                     //  Nameが取れないときはスキップ
                     if (mo.GetPropertyValue("Name") == null) continue;
                     //Nameが正常な場合には、ComX(PORT_NAME)が含まれていれば
                     string m_name = mo.GetPropertyValue("Name").ToString();
-                    // The regex only proves that a COM token exists somewhere in the name; the cut
-                    // below still relies on the first "(" and ")" surrounding it.
+                    // The port name is the COM token the regex finds in the name.
                     if (rd.IsMatch(m_name))
                     {
                         for (int j = 0; j < lstFind.Count; j++)//NativeUsbであつめたデバイスのリストの数だけ探す
@@ -95,11 +95,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                                        // indexer result directly would not compile.
                                        ComPort nvc =  lstFind [ j ] ;
                                         //COMoo(Portname)の文字取得
-                                        int startIndex=  m_name.IndexOf("(") ;
-                                        int endIndex = m_name.IndexOf(")");
-                                        // For a name like "USB Serial Device (COM5)" the indexes
-                                        // are 18 and 23, giving Substring(19, 4) = "COM5".
-                                        string cutstring =m_name.Substring(startIndex+1,endIndex-startIndex-1) ;
+                                        // "USB Serial Device (COM5)" gives "COM5", whatever other
+                                        // brackets the name holds.
+                                        string cutstring = rd.Match(m_name).Value;
                                         nvc.PortName = cutstring;
                                        lstFind[j] = nvc ;
                             }

@@ -168,22 +168,22 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 						checkBox2Slave.Checked = false;
  		               	button1Start_Click_Substance();
-						
-						// A file under PathName.HistoricalData drops the T list. Any other
-						// location drops the S list.
-						if (di.FullName == PathName.HistoricalData)
+					}
+					
+					// A file under PathName.HistoricalData drops the T list. Any other
+					// location drops the S list. FullName has no trailing separator.
+					if (di.FullName + System.IO.Path.DirectorySeparatorChar == PathName.HistoricalData)
+					{
+						lock (LockClass._lock_TabSets)
 						{
-							lock (LockClass._lock_TabSets)
-							{
-								TabSets[index].FailWriteDatasTL.Clear();
-							}
+							TabSets[index].FailWriteDatasTL.Clear();
 						}
-						else
+					}
+					else
+					{
+						lock (LockClass._lock_TabSets)
 						{
-							lock (LockClass._lock_TabSets)
-							{
-								TabSets[index].FailWriteDatasSL.Clear();
-							}
+							TabSets[index].FailWriteDatasSL.Clear();
 						}
 					}
                 }
@@ -254,8 +254,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             try
             {
                 // ファイルを上書きするための StreamWriter オブジェクトを生成
+                // The lines go to a copy that then replaces the file, so a failed write leaves the
+                // alarm history whole.
                 using (var sw = new System.IO.StreamWriter
-                    (filePath, false, System.Text.Encoding.GetEncoding("shift_jis")))
+                    (filePath + ".tmp", false, System.Text.Encoding.GetEncoding("shift_jis")))
                 {
                     // With Count at or below the limit, start stays 0 and the whole file is
                     // written back unchanged.
@@ -269,6 +271,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     for (int i = start; i < list.Count; i++)
                         sw.WriteLine(list[i]);
                 }
+                System.IO.File.Replace(filePath + ".tmp", filePath, null);
             }
             catch (Exception)
             {
@@ -316,7 +319,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 						min = TEMP_CELSIUS_MIN;
 						max = TEMP_CELSIUS_MAX;
 					}
-					if (comboBoxPEntity1.SelectedIndex == 1)
+					if (comboBoxTEntity1.SelectedIndex == 1)
 						textBoxMarkTemp1.Text = textBoxMinMax(min, max, RoundOnoDecimalPlaces(ald.MarkTemp + TCorrectionValue));
 					else
 						textBoxMarkTemp1.Text = textBoxMinMax(min, max,(int)(Math.Round(ald.MarkTemp + TCorrectionValue, MidpointRounding.AwayFromZero)));

@@ -83,7 +83,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             graphics.FillEllipse(color, 0, 0, 17, 17);
             graphics.Dispose();
 
+            Image old = _PicBox_Save_lump[number].Image;
             _PicBox_Save_lump[number].Image = canvas;
+            if (old != null) old.Dispose();
         }
 
         // モデル名取得
@@ -695,6 +697,10 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 // The auto-selected state is stored in the tab so it persists for that tab.
                 SaveCheckboxChecked();
+                lock (LockClass._lock_TabSets)
+                {
+                    TabSets[ActiveTabIndex].SettingCheckBoxL[(int)SETTING_FLAG.AutoSelect] = true;
+                }
             }
             else
             {

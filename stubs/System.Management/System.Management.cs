@@ -6,7 +6,7 @@ using NativeUsbLib;
 
 namespace System.Management
 {
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
 
@@ -21,13 +21,16 @@ namespace System.Management
             object value;
             return _properties.TryGetValue(propertyName, out value) ? value : null;
         }
+
+        public void Dispose() { }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject>
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
+        public void Dispose() { }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string _path;
 
@@ -44,5 +47,7 @@ namespace System.Management
                 instances.Add(new ManagementObject(port.Value.DeviceDescription + " (" + port.Key + ")", port.Value.InstanceId));
             return instances;
         }
+
+        public void Dispose() { }
     }
 }
