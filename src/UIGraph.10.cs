@@ -786,11 +786,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             lock (LockClass._lock_WholeData)
             {
                 int index = this._wholedata_count - 1;
-                if (((time2 >= (this.WholeData[index].DateTimeMeasure - new TimeSpan(0, 0, 0, 1))) || (time2 <= (this.WholeData[index].DateTimeMeasure + new TimeSpan(0, 0, 0, 1)))) && this.GetTabsetsCanCommunicationF(this.ActiveTabIndex))
+                if (((time2 >= (this.WholeData[index].DateTimeMeasure - new TimeSpan(0, 0, 0, 1))) && (time2 <= (this.WholeData[index].DateTimeMeasure + new TimeSpan(0, 0, 0, 1)))) && this.GetTabsetsCanCommunicationF(this.ActiveTabIndex))
                 {
-                    // While communication is possible, the window is pinned to end one second
-                    // after the current time. If that start lies before the data, it is pinned to
-                    // the first sample instead.
+                    // When the window ends within a second of the last sample while communication
+                    // is possible, it is pinned to end one second after the current time. If that
+                    // start lies before the data, it is pinned to the first sample instead.
                     UIGraph.EndXAx = DateTime.Now + new TimeSpan(0, 0, 0, 1);
                     UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
                     if (this.WholeData[0].DateTimeMeasure > UIGraph.StartXAx)
@@ -807,7 +807,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     UIGraph.EndXAx = this.WholeData[index].DateTimeMeasure;
                     UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
-                    if (this.WholeData[index].DateTimeMeasure < UIGraph.StartXAx)
+                    if (this.WholeData[0].DateTimeMeasure < UIGraph.StartXAx)
                     {
                         UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
                         UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);

@@ -445,6 +445,18 @@ namespace Tests
                 Press(form, "button15XReduce");
                 Assert.Equal(TimeSpan.FromMinutes(2), S<TimeSpan>("XTimeSpan"));
             });
+            // Live: once the view has scrolled, X拡大 keeps the window around its centre instead of jumping to now.
+            using (new Controller("COM5", "XZM900009"))
+                Run(form =>
+                {
+                    Ui.Until(() => form.DisplayData.Count >= 2, 15000, "samples");
+                    Type(form, "textBox17XScaleS", "2");
+                    Ui.Until(() => S<DateTime>("StartXAx") > form.DisplayData[0].DateTimeMeasure, 20000, "the view to scroll");
+                    DateTime mid = S<DateTime>("StartXAx").AddSeconds(5);
+                    Press(form, "button14XExtend");
+                    Assert.Equal(TimeSpan.FromSeconds(1), S<TimeSpan>("XTimeSpan"));
+                    Assert.InRange((S<DateTime>("StartXAx").AddSeconds(2.5) - mid).TotalSeconds, -0.5, 0.5);
+                });
         }
 
         [Fact]
