@@ -351,22 +351,20 @@ namespace JALVORIO.NVC_3000.MONITOR
             // so the message is shown and the old span is restored.
             float dbl = YTSpanNow;
             float.TryParse(textBox13YScale.Text, out dbl);
-            // Values from 0.1 up to TEMP_SPAN_MAX are accepted. The message shows 1.0 as the lower
-            // bound.
+            // Values from 0.1 up to TEMP_SPAN_MAX are accepted, as the message says.
             if (dbl <= TEMP_SPAN_MAX && dbl >= 0.1f)
                 YTSpanNow = dbl;
             else
             {
-                string msg = string.Format("入力範囲は{0}～{1}", 1.0f.ToString(), TEMP_SPAN_MAX.ToString());
+                string msg = string.Format("入力範囲は{0}～{1}", 0.1f.ToString(), TEMP_SPAN_MAX.ToString());
                 MessageBox.Show(msg, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 textBox13YScale.Text = YTSpanNow.ToString();
             }
             if (String.IsNullOrEmpty(textBox13YScale.Text)) textBox13YScale.Text = YTSpanNow.ToString();
             //1度単位ならintに変換
-            if (YPSpanNow >= 1.0)
+            if (YTSpanNow >= 1.0)
             {
-                // Truncates the centre and makes it even when the pressure span, YPSpanNow, is at
-                // least 1.
+                // Truncates the centre and makes it even when the temperature span is at least 1.
                 center = (int)center;
                 if ((center % 2.0) != 0.0) center++;
             }
@@ -677,6 +675,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MAX - YTSpanNow * (5 - j)))
                                                 + TCorrectionValueFromCelsius).ToString();
                 }
+                lessthan = TEMP_CELSIUS_MAX - YTSpanNow * 5;
             }
             //最上値をminにした時
             else if (morethan - YTSpanNow * 5 <= TEMP_CELSIUS_MIN)
@@ -686,6 +685,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MIN + YTSpanNow * j))
                                                 + TCorrectionValueFromCelsius).ToString();
                 }
+                lessthan = TEMP_CELSIUS_MIN;
             }
             else
             {
@@ -706,7 +706,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     count++;
                 }
             }
-            // StartYTAx keeps the unclamped bottom even when the labels were anchored at the
+            // StartYTAx is the bottom label's value, also when the labels were anchored at the
             // minimum or maximum above.
             StartYTAx = lessthan;
             EndYTAx = StartYTAx + (YTSpanNow * DIV_NUM_X);

@@ -401,6 +401,15 @@ namespace Tests
                 Press(form, "button13YReduce");
                 Assert.Equal(50f, S<float>("YPSpanNow"));
 
+                // A typed temperature span keeps the axis centre (12.5); one that would pass 200 stops there, labels and axis alike.
+                Raise(C<PictureBox>(form, "pictureBox11TempAx"), "OnClick", EventArgs.Empty);
+                Type(form, "textBox13YScale", "0.5");
+                Assert.InRange((S<float>("StartYTAx") + S<float>("EndYTAx")) / 2, 12.4f, 12.6f);
+                Type(form, "textBox22TH", "200");
+                Type(form, "textBox13YScale", "40");
+                Assert.Equal(new[] { 0f, 200f, 200f }, new[] { S<float>("StartYTAx"), S<float>("EndYTAx"), float.Parse(C<List<Label>>(form, "YAxT")[5].Text) });
+                Raise(pAx, "OnClick", EventArgs.Empty);
+
                 // Dragging the pressure axis onto the next slot swaps the two.
                 int from = pAx.Left;
                 Raise(pAx, "OnMouseDown", Left(25, 100));
