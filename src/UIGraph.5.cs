@@ -64,12 +64,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
                 }
 
-                // If no sample counted, the bounds are reset the other way round and StartYTAx and
-                // EndYTAx keep their previous values. Only the tick span returns to its maximum.
+                // If no sample counted, the axis returns to the full scale and the widest span.
                 if (!flag)
                 {
-                    max_t = TEMP_CELSIUS_MIN;
-                    min_t = TEMP_CELSIUS_MAX;
+                    StartYTAx = TEMP_CELSIUS_MIN;
+                    EndYTAx = TEMP_CELSIUS_MAX;
                     YTSpanNow = TEMP_SPAN_MAX;
                 }
                 else

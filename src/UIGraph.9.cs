@@ -56,8 +56,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             // case the full range and the widest span are used.
             if (!f)
             {
-                startTemp = TEMP_CELSIUS_MIN;
-                endTemp = TEMP_CELSIUS_MAX;
+                StartYTAx = TEMP_CELSIUS_MIN;
+                EndYTAx = TEMP_CELSIUS_MAX;
                 YTSpanNow = TEMP_SPAN_MAX;
                 return;
             }

@@ -430,6 +430,16 @@ namespace Tests
                 Assert.False(C<TextBox>(form, "textBox20PH").Enabled);
                 C<CheckBox>(form, "checkBoxRange").Checked = false;
                 Assert.True(C<TextBox>(form, "textBox14XScaleD").Enabled, "X boxes free without AllData");
+
+                // Auto scale with only a temperature that has no readings ticked (a file without vapour temperature): the full scale.
+                string novap = WriteData("novap.csv", 30, "hPa", "'C");
+                File.WriteAllText(novap, File.ReadAllText(novap).Replace(",25.0,", ",,"));
+                Answer("Yes");
+                Open(form, novap, "ファイルを開くToolStripMenuItem");
+                Ui.Click(form, "checkBoxBathT1");
+                Ui.Click(form, "checkBoxCoolerT1");
+                C<Button>(form, "button2AutoScale").PerformClick();
+                Ui.Until(() => S<float>("EndYTAx") == 200 && C<List<Label>>(form, "YAxT")[5].Text == "200", 3000, "the full temperature scale");
             });
         }
 
