@@ -238,8 +238,8 @@ namespace JALVORIO.NVC_3000.MONITOR {
             QuickReturn = new TimeSpan(0, 0, 0, 0);
             RapidTraverse = new TimeSpan(0, 0, 0, 0);
             // SetFlag toggles auto-scale. It returns false only when switching on with fewer than
-            // 2 points, and then nothing else runs.
-            if (!SetFlag()) return;
+            // 2 points; then the mark is lowered and nothing else runs.
+            if (!SetFlag()) { _under_Autoscale_button = false; return; }
             TextboxScaleCare();
             YAxisRemoveSelect();
             // The X axis is rescaled only with the range box checked, and not during a tab change.
