@@ -107,7 +107,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             if ( width4 == 0 )             //ERR
                 width4 = 1;
 
+            System.Drawing.Image old = pictureBox8UIGraph.Image;
             pictureBox8UIGraph.Image = new System.Drawing.Bitmap( width, width4 );
+            if ( old != null ) old.Dispose();
             System.Drawing.Graphics gra = System.Drawing.Graphics.FromImage( this.pictureBox8UIGraph.Image );
             pictureBox8UIGraph.BackColor = BACK_COLOR;
 

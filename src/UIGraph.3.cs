@@ -203,7 +203,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             gMarker.FillPolygon(Brushes.YellowGreen, currentPoints, System.Drawing.Drawing2D.FillMode.Alternate);
             gMarker.Dispose();
             marker.MakeTransparent();
+            Image old = pictureBox13Marker.Image;
             pictureBox13Marker.Image = marker;
+            if (old != null) old.Dispose();
 
 			pictureBox14Bar.Visible = false;
 

@@ -1070,7 +1070,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 			Point pnt = new Point(AXIS_Y_WIDTH * num, tabControl1.Height - 76);
 			pictureBox12XAx.Location = pnt;
 			pictureBox12XAx.Size = new Size(xax_width, 50);
+			Image old = pictureBox12XAx.Image;
 			pictureBox12XAx.Image = new Bitmap(pictureBox12XAx.Width, pictureBox12XAx.Height);
+			if (old != null) old.Dispose();
 			Graphics graph = Graphics.FromImage(pictureBox12XAx.Image);
 			pictureBox12XAx.BackColor = BACK_COLOR;
 			XAxisWrite(pictureBox12XAx, pictureBox12XAx.Image, graph);

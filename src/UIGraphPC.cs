@@ -294,7 +294,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 回転数ピクチャーボックスのサイズを変更
             pictureBox9RevAx.Size = new Size(50, yax_hright);
             // 回転数ピクチャーボックスのイメージに新しく空のピクチャーボックスを貼る
+            Image old = pictureBox9RevAx.Image;
             pictureBox9RevAx.Image = new Bitmap(pictureBox9RevAx.Width, pictureBox9RevAx.Height);
+            if (old != null) old.Dispose();
             Graphics g = Graphics.FromImage(pictureBox9RevAx.Image);
             pictureBox9RevAx.BackColor = BACK_COLOR;
             YAxisWrite(pictureBox9RevAx, pictureBox9RevAx.Image, g);
@@ -316,7 +318,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 圧力ピクチャーボックスのサイズを変更
             pictureBox10PressAx.Size = new Size(50, yax_hright);
             // 圧力ピクチャーボックスのイメージに新しく空のピクチャーボックスを貼る
+            Image old = pictureBox10PressAx.Image;
             pictureBox10PressAx.Image = new Bitmap(pictureBox10PressAx.Width, pictureBox10PressAx.Height);
+            if (old != null) old.Dispose();
             Graphics g = Graphics.FromImage(pictureBox10PressAx.Image);
             pictureBox10PressAx.BackColor = BACK_COLOR;
             YAxisWrite(pictureBox10PressAx, pictureBox10PressAx.Image, g);
@@ -340,7 +344,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             // 温度ピクチャーボックスのサイズを変更
             pictureBox11TempAx.Size = new Size(50, yax_hright);
             // 温度ピクチャーボックスのイメージに新しく空のピクチャーボックスを貼る
+            Image old = pictureBox11TempAx.Image;
             pictureBox11TempAx.Image = new Bitmap(pictureBox11TempAx.Width, pictureBox11TempAx.Height);
+            if (old != null) old.Dispose();
             Graphics g = Graphics.FromImage(pictureBox11TempAx.Image);
             pictureBox11TempAx.BackColor = BACK_COLOR;
             YAxisWrite(pictureBox11TempAx, pictureBox11TempAx.Image, g);
@@ -361,7 +367,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             // X軸用　ピクチャーボックスのサイズ変更
             pictureBox12XAx.Size = new Size(xax_width, 50);
             // X軸用　ピクチャーボックスのイメージに空のピクチャーボックスを貼る
+            Image old = pictureBox12XAx.Image;
             pictureBox12XAx.Image = new Bitmap(pictureBox12XAx.Width, pictureBox12XAx.Height);
+            if (old != null) old.Dispose();
             Graphics g = Graphics.FromImage(pictureBox12XAx.Image);
             pictureBox12XAx.BackColor = BACK_COLOR;
             XAxisWrite(pictureBox12XAx, pictureBox12XAx.Image, g);
@@ -481,6 +489,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // ピクチャーボックスにp8boxを描く
             e.Graphics.DrawImage(p8box, new Point(0, 0));
             g1.Dispose();
+            p8box.Dispose();
             pictureBox8UIGraph.Update();
         }
 
