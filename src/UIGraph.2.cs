@@ -573,7 +573,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             AxisTexttoTBox();
 
             //運転モード
-            textBoxMode1.Location = new Point(ORIGIN.X, ORIGIN.Y + (REVOLUTION_MAX - 50));
+            textBoxMode1.Location = new Point(ORIGIN.X, ORIGIN.Y + (350 - 50));
             textBoxMode1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             textBoxMode1.Enabled = false;
 
