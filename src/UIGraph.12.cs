@@ -91,7 +91,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 ts = new TimeSpan(0, 0, ts.Minutes, INIT_X_AX);
             }
-            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds > INIT_X_AX)
+            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds >= INIT_X_AX)
             {
                 ts = new TimeSpan(0, 0, ts.Minutes + 1, 0);
             }
@@ -501,8 +501,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void SetAxisList()
         {
             // Builds the control groups in left-to-right slot order. Each group's first control is
-            // the axis picture box, and the move methods compare it with the dragged box.
+            // the axis picture box, and the move methods compare it with the dragged box. The
+            // label lists are rebuilt in the same order, as TieAxisList does.
             _visible_change_axis.Clear();
+            YAxes.Clear();
             for (int i = 0; i < 3; i++)
             {
                 if (pictureBox9RevAx.Visible)

@@ -762,7 +762,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
 
                 if ((!GetTabsetsAutoScaleF(ActiveTabIndex) || !checkBoxRange.Checked)
-                    && count > MIN_DATA_BUTTON && DisplayData[count - 1].DateTimeMeasure > EndXAx)
+                    && count > MIN_DATA_BUTTON && DisplayData[count].DateTimeMeasure > EndXAx)
                 {
                     pictureBox13Marker_MouseUp_substace();
                     LastLR = 2;
