@@ -597,21 +597,21 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 // a range of 6000, the margin is 6 steps, so 600 is added below and above.
                 fugo = (float)Math.Ceiling((EndYPAx - StartYPAx) / 10.0 / 100.0);
                 if (comboBoxPEntity1.SelectedIndex != 1) fugo = (int)fugo;
-                StartYPAx = (StartYPAx / 100) * 100 - fugo * 100;
+                StartYPAx = (float)Math.Floor(StartYPAx / 100.0) * 100 - fugo * 100;
                 if (comboBoxPEntity1.SelectedIndex != 1) StartYPAx = (int)StartYPAx;
                 EndYPAx = (float)Math.Ceiling(EndYPAx / 100.0) * 100 + fugo * 100;
                 if (comboBoxPEntity1.SelectedIndex != 1) EndYPAx = (int)EndYPAx;
             } else if (setting_pressure > 1000f) {
                 fugo = (float)Math.Ceiling((EndYPAx - StartYPAx) / 10.0 / 10.0);
                 if (comboBoxPEntity1.SelectedIndex != 1) fugo = (int)fugo;
-                StartYPAx = (StartYPAx / 10) * 10 - fugo * 10;
+                StartYPAx = (float)Math.Floor(StartYPAx / 10.0) * 10 - fugo * 10;
                 if (comboBoxPEntity1.SelectedIndex != 1) StartYPAx = (int)StartYPAx;
                 EndYPAx = (float)Math.Ceiling(EndYPAx / 10.0) * 10 + fugo * 10;
                 if (comboBoxPEntity1.SelectedIndex != 1) EndYPAx = (int)EndYPAx;
             } else if (setting_pressure > 300f) {
                 fugo = (float)Math.Ceiling((EndYPAx - StartYPAx) / 10.0 / 5.0);
                 if (comboBoxPEntity1.SelectedIndex != 1) fugo = (int)fugo;
-                StartYPAx = (StartYPAx / 5) * 5 - fugo * 5;
+                StartYPAx = (float)Math.Floor(StartYPAx / 5.0) * 5 - fugo * 5;
                 if (comboBoxPEntity1.SelectedIndex != 1) StartYPAx = (int)StartYPAx;
                 EndYPAx = (float)Math.Ceiling(EndYPAx / 5.0) * 5 + fugo * 5;
                 if (comboBoxPEntity1.SelectedIndex != 1) EndYPAx = (int)EndYPAx;
@@ -640,7 +640,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                     StartYPAx =  (int)(push3 * 10) / 10f;
                     EndYPAx = StartYPAx + (push + push2) * 5;
                 }
-            } else if (setting_pressure <= 40f && setting_pressure > 30f) {
+            } else if (setting_pressure <= 50f && setting_pressure > 30f) {
                 if (comboBoxPEntity1.SelectedIndex != 1) {
                     float push = (float)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
                     if (push == 0) push = 1;
@@ -802,7 +802,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 }
                 if (EndYPAx >= (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
-                    YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
+                    YPSpanNow = (float)Math.Ceiling((EndYPAx - StartYPAx) * 10 / 5.0) / 10;
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 0.1F) YPSpanNow = 0.1F;
                     StartYPAx = EndYPAx - YPSpanNow * 5;

@@ -659,12 +659,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     EndYPAx = StartYPAx + YPSpanNow * 5;
                 }
 
-                // If the range now goes past the unit's maximum, the start is recomputed from the
-                // end. Because EndYPAx was just set to StartYPAx + 5 × span, the bounds come out
-                // unchanged here.
-                if (EndYPAx > (int)(PressureMax * PressCofficient))
+                // If the range now goes past the unit's maximum, the end is set to the maximum and
+                // the start recomputed from it. With kPa the bounds are still in tenths here.
+                if (EndYPAx > (int)(PressureMax * PressCofficient) * (comboBoxPEntity1.SelectedIndex == 1 ? 10 : 1))
                 {//yend=max(最大値）のようにする
-
+                    EndYPAx = (int)(PressureMax * PressCofficient) * (comboBoxPEntity1.SelectedIndex == 1 ? 10 : 1);
                     StartYPAx = EndYPAx - YPSpanNow * 5;
                 }
 
