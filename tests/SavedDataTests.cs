@@ -401,6 +401,15 @@ namespace Tests
                 Press(form, "button13YReduce");
                 Assert.Equal(50f, S<float>("YPSpanNow"));
 
+                // A typed temperature span keeps the axis centre (12.5); one that would pass 200 stops there, labels and axis alike.
+                Raise(C<PictureBox>(form, "pictureBox11TempAx"), "OnClick", EventArgs.Empty);
+                Type(form, "textBox13YScale", "0.5");
+                Assert.InRange((S<float>("StartYTAx") + S<float>("EndYTAx")) / 2, 12.4f, 12.6f);
+                Type(form, "textBox22TH", "200");
+                Type(form, "textBox13YScale", "40");
+                Assert.Equal(new[] { 0f, 200f, 200f }, new[] { S<float>("StartYTAx"), S<float>("EndYTAx"), float.Parse(C<List<Label>>(form, "YAxT")[5].Text) });
+                Raise(pAx, "OnClick", EventArgs.Empty);
+
                 // Dragging the pressure axis onto the next slot swaps the two.
                 int from = pAx.Left;
                 Raise(pAx, "OnMouseDown", Left(25, 100));
@@ -421,6 +430,16 @@ namespace Tests
                 Assert.False(C<TextBox>(form, "textBox20PH").Enabled);
                 C<CheckBox>(form, "checkBoxRange").Checked = false;
                 Assert.True(C<TextBox>(form, "textBox14XScaleD").Enabled, "X boxes free without AllData");
+
+                // Auto scale with only a temperature that has no readings ticked (a file without vapour temperature): the full scale.
+                string novap = WriteData("novap.csv", 30, "hPa", "'C");
+                File.WriteAllText(novap, File.ReadAllText(novap).Replace(",25.0,", ",,"));
+                Answer("Yes");
+                Open(form, novap, "ファイルを開くToolStripMenuItem");
+                Ui.Click(form, "checkBoxBathT1");
+                Ui.Click(form, "checkBoxCoolerT1");
+                C<Button>(form, "button2AutoScale").PerformClick();
+                Ui.Until(() => S<float>("EndYTAx") == 200 && C<List<Label>>(form, "YAxT")[5].Text == "200", 3000, "the full temperature scale");
             });
         }
 
@@ -445,6 +464,18 @@ namespace Tests
                 Press(form, "button15XReduce");
                 Assert.Equal(TimeSpan.FromMinutes(2), S<TimeSpan>("XTimeSpan"));
             });
+            // Live: once the view has scrolled, X拡大 keeps the window around its centre instead of jumping to now.
+            using (new Controller("COM5", "XZM900009"))
+                Run(form =>
+                {
+                    Ui.Until(() => form.DisplayData.Count >= 2, 15000, "samples");
+                    Type(form, "textBox17XScaleS", "2");
+                    Ui.Until(() => S<DateTime>("StartXAx") > form.DisplayData[0].DateTimeMeasure, 20000, "the view to scroll");
+                    DateTime mid = S<DateTime>("StartXAx").AddSeconds(5);
+                    Press(form, "button14XExtend");
+                    Assert.Equal(TimeSpan.FromSeconds(1), S<TimeSpan>("XTimeSpan"));
+                    Assert.InRange((S<DateTime>("StartXAx").AddSeconds(2.5) - mid).TotalSeconds, -0.5, 0.5);
+                });
         }
 
         [Fact]
