@@ -457,7 +457,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             row.ExAxisOrder = GetAxisOrder();
 
-            TDataCoffL = DecideAxCoffT( row.ExAlDat[ 0 ].TDataEntity );
+            //no data in the shown range: no first sample (and CheckMaxDisplayNum opens nothing)
+            if ( row.ExAlDat.Any() )
+                TDataCoffL = DecideAxCoffT( row.ExAlDat[ 0 ].TDataEntity );
 
             row.ExStartR = StartYRAx;
             row.ExEndR = EndYRAx;

@@ -538,6 +538,9 @@ namespace Tests
         {
             Run(form =>
             {
+                // 現行表示を拡大 with no data in the shown range opens nothing (and does not throw).
+                Ui.Menu(form, "全画面拡大表示toolStripMenuItem");
+                Assert.Empty(Zooms());
                 Open(form, WriteData("zoom.csv", 60, "hPa", "'C"));
                 PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
                 MakeActive(form);
