@@ -1357,9 +1357,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
             if (dialog == DialogResult.Yes)
             {
-                // Choosing Yes disposes the form. FormClosed then clears the matching UIGraph
-                // reference.
-                this.Dispose();
+                // Choosing Yes closes the form (which disposes it). FormClosed then clears the
+                // matching UIGraph reference.
+                this.Close();
             }
             else if (dialog == DialogResult.No)
             {

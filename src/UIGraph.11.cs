@@ -477,9 +477,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 interval = TabSets[ActiveTabIndex].Save_IntervalL;
             }
-            // The cap applies only while at least one view slot is free. When both are open, no
-            // view will be created anyway.
-            if ((ead.ExEndX - ead.ExStartX).TotalSeconds > MAX_EXTENSION_DATA_NUM * interval && (_ex1 == null || _ex2 == null))
+            // The cap applies only while at least one view slot is free (null or disposed, as in
+            // CheckMaxDisplayNum). When both are open, no view will be created anyway.
+            if ((ead.ExEndX - ead.ExStartX).TotalSeconds > MAX_EXTENSION_DATA_NUM * interval && (_ex1 == null || _ex1.IsDisposed || _ex2 == null || _ex2.IsDisposed))
             {
                 ead.ExEndX = ead.ExStartX + new TimeSpan(0, 0, 0, MAX_EXTENSION_DATA_NUM * interval);
                 MessageBox.Show("件数が多過ぎたため選択時間から" + MAX_EXTENSION_DATA_NUM + "件を表示します。", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);

@@ -594,6 +594,21 @@ namespace Tests
                 // Mono's file dialog loads the pictures in its folder on a thread that can deadlock with its closing.
                 File.Delete(PathName.Copy + "zoom.bmp");
                 Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
+
+                // Both closed through 終了, a box over more than 86400 samples (rows 1 s apart, then 2 h apart) is cut to 86400.
+                foreach (ExtendedScreen z in Zooms()) { Answer("Yes"); Ui.Click(z, "終了ToolStripMenuItem"); }
+                Assert.Empty(Zooms());
+                string[] fine = File.ReadAllLines(WriteData("wide.csv", 30)), coarse = File.ReadAllLines(WriteData("wide.csv", 30, step: 7200));
+                File.WriteAllLines(PathName.UserData + "wide.csv", fine.Take(12).Concat(coarse.Skip(12)));
+                Answer("Yes");
+                Open(form, PathName.UserData + "wide.csv");
+                MakeActive(form);
+                said = Answer("OK");
+                Raise(graph, "OnMouseDown", Left(graph.Width / 10, graph.Height / 5));
+                Raise(graph, "OnMouseMove", Left(graph.Width * 9 / 10, graph.Height * 4 / 5));
+                Raise(graph, "OnMouseUp", Left(graph.Width * 9 / 10, graph.Height * 4 / 5));
+                Ui.Until(() => Zooms().Count == 1, 5000, "the capped zoom window");
+                Assert.Contains("件数が多過ぎた", said.Single());
             });
         }
 
