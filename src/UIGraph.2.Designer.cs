@@ -391,7 +391,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.tabControl1.SelectedIndex = ( index == 0 ) ? 1 : 0;
             this.ActiveTabIndex = this.tabControl1.SelectedIndex;
 
-            if ( IsFileLocked( GetTabsetsHisFileFllPathL( index ) ) )
+            if ( !IsFileLocked( GetTabsetsHisFileFllPathL( index ) ) )
                 System.IO.File.Delete( GetTabsetsHisFileFllPathL( index ) );
 
             lock ( LockClass._lock_TabSets )

@@ -304,7 +304,9 @@ namespace Tests
                 Answer("Yes");
                 Open(form, WriteData("b.csv", 30));
                 Assert.Equal(new[] { "a.csv", "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
-                // The first tab, clicked, is the one closed.
+                // The first tab, clicked, is the one closed, and its working copy is deleted.
+                string copy = form.TabSets[0].HistoricalFileFllPathL;
+                Assert.True(File.Exists(copy), copy);
                 Rectangle first = Tabs(form).GetTabRect(0);
                 Raise(Tabs(form), "OnMouseDown", Left(first.X + 5, first.Y + 5));
                 Raise(Tabs(form), "OnMouseUp", Left(first.X + 5, first.Y + 5));
@@ -312,6 +314,7 @@ namespace Tests
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Single(said);
                 Assert.Equal(new[] { "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.False(File.Exists(copy), copy);
                 said = Answer("OK");
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Contains("最後のタブ", said.Single());
