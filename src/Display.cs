@@ -51,7 +51,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 RequireModes.Add(tempMode);
             }
 
-            //Current DEVMODE Checking
+            //Current DEVMODE Checking (dmSize preset, as EnumDisplaySettings requires)
+            CurrentSetting = DevMode;
             isSuccess = GetCurrentSettings(ref CurrentSetting);
             
         }
@@ -113,7 +114,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             while (result != 0)
             {
                 result = GetSettings(ref tempMode, j++);
-                deviceModes.Add(tempMode);
+                if (result != 0)
+                    deviceModes.Add(tempMode);
             }
             return deviceModes;
         }
