@@ -1089,9 +1089,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                StreamReader his_data_reader =
+                using StreamReader his_data_reader =
                                new StreamReader(file_name, Encoding.GetEncoding("Shift_JIS"));
-                StreamWriter his_data_writer = new StreamWriter(saveFileDialog1.FileName, false, Encoding.GetEncoding("Shift_JIS"));
+                using StreamWriter his_data_writer = new StreamWriter(saveFileDialog1.FileName, false, Encoding.GetEncoding("Shift_JIS"));
 
                 // Leading lines are copied unchanged until the first line whose time parses to
                 // something other than DateTime's default value. An empty line or the end of the

@@ -130,6 +130,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             e.Graphics.FillPolygon(brush, logoA2);
 
         }
+
+        // The brush is released with the control.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) brush.Dispose();
+            base.Dispose(disposing);
+        }
      
     }
 }

@@ -1236,7 +1236,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             // MakeTransparent with no argument clears the colour of the lower-left pixel, which is
             // still the untouched bitmap background.
             bmp.MakeTransparent();
+            // The previous triangle is released once the new one is shown (only this box uses it).
+            Image old = pictureBox13Marker.Image;
             pictureBox13Marker.Image = (Image)bmp;
+            if (old != null) old.Dispose();
         }
 
     }

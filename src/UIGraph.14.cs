@@ -13,9 +13,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void PrintToFile()
         {
-            // This bitmap is replaced by the captured one on the next line and is not used.
-            Bitmap screenShot = new Bitmap(Width, Height);
-            screenShot = memoryImage;
+            // The capture taken for printing is the one saved.
+            Bitmap screenShot = memoryImage;
             saveFileDialog1.InitialDirectory = PathName.Copy;
             saveFileDialog1.Filter = "bmp files (*.bmp)|*.bmp|All files (*.*)|*.*";
             // The default file name is made from the current date and the time, with a "AllData"
