@@ -99,7 +99,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private bool _isDraging = false;
         private Point? _diffPoint = null;
-        private static int _axis_num = 3;
+        private int _axis_num = 3;
 
         public string StringTitle = "Title";
 
@@ -203,7 +203,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         }
 
 
-        private static int AxixNum
+        private int AxixNum
         {
             get
             {

@@ -666,17 +666,17 @@ namespace JALVORIO.NVC_3000.MONITOR
         //取り込んだデータが連続しているか判定してインターバルを取る
         void SetDataInterval()
         {
-            // Needs at least five rows. loop1 and loop2 are computed the same way, so the first
-            // pass always returns, saving the whole-second gap between rows 0 and 1.
+            // Needs at least five rows. The first of the first ten rows whose gap to the next row
+            // equals the following gap gives the interval (whole seconds); none such leaves it.
             if (_wholedata_count < 5)
                 return;        
             /////間隔がみだれていないか///////////
-            for (int access = 0; access < 10; access++)
+            for (int access = 0; access < 10 && access + 2 < _wholedata_count; access++)
             {
                 lock (LockClass._lock_WholeData)
                 {
                     int loop1 = (int)(WholeData[access + 1].DateTimeMeasure - WholeData[access].DateTimeMeasure).TotalSeconds;
-                    int loop2 = (int)(WholeData[access + 1].DateTimeMeasure - WholeData[access].DateTimeMeasure).TotalSeconds;
+                    int loop2 = (int)(WholeData[access + 2].DateTimeMeasure - WholeData[access + 1].DateTimeMeasure).TotalSeconds;
                     if (loop1 == loop2)
                     {
                         //セットしたオブジェクトで使う
