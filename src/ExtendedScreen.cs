@@ -99,7 +99,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private bool _isDraging = false;
         private Point? _diffPoint = null;
-        private static int _axis_num = 3;
+        private int _axis_num = 3;
 
         public string StringTitle = "Title";
 
@@ -203,7 +203,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         }
 
 
-        private static int AxixNum
+        private int AxixNum
         {
             get
             {
@@ -1089,9 +1089,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                StreamReader his_data_reader =
+                using StreamReader his_data_reader =
                                new StreamReader(file_name, Encoding.GetEncoding("Shift_JIS"));
-                StreamWriter his_data_writer = new StreamWriter(saveFileDialog1.FileName, false, Encoding.GetEncoding("Shift_JIS"));
+                using StreamWriter his_data_writer = new StreamWriter(saveFileDialog1.FileName, false, Encoding.GetEncoding("Shift_JIS"));
 
                 // Leading lines are copied unchanged until the first line whose time parses to
                 // something other than DateTime's default value. An empty line or the end of the
@@ -1357,9 +1357,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
             if (dialog == DialogResult.Yes)
             {
-                // Choosing Yes disposes the form. FormClosed then clears the matching UIGraph
-                // reference.
-                this.Dispose();
+                // Choosing Yes closes the form (which disposes it). FormClosed then clears the
+                // matching UIGraph reference.
+                this.Close();
             }
             else if (dialog == DialogResult.No)
             {

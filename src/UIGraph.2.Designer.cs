@@ -393,7 +393,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.tabControl1.SelectedIndex = ( index == 0 ) ? 1 : 0;
             this.ActiveTabIndex = this.tabControl1.SelectedIndex;
 
-            if ( IsFileLocked( GetTabsetsHisFileFllPathL( index ) ) )
+            if ( !IsFileLocked( GetTabsetsHisFileFllPathL( index ) ) )
                 System.IO.File.Delete( GetTabsetsHisFileFllPathL( index ) );
 
             lock ( LockClass._lock_TabSets )
@@ -459,7 +459,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             row.ExAxisOrder = GetAxisOrder();
 
-            TDataCoffL = DecideAxCoffT( row.ExAlDat[ 0 ].TDataEntity );
+            //no data in the shown range: no first sample (and CheckMaxDisplayNum opens nothing)
+            if ( row.ExAlDat.Any() )
+                TDataCoffL = DecideAxCoffT( row.ExAlDat[ 0 ].TDataEntity );
 
             row.ExStartR = StartYRAx;
             row.ExEndR = EndYRAx;

@@ -304,7 +304,9 @@ namespace Tests
                 Answer("Yes");
                 Open(form, WriteData("b.csv", 30));
                 Assert.Equal(new[] { "a.csv", "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
-                // The first tab, clicked, is the one closed.
+                // The first tab, clicked, is the one closed, and its working copy is deleted.
+                string copy = form.TabSets[0].HistoricalFileFllPathL;
+                Assert.True(File.Exists(copy), copy);
                 Rectangle first = Tabs(form).GetTabRect(0);
                 Raise(Tabs(form), "OnMouseDown", Left(first.X + 5, first.Y + 5));
                 Raise(Tabs(form), "OnMouseUp", Left(first.X + 5, first.Y + 5));
@@ -312,6 +314,7 @@ namespace Tests
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Single(said);
                 Assert.Equal(new[] { "b.csv" }, Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.False(File.Exists(copy), copy);
                 said = Answer("OK");
                 Ui.Click(form, "閉じるToolStripMenuItem");
                 Assert.Contains("最後のタブ", said.Single());
@@ -569,6 +572,9 @@ namespace Tests
         {
             Run(form =>
             {
+                // 現行表示を拡大 with no data in the shown range opens nothing (and does not throw).
+                Ui.Menu(form, "全画面拡大表示toolStripMenuItem");
+                Assert.Empty(Zooms());
                 Open(form, WriteData("zoom.csv", 60, "hPa", "'C"));
                 PictureBox graph = C<PictureBox>(form, "pictureBox8UIGraph");
                 MakeActive(form);
@@ -622,6 +628,21 @@ namespace Tests
                 // Mono's file dialog loads the pictures in its folder on a thread that can deadlock with its closing.
                 File.Delete(PathName.Copy + "zoom.bmp");
                 Assert.Equal(Color.Black, Ui.Get<Color>(ex, "BACK_COLOR"));
+
+                // Both closed through 終了, a box over more than 86400 samples (rows 1 s apart, then 2 h apart) is cut to 86400.
+                foreach (ExtendedScreen z in Zooms()) { Answer("Yes"); Ui.Click(z, "終了ToolStripMenuItem"); }
+                Assert.Empty(Zooms());
+                string[] fine = File.ReadAllLines(WriteData("wide.csv", 30)), coarse = File.ReadAllLines(WriteData("wide.csv", 30, step: 7200));
+                File.WriteAllLines(PathName.UserData + "wide.csv", fine.Take(12).Concat(coarse.Skip(12)));
+                Answer("Yes");
+                Open(form, PathName.UserData + "wide.csv");
+                MakeActive(form);
+                said = Answer("OK");
+                Raise(graph, "OnMouseDown", Left(graph.Width / 10, graph.Height / 5));
+                Raise(graph, "OnMouseMove", Left(graph.Width * 9 / 10, graph.Height * 4 / 5));
+                Raise(graph, "OnMouseUp", Left(graph.Width * 9 / 10, graph.Height * 4 / 5));
+                Ui.Until(() => Zooms().Count == 1, 5000, "the capped zoom window");
+                Assert.Contains("件数が多過ぎた", said.Single());
             });
         }
 
