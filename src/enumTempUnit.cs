@@ -6,6 +6,6 @@ namespace JALVORIO.NVC_3000.MONITOR
   public enum enumTempUnit
   {
     Celsius = 1,
-    Fahrenheit,
+    Kelvin,
   }
 }
