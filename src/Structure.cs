@@ -31,7 +31,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public int IntPressure;
     }
 
-    #region 表示用データの単位完結をやめる
+    #region Win32 の表示設定と圧力単位の換算係数
     public struct POINTL { public int x; public int y; }
 
     /// <summary>
