@@ -767,11 +767,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         private TempAndUnit ExtractTemp(List<byte> revMessage)
         {
             TempAndUnit temp = new TempAndUnit();
-            string test = "";
+            string unitDigit = "";
 
             // 温度単位を取得
-            test = test + Convert.ToChar(revMessage[6]);
-            byte i = Convert.ToByte(test);
+            unitDigit = unitDigit + Convert.ToChar(revMessage[6]);
+            byte i = Convert.ToByte(unitDigit);
             temp.Unit = (enumTempUnit)i;
 
             //温度
@@ -793,12 +793,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         private PressureAndUnit ExtractPressure(List<byte> revMessage)
         {
             PressureAndUnit pressure = new PressureAndUnit();
-            string test = "";
+            string unitDigit = "";
 
             // 圧力単位を取得
-            test = test + Convert.ToChar(revMessage[6]);
+            unitDigit = unitDigit + Convert.ToChar(revMessage[6]);
 
-            byte i = Convert.ToByte(test);
+            byte i = Convert.ToByte(unitDigit);
             pressure.Unit = (enumPressUnit)i;
 
             //圧力取得開始
@@ -830,15 +830,15 @@ namespace JALVORIO.NVC_3000.MONITOR
         private AlarmUnit ExtractAlarm(List<byte> revMessage)
         {
             AlarmUnit alarm = new AlarmUnit();
-            string test = "";
+            string alarmCode = "";
 
             // アラーム行を取得
             for (int i = 6; i <= 7; i++)
             {
-                test = test + Convert.ToChar(revMessage[i]);
+                alarmCode = alarmCode + Convert.ToChar(revMessage[i]);
             }
 
-            alarm.Alarm = (enumAlarm)Convert.ToByte(test);
+            alarm.Alarm = (enumAlarm)Convert.ToByte(alarmCode);
             // Extract alarm set/reset. since there is no 0x31(ascizz-code for character'1')
             // we just need to know whether the ascizz-code is '0' or not;
             if (revMessage[8] == 0x30)
@@ -871,14 +871,14 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private int ExtractRotation(List<byte> revMessage)
         {
-            string test = "";
+            string rotation = "";
 
             // 回転数を取得
             for (int i = 6; i <= 9; i++)
             {
-                test = test + Convert.ToChar(revMessage[i]);
+                rotation = rotation + Convert.ToChar(revMessage[i]);
             }
-            return Convert.ToInt32(test);
+            return Convert.ToInt32(rotation);
         }
 
         /// <summary>
