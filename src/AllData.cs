@@ -79,8 +79,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // All properties are value types (DateTime, int, float, bool, TimeSpan), so this
             // member-wise copy shares no state with the original and can be changed freely.
-            AllData copy = (AllData)this.Clone();
-            return copy;
+            return (AllData)this.Clone();
         }
 
         /// <summary>
@@ -118,8 +117,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // The copy still shares ConnectEquipment and AllDataInBig with the original, so
             // changing the list or the AllData inside one copy changes it in the other.
-            BigAllData copy = (BigAllData)this.Clone();
-            return copy;
+            return (BigAllData)this.Clone();
         }
 
         /// <summary>

@@ -55,10 +55,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// <returns></returns>
         public static List<ComPort> EnumDevices2()
         {
-            // EnumDevices1 returns a new list, so the empty list created here is always replaced;
-            // the result holds only devices whose USB manufacturer string matched.
-            List<ComPort> lstFind = new List<ComPort>();
-            lstFind = EnumDevices1();
+            // The result holds only devices whose USB manufacturer string matched.
+            List<ComPort> lstFind = EnumDevices1();
             //NativeUsbで取得したデバイスに対して、
             // WMIで取得したCOMポート名を補填する
             System.Text.RegularExpressions.Regex rd = new System.Text.RegularExpressions.Regex("(COM[1-9][0-9]?[0-9]?)");
@@ -97,8 +95,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                                         //COMoo(Portname)の文字取得
                                         // "USB Serial Device (COM5)" gives "COM5", whatever other
                                         // brackets the name holds.
-                                        string cutstring = rd.Match(m_name).Value;
-                                        nvc.PortName = cutstring;
+                                        nvc.PortName = rd.Match(m_name).Value;
                                        lstFind[j] = nvc ;
                             }
                         }

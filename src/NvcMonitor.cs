@@ -453,8 +453,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     ald.AllDataInBig.DateTimeMeasure = DateTime.Now;
                     while (true)
                     {
-                        List<byte> retMessage = new List<byte>();
-                        retMessage = GetOneMessage();
+                        List<byte> retMessage = GetOneMessage();
                         if (retMessage != null)
                         {
                             if (retMessage.Count != 0) { buf.Add(retMessage); }
@@ -927,8 +926,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             sendList.Add(Convert.ToByte('R'));
 
             // 送信コマンドの整形（数値→4桁の文字列）
-            string foo = string.Format("{0:0000}", (int)cmd);
-            string txt = foo;
+            string txt = string.Format("{0:0000}", (int)cmd);
 
             // コマンドを送信用リストに添加
             for (int i = 0; i < txt.Length; i++)
@@ -936,7 +934,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 char c = txt[i];
                 sendList.Add(Convert.ToByte(c));
             }
-            sendList.Add((byte)CR);
+            sendList.Add(CR);
             return sendList.ToArray();
         }
         #endregion
