@@ -53,10 +53,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// ポート情報の取得を行います。
         ///  </summary>
         /// <returns></returns>
-        public static List<ComPort> EnumDevices2()
+        public static List<ComPort> EnumComPorts()
         {
             // The result holds only devices whose USB manufacturer string matched.
-            List<ComPort> lstFind = EnumDevices1();
+            List<ComPort> lstFind = EnumUsbDevices();
             //NativeUsbで取得したデバイスに対して、
             // WMIで取得したCOMポート名を補填する
             System.Text.RegularExpressions.Regex rd = new System.Text.RegularExpressions.Regex("(COM[1-9][0-9]?[0-9]?)");
@@ -120,11 +120,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// <summary>
         ///USBController配下を3階層までスキャンし、
         ///製造元が一致するデバイスのポート情報を取得します。
-        ///EnumDevices2ではここでスキャンした情報にWMIで取得したPORT情報を追加します。
+        ///EnumComPortsではここでスキャンした情報にWMIで取得したPORT情報を追加します。
         ///</summary>
         ///
         /// <returns></returns>
-        public static List<ComPort> EnumDevices1()
+        public static List<ComPort> EnumUsbDevices()
         {
             List<ComPort> lstFind = new List<ComPort>();
             UsbBus bus = new UsbBus();

@@ -588,7 +588,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void Scan() {
             int nvcCount = 0;
 
-            _list_port = JalvorioSerialPort.EnumDevices2();
+            _list_port = JalvorioSerialPort.EnumComPorts();
             foreach (ComPort cp in _list_port)
             {
                 // nvc1 is reset to null on every port, so the branch that reuses or reopens an

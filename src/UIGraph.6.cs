@@ -669,7 +669,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DoConstantScan() // 1秒ごとにやるんじゃなくて、第二ボタンが押されてから１秒ごとにやる
         {
             // Mono (X11) には WM_DEVICECHANGE が来ないので、機器の一覧が前回見たものと違えば WndProc と同じくフラグを立てる
-            if (Type.GetType("Mono.Runtime") != null && !JalvorioSerialPort.EnumDevices2().SequenceEqual(_list_port)) _com_change_first_f = true;
+            if (Type.GetType("Mono.Runtime") != null && !JalvorioSerialPort.EnumComPorts().SequenceEqual(_list_port)) _com_change_first_f = true;
             // _interval counts calls. A scan runs once every SCAN_INTERVAL calls, then the count
             // restarts.
             _interval += 1; // 1秒に付き１アップ。1秒よりデータが長い場合は、1秒ごと。
@@ -699,7 +699,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             List<ComPort> newList = _list_port;
             // newList keeps the previous enumeration so that it can be compared with the fresh
             // one.
-            _list_port = JalvorioSerialPort.EnumDevices2();
+            _list_port = JalvorioSerialPort.EnumComPorts();
 
             // Only the counts are compared. A port swap that leaves the count unchanged takes
             // neither branch.
