@@ -25,7 +25,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// Builds the columns and the lookup table, then publishes this form as AlarmInstance.
         /// WriteCells reaches the grid through that property.
         /// </summary>
-        public Alarm(List<AlarmAndWarning> aupt)
+        public Alarm(List<AlarmAndWarning> alarm_and_warning)
         {
            
             InitializeComponent();

@@ -283,12 +283,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             get
             {
                 // Lowercase hex with no fixed width; the loop pads it, so 0x403 becomes "0x0403".
-                string s1 = Convert.ToString((int)VenderID, 16);
-                while (s1.Length < 4)
+                string hex = Convert.ToString((int)VenderID, 16);
+                while (hex.Length < 4)
                 {
-                    s1 = "0" + s1;
+                    hex = "0" + hex;
                 }
-                 return "0x" + s1;
+                 return "0x" + hex;
              }
         }
         /// <summary>
@@ -300,12 +300,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             get
             {
-                string s1 = Convert.ToString((int)ProductID, 16);
-                while (s1.Length < 4)
+                string hex = Convert.ToString((int)ProductID, 16);
+                while (hex.Length < 4)
                 {
-                    s1 = "0" + s1;
+                    hex = "0" + hex;
                 }
-                return "0x" + s1;
+                return "0x" + hex;
             }
         }
     }
