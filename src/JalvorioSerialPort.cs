@@ -53,12 +53,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// ポート情報の取得を行います。
         ///  </summary>
         /// <returns></returns>
-        public static List<ComPort> EnumDevices2()
+        public static List<ComPort> EnumComPorts()
         {
-            // EnumDevices1 returns a new list, so the empty list created here is always replaced;
-            // the result holds only devices whose USB manufacturer string matched.
-            List<ComPort> lstFind = new List<ComPort>();
-            lstFind = EnumDevices1();
+            // The result holds only devices whose USB manufacturer string matched.
+            List<ComPort> lstFind = EnumUsbDevices();
             //NativeUsbで取得したデバイスに対して、
             // WMIで取得したCOMポート名を補填する
             System.Text.RegularExpressions.Regex rd = new System.Text.RegularExpressions.Regex("(COM[1-9][0-9]?[0-9]?)");
@@ -97,8 +95,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                                         //COMoo(Portname)の文字取得
                                         // "USB Serial Device (COM5)" gives "COM5", whatever other
                                         // brackets the name holds.
-                                        string cutstring = rd.Match(m_name).Value;
-                                        nvc.PortName = cutstring;
+                                        nvc.PortName = rd.Match(m_name).Value;
                                        lstFind[j] = nvc ;
                             }
                         }
@@ -123,11 +120,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// <summary>
         ///USBController配下を3階層までスキャンし、
         ///製造元が一致するデバイスのポート情報を取得します。
-        ///EnumDevices2ではここでスキャンした情報にWMIで取得したPORT情報を追加します。
+        ///EnumComPortsではここでスキャンした情報にWMIで取得したPORT情報を追加します。
         ///</summary>
         ///
         /// <returns></returns>
-        public static List<ComPort> EnumDevices1()
+        public static List<ComPort> EnumUsbDevices()
         {
             List<ComPort> lstFind = new List<ComPort>();
             UsbBus bus = new UsbBus();
@@ -286,12 +283,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             get
             {
                 // Lowercase hex with no fixed width; the loop pads it, so 0x403 becomes "0x0403".
-                string s1 = Convert.ToString((int)VenderID, 16);
-                while (s1.Length < 4)
+                string hex = Convert.ToString((int)VenderID, 16);
+                while (hex.Length < 4)
                 {
-                    s1 = "0" + s1;
+                    hex = "0" + hex;
                 }
-                 return "0x" + s1;
+                 return "0x" + hex;
              }
         }
         /// <summary>
@@ -303,12 +300,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             get
             {
-                string s1 = Convert.ToString((int)ProductID, 16);
-                while (s1.Length < 4)
+                string hex = Convert.ToString((int)ProductID, 16);
+                while (hex.Length < 4)
                 {
-                    s1 = "0" + s1;
+                    hex = "0" + hex;
                 }
-                return "0x" + s1;
+                return "0x" + hex;
             }
         }
     }
