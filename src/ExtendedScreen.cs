@@ -32,8 +32,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         List<Label> _line_name_list;
 
-        List<Point> _ndicate_item_point;
-        public List<bool> _ndicate_tem;
+        List<Point> _indicate_item_point;
+        public List<bool> _indicate_item;
 
         List<int> _indicate_item_y_axis;
 
@@ -91,7 +91,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public static ExtendedScreen Form2Instance { get { return _form2_instance; } set { _form2_instance = value; } }
 
         //描画項目　Form1のインスタンスへの直接参照を避けて間接的にForm1のIndicateItemをセットする。
-        public List<bool> IndicateItem { get { return _ndicate_tem; } set { _ndicate_tem = value; } }
+        public List<bool> IndicateItem { get { return _indicate_item; } set { _indicate_item = value; } }
         //==============================
 
         //描画項目を保存するため、ラベルを保存しておく。
@@ -113,7 +113,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             _panel1 = new Panel();
             _line_name_list = new List<Label>();
-            _ndicate_item_point = new List<Point>();
+            _indicate_item_point = new List<Point>();
             IndicateItem = new List<bool>();
             _indicate_item_y_axis = new List<int>();
 
@@ -161,7 +161,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     ls[i].Visible = false;
                 }
-                _ndicate_item_point.Add(new Point(0,0));
+                _indicate_item_point.Add(new Point(0,0));
                 i++;
             }
             return ls;
@@ -1422,7 +1422,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
         /// <summary>
-        /// Points for hidden or null labels are reset to (0, 0). This keeps _ndicate_item_point
+        /// Points for hidden or null labels are reset to (0, 0). This keeps _indicate_item_point
         /// aligned index for index with LineNameList.
         /// </summary>
         private void GetLabelsLocation()
@@ -1430,13 +1430,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             int i = 0;
             foreach (Label label in LineNameList)
             {
-                _ndicate_item_point[i] = new Point(0, 0);
+                _indicate_item_point[i] = new Point(0, 0);
                 if (label != null)
                 {
                     if (IndicateItem[i])
                     {
                         Point temp = new Point(label.Location.X, label.Location.Y);
-                        _ndicate_item_point[i] = temp;
+                        _indicate_item_point[i] = temp;
                     }
                 }
                 i++;
@@ -1469,10 +1469,10 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     if (IndicateItem[j])
                     {
-                        int newX = (int)((_ndicate_item_point[j].X - AXIS_W * AxixNum)
+                        int newX = (int)((_indicate_item_point[j].X - AXIS_W * AxixNum)
                             * ((float)sWidth / (float)fWidth))
                             + AXIS_W * AxixNum;
-                        int newY = (int)((_ndicate_item_point[j].Y - (_margin - Line_W) - pictureBox1.Location.Y)
+                        int newY = (int)((_indicate_item_point[j].Y - (_margin - Line_W) - pictureBox1.Location.Y)
                             * ((float)sHeight / (float)fHeight))
                             + (_margin - Line_W) + pictureBox1.Location.Y;
 
