@@ -470,8 +470,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             // Only the unit stored at index 2 of the pressure unit list uses one-decimal scaling.
             // Every other unit uses whole-number steps.
-            string permil = UIGraph.Form1Instance._press_entity[2];
-          if (ExAllData.PEntity == permil)
+            string kpa = UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa];
+          if (ExAllData.PEntity == kpa)
             {
                 float start;
                 float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartP.Value), out start);
@@ -936,7 +936,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
                 float temppressure = (float)(WriteExStartP + WriteExSpanP * i);
-                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[2]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
+                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
                 else strP = ((int)(WriteExStartP + (int)WriteExSpanP * i)).ToString();
                 g.DrawString(strP, fControl, LINE_BLASH,
                      new Point(3 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
