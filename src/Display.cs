@@ -83,7 +83,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         return false;
                     }
 
-                    state = (DisplayResolution)(byte)((byte)state + 1);
+                    state = (DisplayResolution)((byte)state + 1);
                 }
             }
             return false;

@@ -435,7 +435,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             //ExStartT、ExEndTはすでに補正後のデータである
             float starttemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartT.Value), out starttemp);
+            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExStartT.Value), out starttemp);
             WriteExStartT = starttemp;
             // The lower bound is -30 shifted by the current temperature correction, so it follows
             // the displayed unit.
@@ -443,7 +443,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
             float endtemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndT), out endtemp);
+            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExEndT), out endtemp);
             WriteExEndT = endtemp;
             float cutvalue = GetCutNumfloat(WriteExEndT - WriteExStartT, DIV_NUM_Y);
             WriteExEndT = ExAllData.ExEndT - cutvalue;
@@ -474,11 +474,11 @@ namespace JALVORIO.NVC_3000.MONITOR
           if (ExAllData.PEntity == kpa)
             {
                 float start;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartP.Value), out start);
+                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExStartP.Value), out start);
                 WriteExStartP = start;
                 if (WriteExStartP < 0) WriteExStartP = 0;
                 float end;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndP), out end);
+                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExEndP), out end);
                 WriteExEndP = end;
                 WriteExSpanP = (WriteExEndP - WriteExStartP) / DIV_NUM_Y;
                 float tempspan;
@@ -495,7 +495,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The span is truncated to an integer before it is clamped to MIN_SPAN_OTHER_P.
                 // Example: start 0 and end 760 give a span of 152 and an end of 760.
-                WriteExSpanP = (int)(((float)ExAllData.ExEndP - (float)ExAllData.ExStartP.Value) / DIV_NUM_Y);
+                WriteExSpanP = (int)((ExAllData.ExEndP - ExAllData.ExStartP.Value) / DIV_NUM_Y);
                 if (WriteExSpanP < MIN_SPAN_OTHER_P) WriteExSpanP = MIN_SPAN_OTHER_P; // mmHgの小数点以下を消すためにint
                 WriteExStartP = (int)ExAllData.ExStartP.Value;
                 if (WriteExStartP < 0) WriteExStartP = 0;
@@ -903,7 +903,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void DrawRLabel(Graphics g, int position)   ///画面左右のrpmとかが書かれている部分を作成 位置が始まりms
         {
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
             g.DrawString("rpm", fControl, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
@@ -917,7 +917,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawPLabel(Graphics g, int position)
         {
             string strP = null;
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0;
             if (ExAllData.PEntity == "mmHg")
             {
@@ -935,8 +935,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // scale. Both have DIV_NUM_Y steps.
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                float temppressure = (float)(WriteExStartP + WriteExSpanP * i);
-                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
+                float temppressure = WriteExStartP + WriteExSpanP * i;
+                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure);
                 else strP = ((int)(WriteExStartP + (int)WriteExSpanP * i)).ToString();
                 g.DrawString(strP, fControl, LINE_BLASH,
                      new Point(3 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
@@ -945,14 +945,14 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawTLabel(Graphics g, int position)
         {
 
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
             g.DrawString(ExAllData.TEntity, fControl, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i).ToString(), fControl, LINE_BLASH,
+                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i), fControl, LINE_BLASH,
                      new Point(position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -1236,7 +1236,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             pdialog.PrinterSettings.ToPage = 1;
             pdialog.AllowSelection = false;
             pdialog.AllowSomePages = false;
-            pdialog.PrinterSettings.Copies = (short)1;
+            pdialog.PrinterSettings.Copies = 1;
             pdialog.UseEXDialog = true;
 
 

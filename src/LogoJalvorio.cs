@@ -40,8 +40,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             // floats.
             logoE1[4] = new PointF(this.Width / 15, Convert.ToSingle(this.Height / 2.5));
             logoE1[5] = new PointF(this.Width / 5, Convert.ToSingle(this.Height / 2.5));
-            logoE1[6] = new PointF(this.Width / 5, Convert.ToSingle(this.Height / 2));
-            logoE1[7] = new PointF(this.Width / 15, Convert.ToSingle(this.Height / 2));
+            logoE1[6] = new PointF(this.Width / 5, this.Height / 2);
+            logoE1[7] = new PointF(this.Width / 15, this.Height / 2);
             logoE1[8] = new PointF(this.Width / 15, Convert.ToSingle(this.Height / 1.2));
             logoE1[9] = new PointF(this.Width / 5, Convert.ToSingle(this.Height / 1.2));
             logoE1[10] = new PointF(this.Width / 5, this.Height);
@@ -54,8 +54,8 @@ namespace JALVORIO.NVC_3000.MONITOR
            logoY[2] = new PointF(this.Width / 8, Convert.ToSingle(this.Height / 2.5));
            logoY[3] = new PointF(Convert.ToSingle(this.Width / 5.7), 0);
            logoY[4] = new PointF(this.Width / 5, 0);
-           logoY[5] = new PointF(Convert.ToSingle(this.Width / 7), Convert.ToSingle(this.Height / 2.1));
-           logoY[6] = new PointF(Convert.ToSingle(this.Width / 7), this.Height);
+           logoY[5] = new PointF(this.Width / 7, Convert.ToSingle(this.Height / 2.1));
+           logoY[6] = new PointF(this.Width / 7, this.Height);
            logoY[7] = new PointF(this.Width / 13, this.Height);
            logoY[8] = new PointF(this.Width / 13, Convert.ToSingle(this.Height / 1.8));
             #endregion
@@ -105,12 +105,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             #endregion
             #region Aにみえるように座標決定
             logoA1[0] = new PointF(this.Width / 7,0);
-            logoA1[1] = new PointF(this.Width / 7, Convert.ToSingle(this.Height / 5));
-            logoA1[2] = new PointF(Convert.ToSingle(this.Width / 16), Convert.ToSingle(this.Height / 1.5));
-            logoA1[3] = new PointF(Convert.ToSingle(this.Width / 7), Convert.ToSingle(this.Height / 1.5));
-            logoA1[4] = new PointF(Convert.ToSingle(this.Width / 7), Convert.ToSingle(this.Height / 1.3));
-            logoA1[5] = new PointF(Convert.ToSingle(this.Width / 22), Convert.ToSingle(this.Height / 1.3));
-            logoA1[6] = new PointF(0, Convert.ToSingle(this.Height));
+            logoA1[1] = new PointF(this.Width / 7, this.Height / 5);
+            logoA1[2] = new PointF(this.Width / 16, Convert.ToSingle(this.Height / 1.5));
+            logoA1[3] = new PointF(this.Width / 7, Convert.ToSingle(this.Height / 1.5));
+            logoA1[4] = new PointF(this.Width / 7, Convert.ToSingle(this.Height / 1.3));
+            logoA1[5] = new PointF(this.Width / 22, Convert.ToSingle(this.Height / 1.3));
+            logoA1[6] = new PointF(0, this.Height);
             logoA1[7] = new PointF(0, Convert.ToSingle(this.Height/1.2));
             #endregion
             #region A移動
