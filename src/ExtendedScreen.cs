@@ -133,7 +133,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             IndicateItem = InitIndicateItem();
             _indicate_item_y_axis = InitIndicateItemYAxis();
 
-            fControl = new Font("Arial", pictureBox1.Font.Size);
+            GraphFont = new Font("Arial", pictureBox1.Font.Size);
 
             SetEvent();
         }
@@ -288,7 +288,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         // 拡張画面 の　構築に使うメソッド
 
-        public Font fControl;//なんとなく作ってみた
+        public Font GraphFont;//なんとなく作ってみた
         FontSize fsize;
 
         Title title;
@@ -895,7 +895,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (i == 3) x0_x = new Point(x0_x.X + 20, x0_x.Y);
                 if (i == DIV_NUM_X) x0_x = new Point(PictureBoxWidth - 70, PictureBoxHeight - 17);
                 //Y座標は固定
-                g.DrawString((start + UIGraph.MultiplyTimeSpan(WriteExSpanX, i)).ToLongTimeString(), fControl, LINE_BLASH, x0_x);
+                g.DrawString((start + UIGraph.MultiplyTimeSpan(WriteExSpanX, i)).ToLongTimeString(), GraphFont, LINE_BLASH, x0_x);
 
             }
         }
@@ -905,12 +905,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
-            g.DrawString("rpm", fControl, LINE_BLASH, y0);
+            g.DrawString("rpm", GraphFont, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString((WriteExStartR + WriteExSpanR * i).ToString(), fControl, LINE_BLASH,
+                g.DrawString((WriteExStartR + WriteExSpanR * i).ToString(), GraphFont, LINE_BLASH,
                      new Point(5 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -927,7 +927,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 y0 = new Point(position * AXIS_W, PictureBoxHeight / 2 - 5);
             }
-            g.DrawString(ExAllData.PEntity, fControl, LINE_BLASH, y0);
+            g.DrawString(ExAllData.PEntity, GraphFont, LINE_BLASH, y0);
 
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
@@ -938,7 +938,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 float temppressure = WriteExStartP + WriteExSpanP * i;
                 if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure);
                 else strP = ((int)(WriteExStartP + (int)WriteExSpanP * i)).ToString();
-                g.DrawString(strP, fControl, LINE_BLASH,
+                g.DrawString(strP, GraphFont, LINE_BLASH,
                      new Point(3 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -947,12 +947,12 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
-            g.DrawString(ExAllData.TEntity, fControl, LINE_BLASH, y0);
+            g.DrawString(ExAllData.TEntity, GraphFont, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i), fControl, LINE_BLASH,
+                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i), GraphFont, LINE_BLASH,
                      new Point(position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -962,14 +962,14 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawNo(Graphics g, string serialno)//DrawGraph関数のラベル描画呼出し
         {
             Point point = new Point(0, 0);
-            g.DrawString("No: " + _serial_no, fControl, LINE_BLASH, point);
+            g.DrawString("No: " + _serial_no, GraphFont, LINE_BLASH, point);
         }
 
         private void DrawDate(Graphics g)//DrawGraph関数のラベル描画呼出し
         {
 
             Point point = new Point(165, 0);
-            g.DrawString("Start: " + ExAllData.ExStartX.ToString("d"), fControl, LINE_BLASH, point);
+            g.DrawString("Start: " + ExAllData.ExStartX.ToString("d"), GraphFont, LINE_BLASH, point);
         }
 
         private void DrawTotalTime(Graphics g)//DrawGraph関数のラベル描画呼出し
@@ -978,7 +978,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     PictureBoxHeight - 17);
 
             TimeSpan total = ExAllData.ExEndX - ExAllData.ExStartX;
-            g.DrawString("Total:" + total.ToString(), fControl, LINE_BLASH, point);
+            g.DrawString("Total:" + total.ToString(), GraphFont, LINE_BLASH, point);
         }
 
         private void DrawTitle(Graphics g)
@@ -987,20 +987,20 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The placeholder title is hidden when drawing in the inverted print colours. On
             // screen it is still shown.
             if (StringTitle == "Title" && LINE_BLASH != Brushes.White) return;
-            g.DrawString(StringTitle , fControl, LINE_BLASH, point);
+            g.DrawString(StringTitle , GraphFont, LINE_BLASH, point);
         }
 
         private void DrawYSpan(Graphics g, int position, string span)
         {
             Point point1 = new Point(position * AXIS_W, pictureBox1.Height - 19);
-            g.DrawString("[" + span + "]", fControl, LINE_BLASH, point1);
+            g.DrawString("[" + span + "]", GraphFont, LINE_BLASH, point1);
         }
         private void DrawXSpan(Graphics g)
         {
             Point point1 = new Point((AXIS_W * AxixNum + (int)((_xaxis_gap - 10) * 0.4)),
                   PictureBoxHeight - 19);
 
-            g.DrawString("[" + WriteExSpanX.ToString() + "]", fControl, LINE_BLASH, point1); //spx　は時分まで。日じゃだめ
+            g.DrawString("[" + WriteExSpanX.ToString() + "]", GraphFont, LINE_BLASH, point1); //spx　は時分まで。日じゃだめ
         }
 
 

@@ -47,7 +47,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             else size = enumFontSize.Small;
 
             ChangeSizeSet set = SIZE_SETS[size];
-            _owner.fControl = new Font("Arial", set.CharaFontSize);
+            _owner.GraphFont = new Font("Arial", set.CharaFontSize);
             _owner.AXIS_W = set.AxsisWidth;
             _owner._margin = set.Margin;
             _owner.Refresh();

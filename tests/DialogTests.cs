@@ -260,7 +260,7 @@ namespace Tests
                         Press(d, "OK");
                     });
                     Ui.Click(ex, "文字サイズ変更ToolStripMenuItem");
-                    Assert.Equal(15f, ex.fControl.Size);
+                    Assert.Equal(15f, ex.GraphFont.Size);
                     Assert.Equal(60, ex.AXIS_W);
                     Assert.True(BrightRows(pb, TitleArea) > before, "taller title: " + before + " rows before");
                 }
