@@ -37,7 +37,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         List<int> _indicate_item_y_axis;
 
-        Panel _panel1;
+        Panel _drag_panel;
 
         bool _setted_cursor_f;
 
@@ -111,7 +111,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             InitializeComponent();
 
-            _panel1 = new Panel();
+            _drag_panel = new Panel();
             _line_name_list = new List<Label>();
             _indicate_item_point = new List<Point>();
             IndicateItem = new List<bool>();
@@ -305,9 +305,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void InitPanel()
         {
-            _panel1.Visible = false;
-            _panel1.BorderStyle = BorderStyle.Fixed3D;
-            this.Controls.Add(_panel1);
+            _drag_panel.Visible = false;
+            _drag_panel.BorderStyle = BorderStyle.Fixed3D;
+            this.Controls.Add(_drag_panel);
         }
 
 
@@ -1067,7 +1067,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         //--- ここから 印刷と保存と設定メニュー ---------
         private void MakeHisDataFile()
         {
-            string step;
+            string line;
             string deta_name2;
             string serialno = UIGraph.Form1Instance.GetTabsetsSerialNoL(UIGraph.Form1Instance.ActiveTabIndex);
             string file_name = UIGraph.Form1Instance.GetTabsetsHisFileFllPathL(UIGraph.Form1Instance.ActiveTabIndex);
@@ -1098,8 +1098,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // file finishes the export at this point.
                 do
                 {
-                    step = his_data_reader.ReadLine();
-                    if (string.IsNullOrEmpty(step))
+                    line = his_data_reader.ReadLine();
+                    if (string.IsNullOrEmpty(line))
                     {
                         his_data_writer.Close();
                         his_data_reader.Close();
@@ -1107,27 +1107,27 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
 
                     DateTime time;
-                    DateTime.TryParse(UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure.ToString(), out time);
+                    DateTime.TryParse(UIGraph.Form1Instance.ALineDivideData(line).DateTimeMeasure.ToString(), out time);
                     if (time == new DateTime())
-                        his_data_writer.WriteLine(step);
+                        his_data_writer.WriteLine(line);
                     else break;
 
-                } while (step != null);
+                } while (line != null);
                 // Only rows inside [WriteExStartX, WriteExEndX] are copied. The first row past the
                 // end stops the read, which relies on the history file being in time order.
-                while (step != null)
+                while (line != null)
                 {
                     DateTime time;
-                    time = UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure;
+                    time = UIGraph.Form1Instance.ALineDivideData(line).DateTimeMeasure;
 
                     if (time >= WriteExStartX && time <= WriteExEndX)
                     {
-                        his_data_writer.WriteLine(step);
+                        his_data_writer.WriteLine(line);
                     }
                     else if (time >= WriteExEndX)
                         break;
 
-                    step = his_data_reader.ReadLine();
+                    line = his_data_reader.ReadLine();
                 }
                 his_data_writer.Close();
                 his_data_reader.Close();
@@ -1379,10 +1379,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             _diffPoint = e.Location;
             // A bordered panel follows the mouse as a drag outline. The label moves only on
             // release.
-            _panel1.Size = l.Size;
-            _panel1.Location = l.Location;
-            _panel1.BringToFront();
-            _panel1.Visible = true;
+            _drag_panel.Size = l.Size;
+            _drag_panel.Location = l.Location;
+            _drag_panel.BringToFront();
+            _drag_panel.Visible = true;
         }
 
         private void label_MouseMove(object sender, MouseEventArgs e)
@@ -1399,8 +1399,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (newX <= 0) newX = 0;
             if (newY <= 0) newY = 0;
 
-            _panel1.Location = new Point(newX, newY);
-            _panel1.BringToFront();
+            _drag_panel.Location = new Point(newX, newY);
+            _drag_panel.BringToFront();
         }
 
         private void label_MouseUp(object sender, MouseEventArgs e)
@@ -1411,8 +1411,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             Label l = sender as Label;
             Cursor.Current = Cursors.Default;
             _isDraging = false;
-            _panel1.Visible = false;
-            l.Location = _panel1.Location;
+            _drag_panel.Visible = false;
+            l.Location = _drag_panel.Location;
 
             // The new position and the current picture box size are recorded as the baseline for
             // later resizing.
