@@ -82,7 +82,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public int _my_no;
         public int MyNo { get { return _my_no; } set { _my_no = value; } }
 
-        //凡例項目を保存するために、upgraph.csに含まれるIndicateLabelクラスへの参照を用意しておく。
+        //凡例項目を保存するために、IndicateLabels.csのIndicateLabelsクラスへの参照を用意しておく。
         IndicateLabels _indicate_label = null;
         public IndicateLabels Indicate_Label { get { return _indicate_label; } set { _indicate_label = value; } }
 
@@ -288,7 +288,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         // 拡張画面 の　構築に使うメソッド
 
-        public Font GraphFont;//なんとなく作ってみた
+        public Font GraphFont;//グラフに描く文字のフォント（FontSizeで変わる）
         FontSize fsize;
 
         Title title;
@@ -1284,7 +1284,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         //--- ここまで 印刷--------------------
 
         //--- ここから 保存 -------------------
-        // 項目：アイテムラベルを画像に含めて保存したい
+        // 凡例ラベルも画像に含めて保存する
         private void PrintToFile()
         {
             // Visible labels are shifted by (-10, -28) so they line up in the bitmap.
@@ -1524,7 +1524,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             Indicate_Label.ShowDialog();
         }
 
-        // SetCheckBox -> ExtendedScreen
         public void SetCheckBox()
         {
             // CheckboxChecked is copied from the IndicateItem list of the instance stored for this
