@@ -439,7 +439,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             WriteExStartT = starttemp;
             // The lower bound is -30 shifted by the current temperature correction, so it follows
             // the displayed unit.
-            if (WriteExStartT < -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius) WriteExStartT = -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius;
+            if (WriteExStartT < UIGraph.TEMP_CELSIUS_MIN + UIGraph.Form1Instance.TCorrectionValueFromCelsius) WriteExStartT = UIGraph.TEMP_CELSIUS_MIN + UIGraph.Form1Instance.TCorrectionValueFromCelsius;
 
 
             float endtemp;
