@@ -1435,8 +1435,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     if (IndicateItem[i])
                     {
-                        Point temp = new Point(label.Location.X, label.Location.Y);
-                        _indicate_item_point[i] = temp;
+                        _indicate_item_point[i] = new Point(label.Location.X, label.Location.Y);
                     }
                 }
                 i++;
