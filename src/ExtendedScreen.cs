@@ -32,12 +32,12 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         List<Label> _line_name_list;
 
-        List<Point> _ndicate_item_point;
-        public List<bool> _ndicate_tem;
+        List<Point> _indicate_item_point;
+        public List<bool> _indicate_item;
 
         List<int> _indicate_item_y_axis;
 
-        Panel _panel1;
+        Panel _drag_panel;
 
         bool _setted_cursor_f;
 
@@ -82,7 +82,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public int _my_no;
         public int MyNo { get { return _my_no; } set { _my_no = value; } }
 
-        //凡例項目を保存するために、upgraph.csに含まれるIndicateLabelクラスへの参照を用意しておく。
+        //凡例項目を保存するために、IndicateLabels.csのIndicateLabelsクラスへの参照を用意しておく。
         IndicateLabels _indicate_label = null;
         public IndicateLabels Indicate_Label { get { return _indicate_label; } set { _indicate_label = value; } }
 
@@ -91,7 +91,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public static ExtendedScreen Form2Instance { get { return _form2_instance; } set { _form2_instance = value; } }
 
         //描画項目　Form1のインスタンスへの直接参照を避けて間接的にForm1のIndicateItemをセットする。
-        public List<bool> IndicateItem { get { return _ndicate_tem; } set { _ndicate_tem = value; } }
+        public List<bool> IndicateItem { get { return _indicate_item; } set { _indicate_item = value; } }
         //==============================
 
         //描画項目を保存するため、ラベルを保存しておく。
@@ -111,9 +111,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             InitializeComponent();
 
-            _panel1 = new Panel();
+            _drag_panel = new Panel();
             _line_name_list = new List<Label>();
-            _ndicate_item_point = new List<Point>();
+            _indicate_item_point = new List<Point>();
             IndicateItem = new List<bool>();
             _indicate_item_y_axis = new List<int>();
 
@@ -133,7 +133,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             IndicateItem = InitIndicateItem();
             _indicate_item_y_axis = InitIndicateItemYAxis();
 
-            fControl = new Font("Arial", pictureBox1.Font.Size);
+            GraphFont = new Font("Arial", pictureBox1.Font.Size);
 
             SetEvent();
         }
@@ -161,7 +161,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     ls[i].Visible = false;
                 }
-                _ndicate_item_point.Add(new Point(0,0));
+                _indicate_item_point.Add(new Point(0,0));
                 i++;
             }
             return ls;
@@ -288,7 +288,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         // 拡張画面 の　構築に使うメソッド
 
-        public Font fControl;//なんとなく作ってみた
+        public Font GraphFont;//グラフに描く文字のフォント（FontSizeで変わる）
         FontSize fsize;
 
         Title title;
@@ -305,9 +305,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void InitPanel()
         {
-            _panel1.Visible = false;
-            _panel1.BorderStyle = BorderStyle.Fixed3D;
-            this.Controls.Add(_panel1);
+            _drag_panel.Visible = false;
+            _drag_panel.BorderStyle = BorderStyle.Fixed3D;
+            this.Controls.Add(_drag_panel);
         }
 
 
@@ -435,15 +435,15 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             //ExStartT、ExEndTはすでに補正後のデータである
             float starttemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartT.Value), out starttemp);
+            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExStartT.Value), out starttemp);
             WriteExStartT = starttemp;
             // The lower bound is -30 shifted by the current temperature correction, so it follows
             // the displayed unit.
-            if (WriteExStartT < -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius) WriteExStartT = -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius;
+            if (WriteExStartT < UIGraph.TEMP_CELSIUS_MIN + UIGraph.Form1Instance.TCorrectionValueFromCelsius) WriteExStartT = UIGraph.TEMP_CELSIUS_MIN + UIGraph.Form1Instance.TCorrectionValueFromCelsius;
 
 
             float endtemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndT), out endtemp);
+            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExEndT), out endtemp);
             WriteExEndT = endtemp;
             float cutvalue = GetCutNumfloat(WriteExEndT - WriteExStartT, DIV_NUM_Y);
             WriteExEndT = ExAllData.ExEndT - cutvalue;
@@ -470,15 +470,15 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             // Only the unit stored at index 2 of the pressure unit list uses one-decimal scaling.
             // Every other unit uses whole-number steps.
-            string permil = UIGraph.Form1Instance._press_entity[2];
-          if (ExAllData.PEntity == permil)
+            string kpa = UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa];
+          if (ExAllData.PEntity == kpa)
             {
                 float start;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartP.Value), out start);
+                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExStartP.Value), out start);
                 WriteExStartP = start;
                 if (WriteExStartP < 0) WriteExStartP = 0;
                 float end;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndP), out end);
+                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(ExAllData.ExEndP), out end);
                 WriteExEndP = end;
                 WriteExSpanP = (WriteExEndP - WriteExStartP) / DIV_NUM_Y;
                 float tempspan;
@@ -495,7 +495,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The span is truncated to an integer before it is clamped to MIN_SPAN_OTHER_P.
                 // Example: start 0 and end 760 give a span of 152 and an end of 760.
-                WriteExSpanP = (int)(((float)ExAllData.ExEndP - (float)ExAllData.ExStartP.Value) / DIV_NUM_Y);
+                WriteExSpanP = (int)((ExAllData.ExEndP - ExAllData.ExStartP.Value) / DIV_NUM_Y);
                 if (WriteExSpanP < MIN_SPAN_OTHER_P) WriteExSpanP = MIN_SPAN_OTHER_P; // mmHgの小数点以下を消すためにint
                 WriteExStartP = (int)ExAllData.ExStartP.Value;
                 if (WriteExStartP < 0) WriteExStartP = 0;
@@ -895,7 +895,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (i == 3) x0_x = new Point(x0_x.X + 20, x0_x.Y);
                 if (i == DIV_NUM_X) x0_x = new Point(PictureBoxWidth - 70, PictureBoxHeight - 17);
                 //Y座標は固定
-                g.DrawString((start + UIGraph.MultiplyTimeSpan(WriteExSpanX, i)).ToLongTimeString(), fControl, LINE_BLASH, x0_x);
+                g.DrawString((start + UIGraph.MultiplyTimeSpan(WriteExSpanX, i)).ToLongTimeString(), GraphFont, LINE_BLASH, x0_x);
 
             }
         }
@@ -903,21 +903,21 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private void DrawRLabel(Graphics g, int position)   ///画面左右のrpmとかが書かれている部分を作成 位置が始まりms
         {
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
-            g.DrawString("rpm", fControl, LINE_BLASH, y0);
+            g.DrawString("rpm", GraphFont, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString((WriteExStartR + WriteExSpanR * i).ToString(), fControl, LINE_BLASH,
+                g.DrawString((WriteExStartR + WriteExSpanR * i).ToString(), GraphFont, LINE_BLASH,
                      new Point(5 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
         private void DrawPLabel(Graphics g, int position)
         {
             string strP = null;
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0;
             if (ExAllData.PEntity == "mmHg")
             {
@@ -927,7 +927,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 y0 = new Point(position * AXIS_W, PictureBoxHeight / 2 - 5);
             }
-            g.DrawString(ExAllData.PEntity, fControl, LINE_BLASH, y0);
+            g.DrawString(ExAllData.PEntity, GraphFont, LINE_BLASH, y0);
 
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
@@ -935,24 +935,24 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // scale. Both have DIV_NUM_Y steps.
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                float temppressure = (float)(WriteExStartP + WriteExSpanP * i);
-                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[2]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
+                float temppressure = WriteExStartP + WriteExSpanP * i;
+                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[(int)UIGraph.P_Entity.kPa]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure);
                 else strP = ((int)(WriteExStartP + (int)WriteExSpanP * i)).ToString();
-                g.DrawString(strP, fControl, LINE_BLASH,
+                g.DrawString(strP, GraphFont, LINE_BLASH,
                      new Point(3 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
         private void DrawTLabel(Graphics g, int position)
         {
 
-            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", (float)(PictureBoxWidth / 260)); // Mono repaints on every Font set, even an equal one
+            if (pictureBox1.Font.Size != PictureBoxWidth / 260) pictureBox1.Font = new Font("Arial", PictureBoxWidth / 260); // Mono repaints on every Font set, even an equal one
             Point y0 = new Point(5 + position * AXIS_W, PictureBoxHeight / 2 - 5);
-            g.DrawString(ExAllData.TEntity, fControl, LINE_BLASH, y0);
+            g.DrawString(ExAllData.TEntity, GraphFont, LINE_BLASH, y0);
             for (int i = 0; i <= DIV_NUM_Y; i++)
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i).ToString(), fControl, LINE_BLASH,
+                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i), GraphFont, LINE_BLASH,
                      new Point(position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -962,14 +962,14 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void DrawNo(Graphics g, string serialno)//DrawGraph関数のラベル描画呼出し
         {
             Point point = new Point(0, 0);
-            g.DrawString("No: " + _serial_no, fControl, LINE_BLASH, point);
+            g.DrawString("No: " + _serial_no, GraphFont, LINE_BLASH, point);
         }
 
         private void DrawDate(Graphics g)//DrawGraph関数のラベル描画呼出し
         {
 
             Point point = new Point(165, 0);
-            g.DrawString("Start: " + ExAllData.ExStartX.ToString("d"), fControl, LINE_BLASH, point);
+            g.DrawString("Start: " + ExAllData.ExStartX.ToString("d"), GraphFont, LINE_BLASH, point);
         }
 
         private void DrawTotalTime(Graphics g)//DrawGraph関数のラベル描画呼出し
@@ -978,7 +978,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     PictureBoxHeight - 17);
 
             TimeSpan total = ExAllData.ExEndX - ExAllData.ExStartX;
-            g.DrawString("Total:" + total.ToString(), fControl, LINE_BLASH, point);
+            g.DrawString("Total:" + total.ToString(), GraphFont, LINE_BLASH, point);
         }
 
         private void DrawTitle(Graphics g)
@@ -987,20 +987,20 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The placeholder title is hidden when drawing in the inverted print colours. On
             // screen it is still shown.
             if (StringTitle == "Title" && LINE_BLASH != Brushes.White) return;
-            g.DrawString(StringTitle , fControl, LINE_BLASH, point);
+            g.DrawString(StringTitle , GraphFont, LINE_BLASH, point);
         }
 
         private void DrawYSpan(Graphics g, int position, string span)
         {
             Point point1 = new Point(position * AXIS_W, pictureBox1.Height - 19);
-            g.DrawString("[" + span + "]", fControl, LINE_BLASH, point1);
+            g.DrawString("[" + span + "]", GraphFont, LINE_BLASH, point1);
         }
         private void DrawXSpan(Graphics g)
         {
             Point point1 = new Point((AXIS_W * AxixNum + (int)((_xaxis_gap - 10) * 0.4)),
                   PictureBoxHeight - 19);
 
-            g.DrawString("[" + WriteExSpanX.ToString() + "]", fControl, LINE_BLASH, point1); //spx　は時分まで。日じゃだめ
+            g.DrawString("[" + WriteExSpanX.ToString() + "]", GraphFont, LINE_BLASH, point1); //spx　は時分まで。日じゃだめ
         }
 
 
@@ -1067,7 +1067,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         //--- ここから 印刷と保存と設定メニュー ---------
         private void MakeHisDataFile()
         {
-            string step;
+            string line;
             string deta_name2;
             string serialno = UIGraph.Form1Instance.GetTabsetsSerialNoL(UIGraph.Form1Instance.ActiveTabIndex);
             string file_name = UIGraph.Form1Instance.GetTabsetsHisFileFllPathL(UIGraph.Form1Instance.ActiveTabIndex);
@@ -1098,8 +1098,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // file finishes the export at this point.
                 do
                 {
-                    step = his_data_reader.ReadLine();
-                    if (string.IsNullOrEmpty(step))
+                    line = his_data_reader.ReadLine();
+                    if (string.IsNullOrEmpty(line))
                     {
                         his_data_writer.Close();
                         his_data_reader.Close();
@@ -1107,27 +1107,27 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
 
                     DateTime time;
-                    DateTime.TryParse(UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure.ToString(), out time);
+                    DateTime.TryParse(UIGraph.Form1Instance.ALineDivideData(line).DateTimeMeasure.ToString(), out time);
                     if (time == new DateTime())
-                        his_data_writer.WriteLine(step);
+                        his_data_writer.WriteLine(line);
                     else break;
 
-                } while (step != null);
+                } while (line != null);
                 // Only rows inside [WriteExStartX, WriteExEndX] are copied. The first row past the
                 // end stops the read, which relies on the history file being in time order.
-                while (step != null)
+                while (line != null)
                 {
                     DateTime time;
-                    time = UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure;
+                    time = UIGraph.Form1Instance.ALineDivideData(line).DateTimeMeasure;
 
                     if (time >= WriteExStartX && time <= WriteExEndX)
                     {
-                        his_data_writer.WriteLine(step);
+                        his_data_writer.WriteLine(line);
                     }
                     else if (time >= WriteExEndX)
                         break;
 
-                    step = his_data_reader.ReadLine();
+                    line = his_data_reader.ReadLine();
                 }
                 his_data_writer.Close();
                 his_data_reader.Close();
@@ -1236,7 +1236,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             pdialog.PrinterSettings.ToPage = 1;
             pdialog.AllowSelection = false;
             pdialog.AllowSomePages = false;
-            pdialog.PrinterSettings.Copies = (short)1;
+            pdialog.PrinterSettings.Copies = 1;
             pdialog.UseEXDialog = true;
 
 
@@ -1284,7 +1284,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         //--- ここまで 印刷--------------------
 
         //--- ここから 保存 -------------------
-        // 項目：アイテムラベルを画像に含めて保存したい
+        // 凡例ラベルも画像に含めて保存する
         private void PrintToFile()
         {
             // Visible labels are shifted by (-10, -28) so they line up in the bitmap.
@@ -1379,10 +1379,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             _diffPoint = e.Location;
             // A bordered panel follows the mouse as a drag outline. The label moves only on
             // release.
-            _panel1.Size = l.Size;
-            _panel1.Location = l.Location;
-            _panel1.BringToFront();
-            _panel1.Visible = true;
+            _drag_panel.Size = l.Size;
+            _drag_panel.Location = l.Location;
+            _drag_panel.BringToFront();
+            _drag_panel.Visible = true;
         }
 
         private void label_MouseMove(object sender, MouseEventArgs e)
@@ -1399,8 +1399,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (newX <= 0) newX = 0;
             if (newY <= 0) newY = 0;
 
-            _panel1.Location = new Point(newX, newY);
-            _panel1.BringToFront();
+            _drag_panel.Location = new Point(newX, newY);
+            _drag_panel.BringToFront();
         }
 
         private void label_MouseUp(object sender, MouseEventArgs e)
@@ -1411,8 +1411,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             Label l = sender as Label;
             Cursor.Current = Cursors.Default;
             _isDraging = false;
-            _panel1.Visible = false;
-            l.Location = _panel1.Location;
+            _drag_panel.Visible = false;
+            l.Location = _drag_panel.Location;
 
             // The new position and the current picture box size are recorded as the baseline for
             // later resizing.
@@ -1422,7 +1422,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
         /// <summary>
-        /// Points for hidden or null labels are reset to (0, 0). This keeps _ndicate_item_point
+        /// Points for hidden or null labels are reset to (0, 0). This keeps _indicate_item_point
         /// aligned index for index with LineNameList.
         /// </summary>
         private void GetLabelsLocation()
@@ -1430,13 +1430,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             int i = 0;
             foreach (Label label in LineNameList)
             {
-                _ndicate_item_point[i] = new Point(0, 0);
+                _indicate_item_point[i] = new Point(0, 0);
                 if (label != null)
                 {
                     if (IndicateItem[i])
                     {
-                        Point temp = new Point(label.Location.X, label.Location.Y);
-                        _ndicate_item_point[i] = temp;
+                        _indicate_item_point[i] = new Point(label.Location.X, label.Location.Y);
                     }
                 }
                 i++;
@@ -1469,10 +1468,10 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     if (IndicateItem[j])
                     {
-                        int newX = (int)((_ndicate_item_point[j].X - AXIS_W * AxixNum)
+                        int newX = (int)((_indicate_item_point[j].X - AXIS_W * AxixNum)
                             * ((float)sWidth / (float)fWidth))
                             + AXIS_W * AxixNum;
-                        int newY = (int)((_ndicate_item_point[j].Y - (_margin - Line_W) - pictureBox1.Location.Y)
+                        int newY = (int)((_indicate_item_point[j].Y - (_margin - Line_W) - pictureBox1.Location.Y)
                             * ((float)sHeight / (float)fHeight))
                             + (_margin - Line_W) + pictureBox1.Location.Y;
 
@@ -1524,7 +1523,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             Indicate_Label.ShowDialog();
         }
 
-        // SetCheckBox -> ExtendedScreen
         public void SetCheckBox()
         {
             // CheckboxChecked is copied from the IndicateItem list of the instance stored for this
