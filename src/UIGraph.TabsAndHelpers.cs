@@ -62,7 +62,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return YPSpanNow;
         }
-        //UD1
         /// <summary>
         /// Set X-axels lavel
         /// </summary>
@@ -235,7 +234,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
         }
 
-        //UD1
         private void SetPressureMax()
         {
 
@@ -320,8 +318,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             RapidTraverse = new TimeSpan( 0, 0, 0, 0 );
             QuickReturn = new TimeSpan( 0, 0, 0, 0 );
         }
-        //UD1
-        //UD2-1
         private void SetToolStripMenuItem()
         {
             if ( GetTabsetsCanCommunicationF( ActiveTabIndex ) )
@@ -333,8 +329,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.表示データの削除ToolStripMenuItem.Enabled = false;
             }
         }
-        //UD2-1
-        //UD2-1
         private void SetcontextMenuStrip()
         {
             if ( !GetTabsetsCanCommunicationF( ActiveTabIndex ) )
@@ -381,7 +375,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
         }
-        //UD1
         private void CloseTab( int index )
         {
             foreach ( System.Windows.Forms.TextBox text1 in this._textbox_save_serialno )
@@ -481,7 +474,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             EraseEnclosure();
         }
 
-        //UD1
         private List<AllData> SetPowerExDisplayData( System.DateTime start, System.DateTime end )
         {
             List<AllData> pow_ex_alldata = new List<AllData>();
@@ -511,8 +503,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return pow_ex_alldata;
         }
-        //UD1
-        //UD2-1
         private void 表示データの削除ToolStripMenuItem_Click( object sender, EventArgs e )
         {
             DialogResult result = DialogResult.None;
@@ -533,7 +523,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
         }
-        //UD2-1
         public void ReNewHistoricalData()
         {
             string nocolon = RemoveDot( GetTabsetsSerialNoL( ActiveTabIndex ) );
@@ -572,8 +561,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return axcoffT;
         }
 
-        //UD11-1
-        //UD2-1
         private bool GetTabsetsAutoScaleF( int index )
         {
             bool flag;
@@ -611,7 +598,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 TabSets[ index ].CanCommunicationFL = value;
             }
         }
-        //UD2-1
         private bool GetTabsetsCommunicatoinF( int index )
         {
             bool flag;
@@ -688,7 +674,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
         }
 
-        //UD10-6
         private bool GetTabsetsSettingCheckBoxL( int tabindex, int CBoxindex )
         {
             bool flag;
@@ -699,7 +684,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return flag;
         }
-        //UD10-6
         private int TabsetsCount()
         {
             int tabset_count;
@@ -718,7 +702,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return dt_before;
         }
 
-        //UD1
         private float DecideCoefficientT()
         {
             TDisplayEntity = comboBoxTEntity1.SelectedIndex + 1;
@@ -735,7 +718,6 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             return tempcoffd;
         }
-        //UD1
         private float DecideCoefficientT( int data_entity )
         {
             float tempcoffs = 0.0F;
@@ -768,7 +750,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return tempcoffs;
         }
 
-        //UD1
         private float DecideCoefficientP( int p_entity)
         {
             float presscoff = 0.0F;
@@ -880,9 +861,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return presscoff;
         }
-        //UD1
 
-        //UD1
         public static System.TimeSpan DivisionTimeSpan( System.TimeSpan dt, int div )
         {
             long total_sec = (long)( dt.TotalSeconds / div );
@@ -896,7 +875,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 ts = new System.TimeSpan( 0, 0, 0, 1 );
             return ts;
         }
-        //UD1
         public static System.TimeSpan MultiplyTimeSpan( System.TimeSpan dt, int mul )
         {
             long total_sec = (long)dt.TotalSeconds;
@@ -920,7 +898,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             System.TimeSpan ts = new System.TimeSpan( Day, Hour, Min, Sec );
             return ts;
         }
-        //UD1
         protected override void WndProc( ref System.Windows.Forms.Message m )
         {
 
