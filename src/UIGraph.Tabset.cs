@@ -10,7 +10,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
     using JALVORIO.NVC_3000.MONITOR.Properties;
 
-    #region Form1 Clas
+    #region Tabset: per-tab state and the tab pages
 
     public partial class UIGraph : Form
     {
