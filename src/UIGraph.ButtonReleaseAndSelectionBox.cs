@@ -89,10 +89,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void SerXAxAtReduce(DateTime center)
         {
             //デフォルトの表示範囲
-            DateTime temp = center - MultiplyTimeSpan(XTimeSpan, 2.5f);
+            DateTime temp = center - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X / 2.0f);
             // The window runs from centre minus 2.5 spans to centre plus 2.5 spans. With a 10 s
             // span and a centre of 12:00:00, that is 11:59:35 to 12:00:25.
-            DateTime temp2 = temp + MultiplyTimeSpan(XTimeSpan, 5);     // なぜ時間の計算で桁溢れしないのか．．．
+            DateTime temp2 = temp + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);     // なぜ時間の計算で桁溢れしないのか．．．
             DateTime temp3;
             DateTime temp4;
             lock (LockClass._lock_WholeData)
@@ -115,7 +115,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 StartXAx = temp3;
                 // All the data fits inside one window, so the window is pinned to the first sample
                 // and keeps its full five-division width.
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
             else
             {//終了時刻がデータの端
@@ -128,12 +128,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                         // The end is set one second past the last sample so that the newest point
                         // stays inside the window.
                         EndXAx = temp4 + new TimeSpan(0, 0, 0, 1);
-                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else if (temp <= temp3)
                     {
                         StartXAx = temp3;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else
                     {
@@ -148,12 +148,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                     if (EndXAx > temp4)
                     {
                         EndXAx = temp4;
-                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else if (StartXAx < temp3)
                     {
                         StartXAx = temp3;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                 }
             }

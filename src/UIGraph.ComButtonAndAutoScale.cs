@@ -357,10 +357,10 @@ namespace JALVORIO.NVC_3000.MONITOR {
                     // Under 10 seconds of data, each of the 5 divisions is fixed at 2 seconds.
                     // Otherwise each division is one fifth of the measured time.
                     if (measurement_time < new TimeSpan(0, 0, 0, 10)) XTimeSpan = new TimeSpan(0, 0, 0, 2);
-                    else XTimeSpan = DivisionTimeSpan(measurement_time, 5);
+                    else XTimeSpan = DivisionTimeSpan(measurement_time, DIV_NUM_X);
                     // Adds 1 second to each division so the last point is inside the axis. For 60
                     // s of data, the division is 12 s and the end is start + 65 s.
-                    EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan + new TimeSpan(0, 0, 0, 1), 5));
+                    EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan + new TimeSpan(0, 0, 0, 1), DIV_NUM_X));
                 }
             }
             RefleshXTSpanTBox();
@@ -384,11 +384,11 @@ namespace JALVORIO.NVC_3000.MONITOR {
             // and the axis ends at start + 25 s.
             if (_wholedata_count >= 8) {
                 StartXAx = start;
-                XTimeSpan = CutMsSpan(DivisionTimeSpan((end - start), 5));
-                EndXAx = start.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                XTimeSpan = CutMsSpan(DivisionTimeSpan((end - start), DIV_NUM_X));
+                EndXAx = start.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
                 if (CutFractionDatetimeMs(EndXAx) < CutFractionDatetimeMs(end)) XTimeSpan += new TimeSpan(0, 0, 0, 1);
                 // The end is recomputed because XTimeSpan may have grown by a second.
-                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
             } else if (_wholedata_count >= 4) {
                 StartXAx = start;
                 XTimeSpan = new TimeSpan(0, 0, 0, 2 * this.SAMPLE_FREQ);
@@ -396,7 +396,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             } else if (_wholedata_count == 1) {
                 StartXAx = DateTime.Now;
                 XTimeSpan = new TimeSpan(0, 0, 0, SAMPLE_FREQ);
-                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
             }
             RefleshXTSpanTBox();
             SetXAxisLabel();
@@ -434,7 +434,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             }
             label17XAx.Text = "日時";
             // The total shown is always 5 divisions, even when an axis was built with 6.
-            labelTotal.Text = "Total Time: " + MultiplyTimeSpan(XTimeSpan, 5).ToString();
+            labelTotal.Text = "Total Time: " + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X).ToString();
         }
 
         /// <summary>

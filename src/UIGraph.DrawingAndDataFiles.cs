@@ -160,7 +160,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The right edge is placed one second behind the clock, and the window keeps its width
             // of five XTimeSpan divisions.
             EndXAx = DateTime.Now - new TimeSpan(0, 0, 0, 1);
-            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
 
             lock (LockClass._lock_WholeData)
             {
@@ -169,7 +169,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (WholeData[0].DateTimeMeasure > StartXAx)
                 {
                     StartXAx = WholeData[0].DateTimeMeasure;
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
             }
 
@@ -419,7 +419,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (StartXAx == DateTime.MinValue)
                 {
                     StartXAx = DisplayData[0].DateTimeMeasure;
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
 
                 DateTime old_time = DisplayData[0].DateTimeMeasure;
@@ -561,7 +561,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (EndXAx > DisplayData[DisplayData.Count - 1].DateTimeMeasure)
                 {
                     EndXAx = DisplayData[DisplayData.Count - 1].DateTimeMeasure;
-                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
             }
         }
@@ -816,12 +816,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (newest.DateTimeMeasure - oldest.DateTimeMeasure <= EndXAx - StartXAx - DivisionTimeSpan(XTimeSpan, 2))
             {
                 StartXAx = oldest.DateTimeMeasure;
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
             else
             {
                 EndXAx = newest.DateTimeMeasure + new TimeSpan(0, 0, 0, 3);
-                StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
 
             lock (LockClass._lock_TabSets)

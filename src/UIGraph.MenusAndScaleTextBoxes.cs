@@ -568,7 +568,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                     // Uses 5 here and DIV_NUM_X elsewhere, so they only agree while
                     // DIV_NUM_X is 5.
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
                 else if (IsConnect)
                 {
@@ -612,7 +612,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // Only when the data is longer than the window is the centred window slid back inside
             // the data. Otherwise the window starts at the first sample.
-            if (whTs > MultiplyTimeSpan(XTimeSpan, 5))
+            if (whTs > MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
             {
                 lock (LockClass._lock_WholeData)
                 {

@@ -77,7 +77,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     if ( StartXAx < WholeData[0].DateTimeMeasure && EndXAx > WholeData[_wholedata_count - 1].DateTimeMeasure )
                     {
                         StartXAx = WholeData[0].DateTimeMeasure;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
             }
             xlabeltime = StartXAx;
@@ -141,16 +141,16 @@ namespace JALVORIO.NVC_3000.MONITOR
                 dataSpan = lastData.DateTimeMeasure - firstData.DateTimeMeasure;
                 lock ( LockClass._lock_TabSets )
                 {
-                    graphedDataSpan = MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                    graphedDataSpan = MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     if ( graphedDataSpan <= dataSpan && RenewDisplayF )
                     {
                         Form1Instance.TabSets[ select_tab_index ].EndXAxL = lastData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = Form1Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = Form1Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
                     else if ( RenewDisplayF )
                     {
                         Form1Instance.TabSets[ select_tab_index ].StartXAxL = firstData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = Form1Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = Form1Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
 
                     StartXAx = Form1Instance.TabSets[ select_tab_index ].StartXAxL;

@@ -359,7 +359,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.StartXAxL = DateTime.Now;
                 // The X axis starts out five spans wide. For example, an INIT_X_AX of 60 seconds
                 // gives a 300-second window starting now.
-                this.EndXAxL = this.StartXAxL + UIGraph.MultiplyTimeSpan(this.XSpanL, 5);
+                this.EndXAxL = this.StartXAxL + UIGraph.MultiplyTimeSpan(this.XSpanL, DIV_NUM_X);
                 this.StartRYAxL = 0;
                 this.EndRYAxL = UIGraph.REVOLUTION_MAX;
                 this.SpanRYAxL = UIGraph.REV_SPAN_MAX;

@@ -338,7 +338,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // With a manual scale, each call widens one division by a second. The end is then
                 // recomputed, so the window stays at five divisions from a fixed start.
                 XTimeSpan += new TimeSpan(0, 0, 0, 1);
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 RefleshXTSpanTBox();
             }
         }
@@ -435,7 +435,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             StartXAx = data.DateTimeMeasure;
             // The window is always five divisions wide.
-            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Each further press adds half a division, and this refuses a press that would bring
             // the speed to a whole window. For example, with 60 s divisions the steps are 1, 31,
             // 61 and so on, and presses stop once the speed reaches 270 s.
-            if (QuickReturn + DivisionTimeSpan(XTimeSpan, 2) >= MultiplyTimeSpan(XTimeSpan, 5))
+            if (QuickReturn + DivisionTimeSpan(XTimeSpan, 2) >= MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
                 return;
             lock (LockClass._lock_DisplayData)
             {
@@ -539,7 +539,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void XBackAtOver(DateTime start)
         {
             StartXAx = start;
-            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+            EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             RenewDisplayF = false;
         }
 
@@ -587,7 +587,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     return;
                 // When the whole recording is shorter than the five-division window, there is
                 // nothing to scroll to.
-                if (WholeData[_wholedata_count - 1].DateTimeMeasure - WholeData[0].DateTimeMeasure < MultiplyTimeSpan(XTimeSpan, 5))
+                if (WholeData[_wholedata_count - 1].DateTimeMeasure - WholeData[0].DateTimeMeasure < MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
                     return;
             }
 
@@ -656,7 +656,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // A 2 s margin is left after the last sample. The start is then clamped to the first
             // recorded sample, which keeps the five-division width.
             EndXAx = end + new TimeSpan(0, 0, 0, 2);
-            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             DateTime wholeStart;
             lock (LockClass._lock_WholeData)
             {
@@ -665,7 +665,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (wholeStart > StartXAx)
             {
                 StartXAx = wholeStart;
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
         }
 
@@ -678,7 +678,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 return;
             // The speed ceiling is the same as for quick return: the speed plus half a division
             // must stay under five divisions.
-            if (RapidTraverse + DivisionTimeSpan(XTimeSpan, 2) >= MultiplyTimeSpan(XTimeSpan, 5))
+            if (RapidTraverse + DivisionTimeSpan(XTimeSpan, 2) >= MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
                 return;
             lock (LockClass._lock_WholeData)
             {
@@ -803,7 +803,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     EndXAx < WholeData[_wholedata_count - 1].DateTimeMeasure + new TimeSpan(0, 0, 0, 1) &&
                     StartXAx == WholeData[0].DateTimeMeasure)
                     ignore = true;
-                if (WholeData[_wholedata_count - 1].DateTimeMeasure - WholeData[0].DateTimeMeasure < MultiplyTimeSpan(XTimeSpan, 5))
+                if (WholeData[_wholedata_count - 1].DateTimeMeasure - WholeData[0].DateTimeMeasure < MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
                     ignore = true;
             }
             return ignore;
@@ -824,7 +824,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else
                     EndXAx = WholeData[count].DateTimeMeasure;
             }
-            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             lock (LockClass._lock_WholeData)
             {
                 // For a short recording, the window is anchored at the first sample instead, still
@@ -832,7 +832,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (StartXAx < WholeData[0].DateTimeMeasure)
                 {
                     StartXAx = WholeData[0].DateTimeMeasure;
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
             }
         }

@@ -655,7 +655,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 							if(GetTabsetsCanCommunicationF(ActiveTabIndex))
 							{
 								StartXAx = DisplayData[0].DateTimeMeasure;
-								EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+								EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
 							}
 						}
 					}

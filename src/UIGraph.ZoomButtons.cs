@@ -716,7 +716,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     // The time axis has five divisions. If they cover all recorded data, the
                     // window starts at the first sample.
-                    TimeSpan span2 = MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    TimeSpan span2 = MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (span2 >= this.GetWholeDataAllSpan())
                     {
                         lock (LockClass._lock_WholeData)
@@ -737,7 +737,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                             {
                                 UIGraph.EndXAx = this.WholeData[index].DateTimeMeasure;
                             }
-                            UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                            UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                         }
                     }
                 }
@@ -781,8 +781,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void SetXAxisAtReflesh(DateTime center)
         {
             TimeSpan span = DivisionTimeSpan(UIGraph.XTimeSpan, 2);
-            DateTime time = center - MultiplyTimeSpan(span, 5);
-            DateTime time2 = time + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+            DateTime time = center - MultiplyTimeSpan(span, DIV_NUM_X);
+            DateTime time2 = time + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
             lock (LockClass._lock_WholeData)
             {
                 int index = this._wholedata_count - 1;
@@ -792,11 +792,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // is possible, it is pinned to end one second after the current time. If that
                     // start lies before the data, it is pinned to the first sample instead.
                     UIGraph.EndXAx = DateTime.Now + new TimeSpan(0, 0, 0, 1);
-                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (this.WholeData[0].DateTimeMeasure > UIGraph.StartXAx)
                     {
                         UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time > this.WholeData[0].DateTimeMeasure) && (time2 < this.WholeData[index].DateTimeMeasure))
@@ -806,29 +806,29 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if ((time < this.WholeData[0].DateTimeMeasure) && (time2 < this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.EndXAx = this.WholeData[index].DateTimeMeasure;
-                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (this.WholeData[0].DateTimeMeasure < UIGraph.StartXAx)
                     {
                         UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time > this.WholeData[0].DateTimeMeasure) && (time2 >= this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (UIGraph.EndXAx < this.WholeData[index].DateTimeMeasure)
                     {
                         // One second is added past the last sample so the newest point is not
                         // drawn on the right border.
                         UIGraph.EndXAx = this.WholeData[this._wholedata_count - 1].DateTimeMeasure + new TimeSpan(0, 0, 0, 1);
-                        UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time < this.WholeData[0].DateTimeMeasure) && (time2 > this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                 }
             }
         }
