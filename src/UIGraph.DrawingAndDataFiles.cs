@@ -860,9 +860,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // At roughly one row per second this is the number of minutes of backlog. The
                     // warning shows when that reaches OpenMinuSysL, and the threshold then grows
                     // by one, so the warning repeats about once a minute.
-                    int _oldBftMnY = TabSets[index].FailWriteDatasTL.Count / 60;
+                    int backlog_minutes = TabSets[index].FailWriteDatasTL.Count / 60;
 
-                    if (_oldBftMnY >= TabSets[index].OpenMinuSysL)
+                    if (backlog_minutes >= TabSets[index].OpenMinuSysL)
                     {
                         IndicationWarnningFileOpenedSys(index);
                         TabSets[index].LoopNumSysL = 0;
@@ -925,9 +925,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 else
                 {
-                    int _oldBftMnY = TabSets[index].FailWriteDatasSL.Count / 60;
+                    int backlog_minutes = TabSets[index].FailWriteDatasSL.Count / 60;
 
-                    if (_oldBftMnY >= TabSets[index].OpenMinuUserL)
+                    if (backlog_minutes >= TabSets[index].OpenMinuUserL)
                     {
                         IndicationWarnningFileOpenedUser(index);
                         TabSets[index].LoopNumUserL = 0;

@@ -43,9 +43,9 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         public string RemoveDot(string str)
         {
-            char[] CruelChar = new char[] { '.' };
+            char[] removeChars = new char[] { '.' };
 
-            foreach (char C in CruelChar)
+            foreach (char C in removeChars)
             {
                 str = str.Replace(C.ToString(), "");
             }

@@ -349,13 +349,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             pictureBox8UIGraph.Location = xyAxOrigin;
             pictureBox8UIGraph.Size = new System.Drawing.Size(extendedWidth, extendedHeight);
             pictureBox8UIGraph.Image = new Bitmap(pictureBox8UIGraph.Width, pictureBox8UIGraph.Height);
-            Graphics gUgw = Graphics.FromImage(this.pictureBox8UIGraph.Image);
+            Graphics gGraph = Graphics.FromImage(this.pictureBox8UIGraph.Image);
             pictureBox8UIGraph.BackColor = BACK_COLOR;
             pictureBox8UIGraph.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 
             //グラフに補助線を引く
-            DrawScale(gUgw);
-            gUgw.Dispose();
+            DrawScale(gGraph);
+            gGraph.Dispose();
 
             int yAxHright = tabPage1.Height - 50;
             int xAxWidth = tabPage1.Width - 150;

@@ -190,8 +190,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void バージョンToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ReleaseAxPictureBox();
-            VersionInf newForm1 = new VersionInf();
-            ShowOnlyOneForm(newForm1.GetType());
+            VersionInf versionInf = new VersionInf();
+            ShowOnlyOneForm(versionInf.GetType());
         }
         private void 運転開始ToolStripMenuItem_Click(object sender, EventArgs e)
         {

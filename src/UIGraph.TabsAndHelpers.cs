@@ -478,7 +478,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             List<AllData> pow_ex_alldata = new List<AllData>();
             List<string> pow_ex_serialno = new List<string>();
-            TimeSpan Setgrat = new TimeSpan( 0, 0, 0, 10 );
+            TimeSpan margin = new TimeSpan( 0, 0, 0, 10 );
 
             //find past data
             int endindex = 0;
@@ -490,7 +490,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     {
                         for ( int i = endindex * A_CONTENT_DATA_NUM; i < _wholedata_count - A_CONTENT_DATA_NUM * endindex; i++ )
                         {
-                            if ( WholeData[ i ].DateTimeMeasure >= start - Setgrat && WholeData[ i ].DateTimeMeasure <= end + Setgrat )
+                            if ( WholeData[ i ].DateTimeMeasure >= start - margin && WholeData[ i ].DateTimeMeasure <= end + margin )
                             {
                                 pow_ex_alldata.Add( WholeData[ i ].DeepCopyMyData() );
                             }
