@@ -602,7 +602,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (PR_end > (int)(PressureMax * PressCofficient)) PR_end = (int)(PressureMax * PressCofficient); // 最大値超はありえない
             if (PR_end - PR_start < 5) PR_end = PR_start + 5;
 
-            int Range_of_amp = (int)PR_end - (int)PR_start;
+            int Range_of_amp = PR_end - PR_start;
             if (Range_of_amp % 5 != 0)
             {
                 for (int pnt = Range_of_amp % 5; pnt < 5; pnt++)
@@ -616,7 +616,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
 
-            PR_sepan = (int)(PR_end - PR_start) / 5;
+            PR_sepan = (PR_end - PR_start) / 5;
 
             if (PR_sepan > (int)(PressSpanMax * PressCofficient)) PR_sepan = (int)(PressSpanMax * PressCofficient);
 
@@ -643,19 +643,19 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 // The end is rebuilt from the start so that five equal divisions remain after
                 // rounding.
-                PR_end = (int)PR_start + (int)PR_sepan * 5;
+                PR_end = PR_start + PR_sepan * 5;
             }
 
             //引き数指定ミス(コードC#に対して)
             if (PR_start < 0)
             {
                 PR_start = 0;
-                PR_end = (int)PR_start + (int)PR_sepan * 5;
+                PR_end = PR_start + PR_sepan * 5;
             }
             else if (PR_end > (int)(PressureMax * PressCofficient))
             {
                 PR_end = (int)(PressureMax * PressCofficient);
-                PR_start = (int)PR_end - (int)PR_sepan * 5;
+                PR_start = PR_end - PR_sepan * 5;
             }
 
             ead.ExStartP = ((float)PR_start * CoVert);
@@ -698,7 +698,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
 
-            TMP_sepan = (int)(TMP_end - TMP_start) / 5;
+            TMP_sepan = (TMP_end - TMP_start) / 5;
             // A cap of 460 tenths per division gives 5 × 46.0 = 230.0, the full span from −30.0 to
             // 200.0.
             if (TMP_sepan > 460) TMP_sepan = 460;
@@ -712,18 +712,18 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (TMP_start < -200) TMP_start = -300;
                 TMP_sepan = (int)(Math.Round((double)TMP_sepan / 10, MidpointRounding.AwayFromZero) * 10);
                 TMP_start = (int)Math.Round((double)(TMP_start / 10f)) * 10;
-                TMP_end = (int)TMP_start + (int)TMP_sepan * 5;
+                TMP_end = TMP_start + TMP_sepan * 5;
             }
             //引き数指定ミス(コードC#に対して)
             if (TMP_start < -300)
             {
                 TMP_start = -300;
-                TMP_end = (int)TMP_start + (int)TMP_sepan * 5;
+                TMP_end = TMP_start + TMP_sepan * 5;
             }
             else if (TMP_end > 2000)
             {
                 TMP_end = 2000;
-                TMP_start = (int)TMP_end - (int)TMP_sepan * 5;
+                TMP_start = TMP_end - TMP_sepan * 5;
             }
             //絶対零度より低い温度が入力されると、不具合を起こす場合がある(温度が単調変化にならない)
             if (CoVert == -273.2f)

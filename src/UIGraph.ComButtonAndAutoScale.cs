@@ -547,7 +547,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 // The start begins at the scaled maximum and the end at 0, so any valid sample
                 // narrows them. Both marker and pressure samples count when their boxes are
                 // checked.
-                start_p = (int)((float)PressureMax * PressCofficient);
+                start_p = (int)(PressureMax * PressCofficient);
                 end_p = (float)(0.0);
                 if (DisplayData != null) {
                     foreach (AllData x in DisplayData) {
@@ -575,7 +575,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if ((press* PressCofficient) < start_p && (press*PressCofficient) >= 0f) 
                 start_p = (comboBoxPEntity1.SelectedIndex != 2)? (int)press * this.PressCofficient : press * this.PressCofficient;
             // Samples above the scaled maximum are not used for the end.
-            if ((press* PressCofficient) > end_p && (press* PressCofficient) <= (int)((float)PressureMax * PressCofficient))
+            if ((press* PressCofficient) > end_p && (press* PressCofficient) <= (int)(PressureMax * PressCofficient))
                 end_p = (comboBoxPEntity1.SelectedIndex != 2) ? (int)press * this.PressCofficient : press * this.PressCofficient;
             connect = true;
         }
@@ -722,8 +722,8 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if (StartYPAx < 0) {
                 StartYPAx = 0;
             }
-            if (EndYPAx > (int)((float)PressureMax * PressCofficient)) {
-                EndYPAx = (int)((float)PressureMax * PressCofficient);
+            if (EndYPAx > (int)(PressureMax * PressCofficient)) {
+                EndYPAx = (int)(PressureMax * PressCofficient);
             }   
         }
 

@@ -336,8 +336,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             _yr_span_now = REV_SPAN_MAX;
 
             //各軸の最大値・最小値の初期化
-            _start_ytax = (float)TEMP_CELSIUS_MIN;
-            _end_ytax = (float)TEMP_CELSIUS_MAX;
+            _start_ytax = TEMP_CELSIUS_MIN;
+            _end_ytax = TEMP_CELSIUS_MAX;
             _start_ypax = 0.0F;
             // The cast to int truncates the scaled maximum, so a range of 100.7 becomes 100.
             _end_ypax = (float)((int)(PressureMax * PressCofficient));

@@ -103,21 +103,21 @@ namespace JALVORIO.NVC_3000.MONITOR
                     case enumCommand.VaporTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.VaperT = (float)tuni.Temp;
+                            bad.AllDataInBig.VaperT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }
                     case enumCommand.BusTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.BathT = (float)tuni.Temp;
+                            bad.AllDataInBig.BathT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }
                     case enumCommand.CoolantTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.CoolerT = (float)tuni.Temp;
+                            bad.AllDataInBig.CoolerT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }

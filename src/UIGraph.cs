@@ -474,7 +474,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /**
          * サンプルインターバル
          */
-        private readonly int SAMPLE_FREQ = (int)1;
+        private readonly int SAMPLE_FREQ = 1;
 
 
         /// <summary>
@@ -1071,7 +1071,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // are laid out. With a coefficient of 1 this gives 0 to 1100 in steps of 220.
             YPSpanNow =　InitSetYAxisLabelFlo(YAxP, (int)(PressureMax * PressCofficient), 0);
             // 0 to 350 rpm gives 70 rpm per division.
-            YRSpanNow = InitSetYAxisLabelInt(YAxR, (int)REVOLUTION_MAX, 0);
+            YRSpanNow = InitSetYAxisLabelInt(YAxR, REVOLUTION_MAX, 0);
 
 
             #endregion
