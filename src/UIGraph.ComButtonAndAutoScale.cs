@@ -405,8 +405,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
         private TimeSpan CutMsSpan(TimeSpan tp) {
             // Drops the milliseconds by rebuilding the span from whole days, hours, minutes and
             // seconds.
-            TimeSpan TP = new TimeSpan(tp.Days, tp.Hours, tp.Minutes, tp.Seconds);
-            return TP;
+            return new TimeSpan(tp.Days, tp.Hours, tp.Minutes, tp.Seconds);
         }
 
         /// <summary>

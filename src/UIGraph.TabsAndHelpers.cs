@@ -883,8 +883,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             int Hour = (int)( total_sec - Day * 24 * 60 * 60 ) / 60 / 60;
             int Min = (int)( total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 ) / 60;
             int Sec = (int)total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 - Min * 60;
-            System.TimeSpan ts = new System.TimeSpan( Day, Hour, Min, Sec );
-            return ts;
+            return new System.TimeSpan( Day, Hour, Min, Sec );
         }
 
         public static System.TimeSpan MultiplyTimeSpan( System.TimeSpan dt, float mul )
@@ -895,8 +894,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             int Hour = (int)( ( total_sec - Day * 24 * 60 * 60 ) / ( 60 * 60 ) );
             int Min = (int)( ( total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 ) / 60 );
             int Sec = (int)total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 - Min * 60;
-            System.TimeSpan ts = new System.TimeSpan( Day, Hour, Min, Sec );
-            return ts;
+            return new System.TimeSpan( Day, Hour, Min, Sec );
         }
         protected override void WndProc( ref System.Windows.Forms.Message m )
         {
