@@ -566,8 +566,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                         StartXAx = WholeData[0].DateTimeMeasure;
                     }
 
-                    // Uses 5 here and DIV_NUM_X elsewhere, so they only agree while
-                    // DIV_NUM_X is 5.
                     EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
                 else if (IsConnect)
