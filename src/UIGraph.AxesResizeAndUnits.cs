@@ -605,7 +605,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 button2AutoScale_Click_Substance();
                 StartYPAx = 0f;
                 EndYPAx = (int)(PressureMax * PressCofficient);
-                YPSpanNow = (EndYPAx - StartYPAx) / 5;
+                YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 
                 // The loop waits until _under_Autoscale_button is false; it returns only if
                 // another thread clears the flag, because this loop never changes it.
@@ -649,14 +649,14 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                 // The end is rebuilt from the start and the span so the range is always exactly
                 // five whole spans.
-                EndYPAx = StartYPAx + YPSpanNow * 5;
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 
                 // The span is held at a minimum of 1, so five divisions always cover at least 5
                 // units before any kPa scaling.
                 if (YPSpanNow < 1)
                 {
                     YPSpanNow = 1;
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
 
                 // If the range now goes past the unit's maximum, the end is set to the maximum and
@@ -664,7 +664,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (EndYPAx > (int)(PressureMax * PressCofficient) * (comboBoxPEntity1.SelectedIndex == 1 ? 10 : 1))
                 {//yend=max(最大値）のようにする
                     EndYPAx = (int)(PressureMax * PressCofficient) * (comboBoxPEntity1.SelectedIndex == 1 ? 10 : 1);
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
 
 
@@ -854,18 +854,18 @@ namespace JALVORIO.NVC_3000.MONITOR
                 StartYTAx -= 0.2f;
             }
             // ℃だったら
-            else if (comboBoxTEntity1.SelectedIndex == 0 && YTSpanNow >= 5 && (tbegin == "6.8" && StartYTAx > 0 || tbegin == "3.2" && StartYTAx < 0) && StartYTAx + 3.2f + YTSpanNow * 5 <= TEMP_CELSIUS_MAX)
+            else if (comboBoxTEntity1.SelectedIndex == 0 && YTSpanNow >= 5 && (tbegin == "6.8" && StartYTAx > 0 || tbegin == "3.2" && StartYTAx < 0) && StartYTAx + 3.2f + YTSpanNow * DIV_NUM_Y <= TEMP_CELSIUS_MAX)
             {
                 // Switching to °C adds the offset back only when the start shows the matching
                 // ending and the shifted range still fits under TEMP_CELSIUS_MAX.
                 StartYTAx += 3.2f;
             }
-            else if (comboBoxTEntity1.SelectedIndex == 0 && YTSpanNow >= 0.5 && (tyspan == ".8" && StartYTAx > 0 || tyspan == ".2" && StartYTAx < 0) && StartYTAx + 0.2f + YTSpanNow * 5 <= TEMP_CELSIUS_MAX)
+            else if (comboBoxTEntity1.SelectedIndex == 0 && YTSpanNow >= 0.5 && (tyspan == ".8" && StartYTAx > 0 || tyspan == ".2" && StartYTAx < 0) && StartYTAx + 0.2f + YTSpanNow * DIV_NUM_Y <= TEMP_CELSIUS_MAX)
             {
                 StartYTAx += 0.2f;
             }
             // The end is always rebuilt as five spans above the start, whichever branch ran.
-            EndYTAx = StartYTAx + YTSpanNow * 5;
+            EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
         }
 
         /// <summary>

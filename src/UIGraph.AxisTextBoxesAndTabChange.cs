@@ -17,7 +17,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			{
 				YPSpanNow = (EndYPAx - 0f) / 5f;
 			}
-			StartYPAx = EndYPAx - YPSpanNow * 5f;
+			StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 		}
 
 		/// <summary> 圧力上限変更時 (下限を動かす) の目盛幅再計算   < summary>
@@ -25,24 +25,24 @@ namespace JALVORIO.NVC_3000.MONITOR
 		{
 			YPSpanNow = (EndYPAx - StartYPAx) / 5f;
 			if (YPSpanNow < 1f) YPSpanNow = 1f;
-			StartYPAx = EndYPAx - YPSpanNow * 5f;
+			StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			if (StartYPAx < 0f)
 			{
 				StartYPAx = 0f;
 				YPSpanNow = (EndYPAx - StartYPAx) / 5f;
-				StartYPAx = EndYPAx - YPSpanNow * 5f;
+				StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			}
 		}
 
 		/// <summary> 圧力上限が下限以下になった時の目盛再計算   < summary>
 		private void PHTextboxAtUnderStart()
 		{
-			StartYPAx = EndYPAx - YPSpanNow * 5f;
+			StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			if (StartYPAx < 0f)
 			{
 				StartYPAx = 0f;
 				YPSpanNow = (EndYPAx - StartYPAx) / 5f;
-				StartYPAx = EndYPAx - YPSpanNow * 5f;
+				StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			}
 		}
 
@@ -100,12 +100,12 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void PLTextboxAtNormal()
 		{
 			YPSpanNow = (EndYPAx - StartYPAx) / 5f;
-			EndYPAx = StartYPAx + YPSpanNow * 5f;
+			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
 				YPSpanNow = (int)((PressureMax * PressCofficient - StartYPAx) / 5f * 10f) / 10f;
 			}
-			EndYPAx = StartYPAx + YPSpanNow * 5f;
+			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 		}
 
 		/// <summary> 圧力下限変更時 (上限を動かす) の目盛幅再計算   < summary>
@@ -113,24 +113,24 @@ namespace JALVORIO.NVC_3000.MONITOR
 		{
 			YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
 			if (YPSpanNow < 1f) YPSpanNow = 1f;
-			EndYPAx = StartYPAx + YPSpanNow * 5f;
+			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
 				EndYPAx = (int)(PressureMax * PressCofficient);
 				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
-				EndYPAx = StartYPAx + YPSpanNow * 5f;
+				EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			}
 		}
 
 		/// <summary> 圧力下限が上限以上になった時の目盛再計算   < summary>
 		private void PHTextboxAtOverEnd()
 		{
-			EndYPAx = StartYPAx + YPSpanNow * 5f;
+			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
 				EndYPAx = (int)(PressureMax * PressCofficient);
 				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
-				EndYPAx = StartYPAx + YPSpanNow * 5f;
+				EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			}
 		}
 
@@ -192,13 +192,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 			if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
-			StartYTAx = EndYTAx - YTSpanNow * 5f;
+			StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			if (StartYTAx < TEMP_CELSIUS_MIN)
 			{
 				StartYTAx = TEMP_CELSIUS_MIN;
 				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
-				StartYTAx = EndYTAx - YTSpanNow * 5f;
+				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
 		}
 
@@ -207,13 +207,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void THTextboxAtUnderStart(float dbl)
 		{
 			EndYTAx = dbl;
-			StartYTAx = EndYTAx - YTSpanNow * 5f;
+			StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			if (StartYTAx < TEMP_CELSIUS_MIN)
 			{
 				StartYTAx = TEMP_CELSIUS_MIN;
 				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
-				StartYTAx = EndYTAx - YTSpanNow * 5f;
+				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
 		}
 
@@ -286,13 +286,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 			if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
-			EndYTAx = StartYTAx + YTSpanNow * 5f;
+			EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
 			if (EndYTAx > TEMP_CELSIUS_MAX)
 			{
 				EndYTAx = TEMP_CELSIUS_MAX;
 				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
-				StartYTAx = EndYTAx - YTSpanNow * 5f;
+				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
 		}
 
@@ -301,13 +301,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void TLTextboxAtOverEnd(float dbl)
 		{
 			StartYTAx = dbl;
-			EndYTAx = StartYTAx + YTSpanNow * 5f;
+			EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
 			if (EndYTAx > TEMP_CELSIUS_MAX)
 			{
 				EndYTAx = TEMP_CELSIUS_MAX;
 				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
-				StartYTAx = EndYTAx - YTSpanNow * 5f;
+				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
 		}
 

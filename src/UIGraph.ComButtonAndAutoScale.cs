@@ -503,7 +503,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             else if (EndYRAx < 248) EndYRAx = 250;
             else if (EndYRAx < 298) EndYRAx = 300;
             else if (EndYRAx <= REVOLUTION_MAX) EndYRAx = REVOLUTION_MAX;
-            YRSpanNow = (EndYRAx - StartYRAx) / 5;
+            YRSpanNow = (EndYRAx - StartYRAx) / DIV_NUM_Y;
         }
 
         private void CheckRevRangeOver() {
@@ -515,7 +515,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 YRSpanNow = (int)Math.Ceiling((EndYRAx - StartYRAx) / 5.0);
                 if (YRSpanNow < 1) YRSpanNow = 1;
                 else if (YRSpanNow > REV_SPAN_MAX) YRSpanNow = REV_SPAN_MAX;
-                EndYRAx = StartYRAx + (YRSpanNow * 5);
+                EndYRAx = StartYRAx + (YRSpanNow * DIV_NUM_Y);
             }
             // At or above the maximum, the end is pinned and the start is derived back from the
             // span.
@@ -524,7 +524,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 YRSpanNow = (int)Math.Ceiling((EndYRAx - StartYRAx) / 5.0);
                 if (YRSpanNow < 1) YRSpanNow = 1;
                 else if (YRSpanNow > REV_SPAN_MAX) YRSpanNow = REV_SPAN_MAX;
-                StartYRAx = EndYRAx - (YRSpanNow * 5);
+                StartYRAx = EndYRAx - (YRSpanNow * DIV_NUM_Y);
             }
         }
 
@@ -739,35 +739,35 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 if (YPSpanNow < 0.1F * PressCofficient) {
                     YPSpanNow = 0.1F * PressCofficient;
                 } else if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
-                EndYPAx = StartYPAx + YPSpanNow * 5;    
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;    
                 if (EndYPAx > PressureMax * PressCofficient) {
                     EndYPAx = PressureMax * PressCofficient;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
         
         private void ReSetPStartEndAfterSetSpan() {
             if (comboBoxPEntity1.SelectedIndex != 1) {
-                StartYPAx = EndYPAx - YPSpanNow * 5;
+                StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 // A start below 20% of the end is pulled to 0 so the axis begins at zero.
                 if (StartYPAx < EndYPAx * 0.2) {
                     StartYPAx = 0;
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                     if (EndYPAx > (int)(PressureMax * PressCofficient)) {
                         EndYPAx = (int)(PressureMax * PressCofficient);
-                        StartYPAx = EndYPAx - YPSpanNow * 5;
+                        StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                     }
                 }
             }else {
                 if (StartYPAx < EndYPAx * 0.2) StartYPAx = 0;
                 double push = (EndYPAx - StartYPAx) * 10 / 5;
                 YPSpanNow = (float)Math.Ceiling(push) / 10; 
-                EndYPAx = StartYPAx + YPSpanNow * 5;
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 if (EndYPAx > (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -783,29 +783,29 @@ namespace JALVORIO.NVC_3000.MONITOR {
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 1F) YPSpanNow = 1F;
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
                 if (EndYPAx >= (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 1F) YPSpanNow = 1F;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }else {
                 if (StartYPAx <= 0) {
                     StartYPAx = 0;
-                    YPSpanNow = (EndYPAx - StartYPAx) / 5;
+                    YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient); 
                     else if (YPSpanNow < 0.1F) YPSpanNow = 0.1F;
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
                 if (EndYPAx >= (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
                     YPSpanNow = (float)Math.Ceiling((EndYPAx - StartYPAx) * 10 / 5.0) / 10;
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 0.1F) YPSpanNow = 0.1F;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -815,7 +815,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 // The start is rounded half away from zero, and the end is rebuilt from it so the
                 // five divisions stay intact.
                 StartYPAx = (float)Math.Round(StartYPAx, MidpointRounding.AwayFromZero);
-                EndYPAx = StartYPAx + YPSpanNow * 5;
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
             }
         }
 

@@ -125,7 +125,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             StartYPAx = 0;
             EndYPAx = (int)(PressureMax * PressCofficient);
-            YPSpanNow = (EndYPAx - StartYPAx) / 5;
+            YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
         }
 
         /// <summary>

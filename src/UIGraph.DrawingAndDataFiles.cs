@@ -77,13 +77,13 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // The axis is split into five ticks. For example, an axis from 20 to 33 gives
                     // a span of about 2.6 after rounding, and the start is then pulled back to 33
                     // - 5 * 2.6 = 20.
-                    YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / 5);
+                    YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / DIV_NUM_Y);
                     // A floor of 0.1 keeps a flat trace from giving a zero span and a zero-height
                     // axis.
                     if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
                     // The start is recomputed from the end so the axis is exactly five rounded
                     // spans, even if this moves it away from the value SetTempRoom set.
-                    StartYTAx = EndYTAx - YTSpanNow * 5;
+                    StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -779,7 +779,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                 StartYPAx = 0;
                 EndYPAx = (int)(PressureMax * PressCofficient);
-                YPSpanNow = (EndYPAx - StartYPAx) / 5;
+                YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 
                 while (_under_Autoscale_button) ;
                 button2AutoScale_Click_Substance();

@@ -665,17 +665,17 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (morethan > TEMP_CELSIUS_MAX)
                 morethan = TEMP_CELSIUS_MAX;
             //最下値をmaxにした時
-            if ((lessthan + YTSpanNow * 5) >= TEMP_CELSIUS_MAX)
+            if ((lessthan + YTSpanNow * DIV_NUM_Y) >= TEMP_CELSIUS_MAX)
             {
                 for (int j = 5; !(j < 0); j--)
                 {
-                    YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MAX - YTSpanNow * (5 - j)))
+                    YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MAX - YTSpanNow * (DIV_NUM_Y - j)))
                                                 + TCorrectionValueFromCelsius).ToString();
                 }
-                lessthan = TEMP_CELSIUS_MAX - YTSpanNow * 5;
+                lessthan = TEMP_CELSIUS_MAX - YTSpanNow * DIV_NUM_Y;
             }
             //最上値をminにした時
-            else if (morethan - YTSpanNow * 5 <= TEMP_CELSIUS_MIN)
+            else if (morethan - YTSpanNow * DIV_NUM_Y <= TEMP_CELSIUS_MIN)
             {
                 for (int j = 0; !(j > 5); j++)
                 {
@@ -735,7 +735,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 for (int j = 5; !(j < 0); j--)
                 {
-                    float r = (float)Math.Round(((int)(PressureMax * PressCofficient) - YPSpanNow * (5 - j))
+                    float r = (float)Math.Round(((int)(PressureMax * PressCofficient) - YPSpanNow * (DIV_NUM_Y - j))
                                                      , 1, MidpointRounding.AwayFromZero);
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }

@@ -300,7 +300,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
 
                     YPSpanNow = (int)System.Math.Round((double)( ( EndYPAx - StartYPAx ) / 5f ), System.MidpointRounding.AwayFromZero);
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
             }
         }

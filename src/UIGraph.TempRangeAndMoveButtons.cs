@@ -66,14 +66,14 @@ namespace JALVORIO.NVC_3000.MONITOR
             SetTempRoom(endTemp, startTemp);
             // The span is a fifth of the fitted range, rounded to one decimal place, so the six
             // labels mark five equal divisions. For example, 20 to 45 gives a span of 5.
-            YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / 5);
+            YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / DIV_NUM_Y);
             // The span is kept at 0.1 or more so the five divisions never collapse onto the same
             // label value.
             if (YTSpanNow < 0.1f)
                 YTSpanNow = 0.1f;
             // The start is rebuilt from the end so the axis is exactly five spans wide after
             // rounding. The top value is kept and any rounding error goes to the bottom.
-            StartYTAx = EndYTAx - YTSpanNow * 5;
+            StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
         }
 
         /// <summary>
@@ -114,12 +114,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (StartYTAx <= TEMP_CELSIUS_MIN)
             {
                 StartYTAx = TEMP_CELSIUS_MIN;
-                YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / 5);
+                YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / DIV_NUM_Y);
                 if (YTSpanNow > TEMP_SPAN_MAX)
                     YTSpanNow = TEMP_SPAN_MAX;
                 else if (YTSpanNow < 0.1f)
                     YTSpanNow = 0.1f;
-                EndYTAx = TEMP_CELSIUS_MIN + YTSpanNow * 5;
+                EndYTAx = TEMP_CELSIUS_MIN + YTSpanNow * DIV_NUM_Y;
             }
 
             // Pinning the top to 200 works the same way, with the bottom rebuilt as five spans
@@ -133,7 +133,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YTSpanNow = TEMP_SPAN_MAX;
                 else if (YTSpanNow < 0.1f)
                     YTSpanNow = 0.1f;
-                StartYTAx = TEMP_CELSIUS_MAX - YTSpanNow * 5;
+                StartYTAx = TEMP_CELSIUS_MAX - YTSpanNow * DIV_NUM_Y;
             }
         }
 
@@ -184,7 +184,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 YTSpanNow = 2;
                 int tempFloat = (int)((10 - (endTemp - startTemp)) / 2);
                 StartYTAx = (int)(startTemp - tempFloat);
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
             else if (endTemp - startTemp > 1)
             {
@@ -193,7 +193,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 YTSpanNow = 1;
                 int tempFloat = (int)((5 - (endTemp - startTemp)) / 2);
                 StartYTAx = (int)(startTemp - tempFloat);
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
             else if (endTemp - startTemp >= 0.5f)
             {
@@ -201,14 +201,14 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // data start.
                 YTSpanNow = 0.2f;
                 StartYTAx = subtractFloatOneDecimalPlaces(startTemp, 0);
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
             else
             {
                 // For ranges under 0.5, the window is 0.5 wide, ending 0.1 above the data end.
                 YTSpanNow = 0.1f;
                 EndYTAx = AddFloatOneDecimalPlaces(endTemp, 0.1f);
-                StartYTAx = EndYTAx - YTSpanNow * 5;
+                StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
             }
             // Any start between 0 and 10 is pulled down to 0. This changes only the start, so the
             // width may no longer equal five spans.
@@ -236,7 +236,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // Labels are filled from the bottom, five spans below the end, so the top label always
             // shows EndYRAx.
-            float ordinate = EndYRAx - YRSpanNow * 5;
+            float ordinate = EndYRAx - YRSpanNow * DIV_NUM_Y;
             foreach (Label item in YAxR)
             {
                 item.Text = ordinate.ToString();
@@ -292,7 +292,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 && StartYTAx - 0.2 >= TEMP_CELSIUS_MIN && comboBoxTEntity1.SelectedIndex == 1)
             {
                 StartYTAx -= 0.2f;
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
 
             // Axis values are stored in Celsius. The unit offset is added only to the label text.
@@ -900,7 +900,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (EndYTAx + YTSpanNow > TEMP_CELSIUS_MAX)
             {
                 EndYTAx = TEMP_CELSIUS_MAX;
-                StartYTAx = EndYTAx - YTSpanNow * 5;
+                StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
             }
             else
             {
@@ -921,8 +921,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                     StartYTAx -= 0.2f;
                 // These two lines move the window up by exactly one span while keeping it five
                 // spans wide.
-                EndYTAx = StartYTAx + YTSpanNow + YTSpanNow * 5;
-                StartYTAx = EndYTAx - YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow + YTSpanNow * DIV_NUM_Y;
+                StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
             }
             for (int i = 0; i <= 5; i++)
             {
@@ -951,11 +951,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // Unit index 1 shows one decimal place. Other units truncate to whole numbers.
                 if (comboBoxPEntity1.SelectedIndex + 1 == 2)
                 {
-                    YAxP[i].Text = FloatToStringOneDecimalPlaces(EndYPAx - YPSpanNow * (5 - i));
+                    YAxP[i].Text = FloatToStringOneDecimalPlaces(EndYPAx - YPSpanNow * (DIV_NUM_Y - i));
                 }
                 else
                 {
-                    YAxP[i].Text = ((int)(EndYPAx - YPSpanNow * (5 - i))).ToString();
+                    YAxP[i].Text = ((int)(EndYPAx - YPSpanNow * (DIV_NUM_Y - i))).ToString();
                 }
             }
             StartYPAx = EndYPAx - 5 * YPSpanNow;
@@ -971,7 +971,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 for (int i = 5; i >= 0; i--)
                 {
-                    YAxR[i].Text = (REVOLUTION_MAX - YRSpanNow * (5 - i)).ToString();
+                    YAxR[i].Text = (REVOLUTION_MAX - YRSpanNow * (DIV_NUM_Y - i)).ToString();
                 }
             }
             else
@@ -1046,12 +1046,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (StartYTAx - YTSpanNow < TEMP_CELSIUS_MIN)
             {
                 StartYTAx = TEMP_CELSIUS_MIN;
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
             else
             {
                 // This moves the window down by exactly one span.
-                StartYTAx = EndYTAx - YTSpanNow - YTSpanNow * 5;
+                StartYTAx = EndYTAx - YTSpanNow - YTSpanNow * DIV_NUM_Y;
                 string temp = null;
                 if (FloatToStringOneDecimalPlaces(StartYTAx).Length >= 3)
                 {
@@ -1071,7 +1071,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // plain step.
                 if (StartYTAx < TEMP_CELSIUS_MIN)
                     StartYTAx = TEMP_CELSIUS_MIN;
-                EndYTAx = StartYTAx + YTSpanNow * 5;
+                EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
             }
             for (int i = 0; i <= 5; i++)
             {
@@ -1107,7 +1107,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxP[i].Text = ((int)(StartYPAx + YPSpanNow * i)).ToString();
                 }
             }
-            EndYPAx = StartYPAx + YPSpanNow * 5;
+            EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
         }
 
         /// <summary>

@@ -160,7 +160,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // The low end is the centre minus 2.5 spans. It is whole degrees for spans of 1 or
             // more, and one decimal below that.
-            float num2 = temp_center - (((UIGraph.YTSpanNow * 5f) / 2f));
+            float num2 = temp_center - (((UIGraph.YTSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YTSpanNow >= 1f)
             {
                 num2 = (int)num2;
@@ -174,7 +174,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num2 = -30f;
             }
-            float num3 = temp_center + (((UIGraph.YTSpanNow * 5f) / 2f));
+            float num3 = temp_center + (((UIGraph.YTSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YTSpanNow >= 1f)
             {
                 num3 = (int)num3;
@@ -214,11 +214,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // If the whole axis would pass 200, it is pinned to the top. If it would pass -30, it
             // is pinned to the bottom. Either way the span length is kept.
-            if ((num2 + (UIGraph.YTSpanNow * 5f)) >= 200f)
+            if ((num2 + (UIGraph.YTSpanNow * DIV_NUM_Y)) >= 200f)
             {
                 this.TOverHighSideAtReduce();
             }
-            else if ((num3 - (UIGraph.YTSpanNow * 5f)) <= -30f)
+            else if ((num3 - (UIGraph.YTSpanNow * DIV_NUM_Y)) <= -30f)
             {
                 this.TOverLowSideAtReduce();
             }
@@ -246,10 +246,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // TCorrectionValueFromCelsius shifts only the displayed text. StartYTAx and
                 // EndYTAx stay on the uncorrected scale.
-                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(200f - (UIGraph.YTSpanNow * (5 - i)) + this.TCorrectionValueFromCelsius);
+                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(200f - (UIGraph.YTSpanNow * (DIV_NUM_Y - i)) + this.TCorrectionValueFromCelsius);
             }
             UIGraph.EndYTAx = 200f;
-            UIGraph.StartYTAx = 200f - (UIGraph.YTSpanNow * 5f);
+            UIGraph.StartYTAx = 200f - (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces((-30f + (UIGraph.YTSpanNow * i)) + this.TCorrectionValueFromCelsius);
             }
             UIGraph.StartYTAx = -30f;
-            UIGraph.EndYTAx = -30f + (UIGraph.YTSpanNow * 5f);
+            UIGraph.EndYTAx = -30f + (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num++;
             }
             UIGraph.StartYTAx = min;
-            UIGraph.EndYTAx = min + (UIGraph.YTSpanNow * 5f);
+            UIGraph.EndYTAx = min + (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YPSpanNow = 1f;
             }
-            float num = center - (((UIGraph.YPSpanNow * 5f) / 2f));
+            float num = center - (((UIGraph.YPSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YPSpanNow >= 1f)
             {
                 num = (int)num;
@@ -323,7 +323,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num = 0f;
             }
-            float num2 = center + (((UIGraph.YPSpanNow * 5f) / 2f));
+            float num2 = center + (((UIGraph.YPSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YPSpanNow >= 1f)
             {
                 num2 = (int)num2;
@@ -366,11 +366,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // The low-side test uses the clamped high end minus a full axis. The high-side test
             // uses the snapped low end plus a full axis.
-            if ((num2 - (UIGraph.YPSpanNow * 5f)) <= 0f)
+            if ((num2 - (UIGraph.YPSpanNow * DIV_NUM_Y)) <= 0f)
             {
                 this.POverLowSideAtReduce();
             }
-            else if ((num + (UIGraph.YPSpanNow * 5f)) >= ((int)(this.PressureMax * this.PressCofficient)))
+            else if ((num + (UIGraph.YPSpanNow * DIV_NUM_Y)) >= ((int)(this.PressureMax * this.PressCofficient)))
             {
                 this.POverHighSideAtReduce();
             }
@@ -387,7 +387,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(0f + (UIGraph.YPSpanNow * i));
             }
             UIGraph.StartYPAx = 0f;
-            UIGraph.EndYPAx = 0f + (UIGraph.YPSpanNow * 5f);
+            UIGraph.EndYPAx = 0f + (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -398,10 +398,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             for (int i = 5; i >= 0; i--)
             {
-                this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * (5 - i)));
+                this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * (DIV_NUM_Y - i)));
             }
             UIGraph.EndYPAx = (int)(this.PressureMax * this.PressCofficient);
-            UIGraph.StartYPAx = ((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * 5f);
+            UIGraph.StartYPAx = ((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         private void PInsideRangeAtReduce(float min)
@@ -413,7 +413,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num++;
             }
             UIGraph.StartYPAx = min;
-            UIGraph.EndYPAx = min + (UIGraph.YPSpanNow * 5f);
+            UIGraph.EndYPAx = min + (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YRSpanNow = 5;
             }
-            int num = center - ((UIGraph.YRSpanNow * 5) / 2);
+            int num = center - ((UIGraph.YRSpanNow * DIV_NUM_Y) / 2);
             // A start of 75 is moved to 50 before the tens truncation below.
             if (num == 0x4b)
             {
@@ -462,22 +462,22 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num = (num / 10) * 10;
             }
-            int num2 = num + (UIGraph.YRSpanNow * 5);
+            int num2 = num + (UIGraph.YRSpanNow * DIV_NUM_Y);
             // Out-of-range axes are shifted rather than shrunk, so the span stays at five steps.
             if (num < 0)
             {
                 UIGraph.StartYRAx = 0;
-                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * 5);
+                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             else if (num2 > 350)
             {
                 UIGraph.EndYRAx = 350;
-                UIGraph.StartYRAx = UIGraph.EndYRAx - (UIGraph.YRSpanNow * 5);
+                UIGraph.StartYRAx = UIGraph.EndYRAx - (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             else
             {
                 UIGraph.StartYRAx = num;
-                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * 5);
+                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             int num3 = 0;
             foreach (Label label in this.YAxR)
