@@ -692,8 +692,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                     lessthan = (float)Math.Round(lessthan / 10.0f, MidpointRounding.AwayFromZero) * 10.0f;
                 // With the second temperature unit selected, the bottom is shifted by 3.2 or 0.2,
                 // but only while it stays at or above -30.
-                if ((lessthan - 3.2 >= -30) && YTSpanNow >= 5.0 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 3.2f;
-                else if (lessthan - 0.2 >= -30 && YTSpanNow >= 0.5 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 0.2f;
+                if ((lessthan - 3.2 >= TEMP_CELSIUS_MIN) && YTSpanNow >= 5.0 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 3.2f;
+                else if (lessthan - 0.2 >= TEMP_CELSIUS_MIN && YTSpanNow >= 0.5 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 0.2f;
 
                 //最上値と最下値の間
                 foreach (Label i in YAxT)
@@ -823,7 +823,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The upper speed must be between DIV_NUM_X and 350 so that a span of at
                 // least 1 fits.
-                IsChanged = InputYAxisCheck(DIV_NUM_X, 350, (int)f);
+                IsChanged = InputYAxisCheck(DIV_NUM_X, REVOLUTION_MAX, (int)f);
                 if (IsChanged)
                 {
                     if ((int)f >= StartYRAx + 5)

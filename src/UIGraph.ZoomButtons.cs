@@ -170,9 +170,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num2 = (float)Math.Round(num2 * 10d) / 10f;
             }
             // The low end is clamped to -30 before the high-side test below uses it.
-            if (num2 < -30f)
+            if (num2 < TEMP_CELSIUS_MIN)
             {
-                num2 = -30f;
+                num2 = TEMP_CELSIUS_MIN;
             }
             float num3 = temp_center + (((UIGraph.YTSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YTSpanNow >= 1f)
@@ -183,9 +183,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num3 = (float)Math.Round(num3 * 10d) / 10f;
             }
-            if (num3 > 200f)
+            if (num3 > TEMP_CELSIUS_MAX)
             {
-                num3 = 200f;
+                num3 = TEMP_CELSIUS_MAX;
             }
             // Steps that doubling or halving lands on are snapped to tidy values. 0.2 × 2 gives
             // 0.4, which becomes 0.5. 2 × 2 gives 4, which becomes 5. 46 × 0.5 gives 23, which
@@ -214,11 +214,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // If the whole axis would pass 200, it is pinned to the top. If it would pass -30, it
             // is pinned to the bottom. Either way the span length is kept.
-            if ((num2 + (UIGraph.YTSpanNow * DIV_NUM_Y)) >= 200f)
+            if ((num2 + (UIGraph.YTSpanNow * DIV_NUM_Y)) >= TEMP_CELSIUS_MAX)
             {
                 this.TOverHighSideAtReduce();
             }
-            else if ((num3 - (UIGraph.YTSpanNow * DIV_NUM_Y)) <= -30f)
+            else if ((num3 - (UIGraph.YTSpanNow * DIV_NUM_Y)) <= TEMP_CELSIUS_MIN)
             {
                 this.TOverLowSideAtReduce();
             }
@@ -246,10 +246,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // TCorrectionValueFromCelsius shifts only the displayed text. StartYTAx and
                 // EndYTAx stay on the uncorrected scale.
-                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(200f - (UIGraph.YTSpanNow * (DIV_NUM_Y - i)) + this.TCorrectionValueFromCelsius);
+                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(TEMP_CELSIUS_MAX - (UIGraph.YTSpanNow * (DIV_NUM_Y - i)) + this.TCorrectionValueFromCelsius);
             }
-            UIGraph.EndYTAx = 200f;
-            UIGraph.StartYTAx = 200f - (UIGraph.YTSpanNow * DIV_NUM_Y);
+            UIGraph.EndYTAx = TEMP_CELSIUS_MAX;
+            UIGraph.StartYTAx = TEMP_CELSIUS_MAX - (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -259,10 +259,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             for (int i = 0; i <= 5; i++)
             {
-                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces((-30f + (UIGraph.YTSpanNow * i)) + this.TCorrectionValueFromCelsius);
+                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces((TEMP_CELSIUS_MIN + (UIGraph.YTSpanNow * i)) + this.TCorrectionValueFromCelsius);
             }
-            UIGraph.StartYTAx = -30f;
-            UIGraph.EndYTAx = -30f + (UIGraph.YTSpanNow * DIV_NUM_Y);
+            UIGraph.StartYTAx = TEMP_CELSIUS_MIN;
+            UIGraph.EndYTAx = TEMP_CELSIUS_MIN + (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -272,11 +272,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void TInsideRangeAtReduce(float min)
         {
             // Spans of 5 and above take a 3.2 shift. Spans of 0.5 to under 5 take a 0.2 shift.
-            if (((min - 3.2) >= -30d) && ((UIGraph.YTSpanNow >= 5f) && (this.comboBoxTEntity1.SelectedIndex == 1)))
+            if (((min - 3.2) >= TEMP_CELSIUS_MIN) && ((UIGraph.YTSpanNow >= 5f) && (this.comboBoxTEntity1.SelectedIndex == 1)))
             {
                 min -= 3.2f;
             }
-            else if (((min - 0.2) >= -30d) && ((UIGraph.YTSpanNow >= 0.5) && (this.comboBoxTEntity1.SelectedIndex == 1)))
+            else if (((min - 0.2) >= TEMP_CELSIUS_MIN) && ((UIGraph.YTSpanNow >= 0.5) && (this.comboBoxTEntity1.SelectedIndex == 1)))
             {
                 min -= 0.2f;
             }
@@ -469,9 +469,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 UIGraph.StartYRAx = 0;
                 UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
-            else if (num2 > 350)
+            else if (num2 > REVOLUTION_MAX)
             {
-                UIGraph.EndYRAx = 350;
+                UIGraph.EndYRAx = REVOLUTION_MAX;
                 UIGraph.StartYRAx = UIGraph.EndYRAx - (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             else
