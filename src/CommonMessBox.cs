@@ -32,8 +32,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             lock (LockClass._lock_TabSets)
             {
-                UIGraph.Form1Instance._chenging_entity_index = -1;
-                UIGraph.Form1Instance.ComMessBox = null;
+                UIGraph.Instance._chenging_entity_index = -1;
+                UIGraph.Instance.ComMessBox = null;
             }
         }
 

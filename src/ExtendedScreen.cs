@@ -435,21 +435,21 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             //ExStartT、ExEndTはすでに補正後のデータである
             float starttemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartT.Value), out starttemp);
+            Single.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartT.Value), out starttemp);
             WriteExStartT = starttemp;
             // The lower bound is -30 shifted by the current temperature correction, so it follows
             // the displayed unit.
-            if (WriteExStartT < -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius) WriteExStartT = -30f + UIGraph.Form1Instance.TCorrectionValueFromCelsius;
+            if (WriteExStartT < -30f + UIGraph.Instance.TCorrectionValueFromCelsius) WriteExStartT = -30f + UIGraph.Instance.TCorrectionValueFromCelsius;
 
 
             float endtemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndT), out endtemp);
+            Single.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndT), out endtemp);
             WriteExEndT = endtemp;
             float cutvalue = GetCutNumfloat(WriteExEndT - WriteExStartT, DIV_NUM_Y);
             WriteExEndT = ExAllData.ExEndT - cutvalue;
             WriteExSpanT = (WriteExEndT - WriteExStartT) / DIV_NUM_Y;
             float spantemp;
-            Single.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExSpanT), out spantemp);
+            Single.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces(WriteExSpanT), out spantemp);
             WriteExSpanT = spantemp;
 
             // The end is rebuilt from the rounded span, so the top gridline falls exactly on a
@@ -470,19 +470,19 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             // Only the unit stored at index 2 of the pressure unit list uses one-decimal scaling.
             // Every other unit uses whole-number steps.
-            string permil = UIGraph.Form1Instance._press_entity[2];
+            string permil = UIGraph.Instance._press_entity[2];
           if (ExAllData.PEntity == permil)
             {
                 float start;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartP.Value), out start);
+                float.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExStartP.Value), out start);
                 WriteExStartP = start;
                 if (WriteExStartP < 0) WriteExStartP = 0;
                 float end;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndP), out end);
+                float.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces((float)ExAllData.ExEndP), out end);
                 WriteExEndP = end;
                 WriteExSpanP = (WriteExEndP - WriteExStartP) / DIV_NUM_Y;
                 float tempspan;
-                float.TryParse(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExSpanP), out tempspan);
+                float.TryParse(UIGraph.Instance.FloatToStringOneDecimalPlaces(WriteExSpanP), out tempspan);
                 WriteExSpanP = tempspan;
                 WriteExEndP = WriteExStartP + WriteExSpanP * DIV_NUM_Y;
                 if (WriteExSpanP < MIN_SPAN_kPa)
@@ -537,7 +537,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // used for detecting gaps in the data.
             lock (LockClass._lock_TabSets)
             {
-                intervalL = UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].Save_IntervalL;
+                intervalL = UIGraph.Instance.TabSets[UIGraph.Instance.ActiveTabIndex].Save_IntervalL;
             }
 
 
@@ -573,7 +573,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                 int data_x = CalcXCoordinate(ExAllData.ExAlDat[i].DateTimeMeasure);
 
-                if (UIGraph.Form1Instance.DisplayCheckBox1[0].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[0].Checked == true)
                 {
                     int data_y = CalcYCoordinate(ExAllData.ExAlDat[i].Pressure, WriteExStartP, WriteExEndP);
 
@@ -594,7 +594,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         g.DrawLine(ExAllData.ExDataPen[0], Press1, next_point);
                     Press1 = next_point;
                 }
-                if (UIGraph.Form1Instance.DisplayCheckBox1[1].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[1].Checked == true)
                 {
                     int datay = CalcYCoordinate(ExAllData.ExAlDat[i].VaperT, WriteExStartT, WriteExEndT);
                     Point next_point = new Point(data_x, datay);
@@ -611,7 +611,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 // Checkbox index 3 is the cooler temperature and index 2 is the bath temperature.
                 // The legend indices follow the checkbox order, not the order in which the lines
                 // are drawn.
-                if (UIGraph.Form1Instance.DisplayCheckBox1[3].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[3].Checked == true)
                 {
                     int datay = CalcYCoordinate(ExAllData.ExAlDat[i].CoolerT, WriteExStartT, WriteExEndT);
                     Point next_point = new Point(data_x, datay);
@@ -625,7 +625,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         g.DrawLine(ExAllData.ExDataPen[3], CT1, next_point);
                     CT1 = next_point;
                 }
-                if (UIGraph.Form1Instance.DisplayCheckBox1[2].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[2].Checked == true)
                 {
                     int datay = CalcYCoordinate(ExAllData.ExAlDat[i].BathT, WriteExStartT, WriteExEndT);
                     Point next_point = new Point(data_x, datay);
@@ -639,7 +639,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         g.DrawLine(ExAllData.ExDataPen[2], BT1, next_point);
                     BT1 = next_point;
                 }
-                if (UIGraph.Form1Instance.DisplayCheckBox1[4].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[4].Checked == true)
                 {
                     int datay = CalcYCoordinate(ExAllData.ExAlDat[i].Revolution, WriteExStartR, WriteExEndR);
                     Point next_point = new Point(data_x, datay);
@@ -653,7 +653,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         g.DrawLine(ExAllData.ExDataPen[4], Rev1, next_point);
                     Rev1 = next_point;
                 }
-                if (UIGraph.Form1Instance.DisplayCheckBox1[5].Checked == true)
+                if (UIGraph.Instance.DisplayCheckBox1[5].Checked == true)
                 {
                     int datay = CalcYCoordinate(ExAllData.ExAlDat[i].MarkPress, WriteExStartP, WriteExEndP);
                     Point next_point = new Point(data_x, datay);
@@ -936,7 +936,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
                 float temppressure = (float)(WriteExStartP + WriteExSpanP * i);
-                if (ExAllData.PEntity == UIGraph.Form1Instance._press_entity[2]) strP = UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
+                if (ExAllData.PEntity == UIGraph.Instance._press_entity[2]) strP = UIGraph.Instance.FloatToStringOneDecimalPlaces(temppressure).ToString();
                 else strP = ((int)(WriteExStartP + (int)WriteExSpanP * i)).ToString();
                 g.DrawString(strP, fControl, LINE_BLASH,
                      new Point(3 + position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
@@ -952,7 +952,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 float top = WriteExStartR + WriteExSpanR * i;
                 int y_top_coordinate = CalcYCoordinate(top, WriteExStartR, WriteExEndR);
-                g.DrawString(UIGraph.Form1Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i).ToString(), fControl, LINE_BLASH,
+                g.DrawString(UIGraph.Instance.FloatToStringOneDecimalPlaces(WriteExStartT + WriteExSpanT * i).ToString(), fControl, LINE_BLASH,
                      new Point(position * AXIS_W, y_top_coordinate - 15 + i * 2));//左から
             }
         }
@@ -1022,7 +1022,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 if (label != null)
                 {
-                    label.Text = UIGraph.Form1Instance.DisplayCheckBox1[index].Text;
+                    label.Text = UIGraph.Instance.DisplayCheckBox1[index].Text;
                     if (IndicateItem[index])
                         label.Visible = true;
                     else
@@ -1031,7 +1031,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     label.BackColor = BACK_COLOR;
                     lock (LockClass._lock_TabSets)
                     {
-                        label.ForeColor = UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].PenSetsL[index].Color;
+                        label.ForeColor = UIGraph.Instance.TabSets[UIGraph.Instance.ActiveTabIndex].PenSetsL[index].Color;
                     }
                     label.AutoSize = true;
 
@@ -1069,12 +1069,12 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             string step;
             string deta_name2;
-            string serialno = UIGraph.Form1Instance.GetTabsetsSerialNoL(UIGraph.Form1Instance.ActiveTabIndex);
-            string file_name = UIGraph.Form1Instance.GetTabsetsHisFileFllPathL(UIGraph.Form1Instance.ActiveTabIndex);
+            string serialno = UIGraph.Instance.GetTabsetsSerialNoL(UIGraph.Instance.ActiveTabIndex);
+            string file_name = UIGraph.Instance.GetTabsetsHisFileFllPathL(UIGraph.Instance.ActiveTabIndex);
             // The file name is the first 6 characters of the serial number, then the start time,
             // "to", and the last 8 characters of the end time's text. '/', ':' and spaces are then
             // removed. The serial number must have at least 6 characters.
-            deta_name2 = UIGraph.Form1Instance.GetTabsetsSerialNoL(UIGraph.Form1Instance.ActiveTabIndex).Substring(0, 6) + WriteExStartX.ToString() + "to"
+            deta_name2 = UIGraph.Instance.GetTabsetsSerialNoL(UIGraph.Instance.ActiveTabIndex).Substring(0, 6) + WriteExStartX.ToString() + "to"
                 + (WriteExEndX.ToString()).Substring(WriteExEndX.ToString().Length - 8, 8) + ".csv";
             char[] charsToTrim = new char[] { '/', ':', ' ' };
             deta_name2 = charsToTrim.Aggregate(deta_name2, (s, c) => s.Replace(c.ToString(), ""));
@@ -1107,7 +1107,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
 
                     DateTime time;
-                    DateTime.TryParse(UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure.ToString(), out time);
+                    DateTime.TryParse(UIGraph.Instance.ALineDivideData(step).DateTimeMeasure.ToString(), out time);
                     if (time == new DateTime())
                         his_data_writer.WriteLine(step);
                     else break;
@@ -1118,7 +1118,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 while (step != null)
                 {
                     DateTime time;
-                    time = UIGraph.Form1Instance.ALineDivideData(step).DateTimeMeasure;
+                    time = UIGraph.Instance.ALineDivideData(step).DateTimeMeasure;
 
                     if (time >= WriteExStartX && time <= WriteExEndX)
                     {
@@ -1169,7 +1169,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             { ;}
             //  確実に再描画が行われるまで処理を待つ
             Refresh();
-            _memory_image = UIGraph.Form1Instance.CaptureControl(pictureBox1);
+            _memory_image = UIGraph.Instance.CaptureControl(pictureBox1);
 
 
             // 印刷プレビュー用の関数を呼び出し
@@ -1219,7 +1219,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             // 画面を再描画
             this.Refresh();
-            _memory_image = UIGraph.Form1Instance.CaptureControl(pictureBox1);
+            _memory_image = UIGraph.Instance.CaptureControl(pictureBox1);
 
 
             // 印刷処理開始

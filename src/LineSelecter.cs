@@ -98,7 +98,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            UIGraph ui = UIGraph.Form1Instance;
+            UIGraph ui = UIGraph.Instance;
             MyPen = MakePen();
             lock (LockClass._lock_TabSets)
             {

@@ -108,7 +108,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 catch (Exception)
                 {
-                    UIGraph.Form1Instance.ComErrorMessageBox("書き込みに失敗しました。\r\nデータが受信出来ない場合は、\r\nNVC3000を再起動して下さい。");
+                    UIGraph.Instance.ComErrorMessageBox("書き込みに失敗しました。\r\nデータが受信出来ない場合は、\r\nNVC3000を再起動して下さい。");
                     return;
                 }
             }
@@ -399,7 +399,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // If Open fails, the constructor returns before the handler is attached, so an
                 // instance made this way never raises Recieved.
-                UIGraph.Form1Instance.ComErrorMessageBox("接続に失敗しました。\r\nデータの受信が出来ない場合は、\r\nNVC3000を再起動して下さい。");
+                UIGraph.Instance.ComErrorMessageBox("接続に失敗しました。\r\nデータの受信が出来ない場合は、\r\nNVC3000を再起動して下さい。");
                 return;
             }
             //EventHandlerを追加
@@ -484,11 +484,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     }
                     // A snapshot with a null PortName is not published. A reply to an unknown or
                     // UnDefine command leaves the snapshot as it was.
-                    if (ald.PortName != null) UIGraph.Form1Instance.LastData = ald;
+                    if (ald.PortName != null) UIGraph.Instance.LastData = ald;
                 }
                 catch (System.TimeoutException)
                 {
-                    UIGraph.Form1Instance.ComErrorMessageBox("タイムアウト");
+                    UIGraph.Instance.ComErrorMessageBox("タイムアウト");
                 }
                 // A short or noisy reply that a parser cannot read drops this batch.
                 catch (FormatException) { }

@@ -39,7 +39,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 lock (LockClass._lock_TabSets)
                 {
-                    comboBox1.SelectedItem = UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].Save_IntervalL;
+                    comboBox1.SelectedItem = UIGraph.Instance.TabSets[UIGraph.Instance.ActiveTabIndex].Save_IntervalL;
                 }
             };
         }
@@ -50,7 +50,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 lock (LockClass._lock_TabSets)
                 {
-                    UIGraph.Form1Instance.TabSets[UIGraph.Form1Instance.ActiveTabIndex].Save_IntervalL = (int)comboBox1.SelectedItem;
+                    UIGraph.Instance.TabSets[UIGraph.Instance.ActiveTabIndex].Save_IntervalL = (int)comboBox1.SelectedItem;
                 }
             }
             this.Close();

@@ -674,7 +674,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			//==============================a==============================
 
 			// 設定用チェックボックスにタブの状態を反映
-			foreach (CheckBox cbox in Form1Instance.SettingCheckBox)
+			foreach (CheckBox cbox in Instance.SettingCheckBox)
 			{
 				// 退避しているチェック状態と違っていればセット
 				lock (LockClass._lock_TabSets)

@@ -392,7 +392,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Maps a time to a pixel column in proportion to its position in the window. For
             // example, 30 s into a 60 s window that is 600 px wide gives x = 300. Times outside
             // the window give negative x or x beyond the width.
-            return (int)((float)((Form1Instance.CutFractionDatetimeMs(date) - Form1Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds / (Form1Instance.CutFractionDatetimeMs(EndXAx) - Form1Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds) * _glaph_Size_width);
+            return (int)((float)((Instance.CutFractionDatetimeMs(date) - Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds / (Instance.CutFractionDatetimeMs(EndXAx) - Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds) * _glaph_Size_width);
         }
         /// <summary>
         /// 全ての折れ線を引く

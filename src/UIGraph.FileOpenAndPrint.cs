@@ -974,7 +974,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The screen is inverted before capture so the image prints dark on white. The normal
             // colours come back when the preview form closes.
             ChangeColorNega();
-            Form form = Form1Instance;
+            Form form = Instance;
             memoryImage = CaptureControl(form);
 
             // With the flag set, the first PrintPage call leaves the image alive and clears the
@@ -1042,7 +1042,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             //２行が必ず必要
             print_d.DefaultPageSettings.Landscape = true;
-            Form form = Form1Instance;
+            Form form = Instance;
             memoryImage = CaptureControl(form);
 
             print_d.PrintPage += new PrintPageEventHandler(pd_PrintPage);

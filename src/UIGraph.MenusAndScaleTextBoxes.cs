@@ -497,7 +497,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The narrowest allowed time span is one save interval, in seconds. The widest is
                 // two days.
-                min = new TimeSpan(0, 0, 0, TabSets[Form1Instance.ActiveTabIndex].Save_IntervalL);
+                min = new TimeSpan(0, 0, 0, TabSets[Instance.ActiveTabIndex].Save_IntervalL);
             }
 
             TimeSpan checkTimeSpan;
@@ -517,7 +517,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             
             lock (LockClass._lock_TabSets)
             {
-                msg = string.Format("入力範囲は{0}秒～{1}日です。", TabSets[Form1Instance.ActiveTabIndex].Save_IntervalL.ToString(), 2.ToString());
+                msg = string.Format("入力範囲は{0}秒～{1}日です。", TabSets[Instance.ActiveTabIndex].Save_IntervalL.ToString(), 2.ToString());
             }
             if (checkTimeSpan < min || checkTimeSpan > max)
             {

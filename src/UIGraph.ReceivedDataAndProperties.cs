@@ -837,10 +837,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             get { return (_setting_checkbox); }
             set { _setting_checkbox = value; }
         }
-        public static UIGraph Form1Instance
+        public static UIGraph Instance
         {
-            get { return (_form1_instance); }
-            set { _form1_instance = value; }
+            get { return (_instance); }
+            set { _instance = value; }
         }
 
         private List<NvcMonitor> NvcMonList

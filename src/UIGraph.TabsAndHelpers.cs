@@ -121,8 +121,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             AllData firstData = new AllData();
             AllData lastData = new AllData();
-            int select_tab_index = Form1Instance.ActiveTabIndex;
-            if ( Form1Instance.GetTabsetsCommunicatoinF( select_tab_index ) )
+            int select_tab_index = Instance.ActiveTabIndex;
+            if ( Instance.GetTabsetsCommunicatoinF( select_tab_index ) )
             {
                 TimeSpan dataSpan, graphedDataSpan;
                 lock ( LockClass._lock_WholeData )
@@ -141,21 +141,21 @@ namespace JALVORIO.NVC_3000.MONITOR
                 dataSpan = lastData.DateTimeMeasure - firstData.DateTimeMeasure;
                 lock ( LockClass._lock_TabSets )
                 {
-                    graphedDataSpan = MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
+                    graphedDataSpan = MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     if ( graphedDataSpan <= dataSpan && RenewDisplayF )
                     {
-                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = lastData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = Form1Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
+                        Instance.TabSets[ select_tab_index ].EndXAxL = lastData.DateTimeMeasure;
+                        Instance.TabSets[ select_tab_index ].StartXAxL = Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
                     else if ( RenewDisplayF )
                     {
-                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = firstData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = Form1Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
+                        Instance.TabSets[ select_tab_index ].StartXAxL = firstData.DateTimeMeasure;
+                        Instance.TabSets[ select_tab_index ].EndXAxL = Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
 
-                    StartXAx = Form1Instance.TabSets[ select_tab_index ].StartXAxL;
-                    EndXAx = Form1Instance.TabSets[ select_tab_index ].EndXAxL;
-                    XTimeSpan = Form1Instance.TabSets[ select_tab_index ].XSpanL;
+                    StartXAx = Instance.TabSets[ select_tab_index ].StartXAxL;
+                    EndXAx = Instance.TabSets[ select_tab_index ].EndXAxL;
+                    XTimeSpan = Instance.TabSets[ select_tab_index ].XSpanL;
                 }
                 RefleshXTSpanTBox();
             }

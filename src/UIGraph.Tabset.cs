@@ -203,7 +203,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 SetParameter();
                 // The page is taken from the currently selected tab, so the caller must have
                 // selected the intended tab first.
-                this.mypage = Form1Instance.tabControl1.TabPages[Form1Instance.tabControl1.SelectedIndex];
+                this.mypage = Instance.tabControl1.TabPages[Instance.tabControl1.SelectedIndex];
                 this.OldTempEntityL = 1;
                 this.OldPressEntityL = 1;
                 CommunicatoinFL = false;
@@ -298,11 +298,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             lock (LockClass._lock_TabSets)
             {
-                if (Form1Instance.TabSets != null)
+                if (Instance.TabSets != null)
                 {
                     this.mypage = new TabPage(sirial_no);
-                    this.mypage.BackColor = Form1Instance.BACK_COLOR;
-                    Form1Instance.tabControl1.TabPages.Add(this.mypage);
+                    this.mypage.BackColor = Instance.BACK_COLOR;
+                    Instance.tabControl1.TabPages.Add(this.mypage);
                     // A name ending in "csv" means the tab shows an opened record file, so the tab
                     // is brought forward straight away. The name must be at least 3 characters
                     // long, or Substring throws.
@@ -311,7 +311,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 else
                 {
-                    this.mypage = Form1Instance.tabControl1.SelectedTab;
+                    this.mypage = Instance.tabControl1.SelectedTab;
                 }
             }
         }
@@ -322,10 +322,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void MadeTagActivate()
         {
-            Form1Instance.tabControl1.SelectedIndexChanged -= Form1Instance.tabControl1_SelectedIndexChanged;
-            Form1Instance.tabControl1.SelectedIndex = Form1Instance.tabControl1.TabPages.IndexOf(this.mypage);
-            Form1Instance._active_page = this.mypage;
-            Form1Instance.tabControl1.SelectedIndexChanged += Form1Instance.tabControl1_SelectedIndexChanged;
+            Instance.tabControl1.SelectedIndexChanged -= Instance.tabControl1_SelectedIndexChanged;
+            Instance.tabControl1.SelectedIndex = Instance.tabControl1.TabPages.IndexOf(this.mypage);
+            Instance._active_page = this.mypage;
+            Instance.tabControl1.SelectedIndexChanged += Instance.tabControl1_SelectedIndexChanged;
         }
 
         /// <summary>
@@ -334,15 +334,15 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         public void GetControlFromActivePage()
         {
-            if (Form1Instance._old_page != null)
+            if (Instance._old_page != null)
             {
-                foreach (Control c in Form1Instance._old_page.Controls)
+                foreach (Control c in Instance._old_page.Controls)
                 {
                     this._controls_on_page.Add(c);
                 }
                 foreach (Control i in this._controls_on_page)
                 {
-                    Form1Instance._active_page.Controls.Add(i);                    
+                    Instance._active_page.Controls.Add(i);                    
                 }                
             }
         }
@@ -403,12 +403,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     lock (LockClass._lock_WholeData)
                     {
-                        if (!(Form1Instance.WholeData[0].PDataEntity < 0)) this.Data_P_EntityL = UIGraph.Form1Instance.WholeData[0].PDataEntity;
-                        if (!(Form1Instance.WholeData[0].TDataEntity < 0)) this.Data_T_EntityL = UIGraph.Form1Instance.WholeData[0].TDataEntity;
+                        if (!(Instance.WholeData[0].PDataEntity < 0)) this.Data_P_EntityL = UIGraph.Instance.WholeData[0].PDataEntity;
+                        if (!(Instance.WholeData[0].TDataEntity < 0)) this.Data_T_EntityL = UIGraph.Instance.WholeData[0].TDataEntity;
                     }
                 }
-                this.PressIndexL = Form1Instance.comboBoxPEntity1.SelectedIndex;
-                this.TempIndexL = Form1Instance.comboBoxTEntity1.SelectedIndex;
+                this.PressIndexL = Instance.comboBoxPEntity1.SelectedIndex;
+                this.TempIndexL = Instance.comboBoxTEntity1.SelectedIndex;
                 // Stored 1-based, so GetParameter can subtract 1 to get the combo box index back.
                 this.OldPressEntityL = PressIndexL + 1;
                 this.OldTempEntityL = TempIndexL + 1;                
@@ -419,14 +419,14 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Checkbox states are rebuilt in the order the form's checkboxes come, which matches
             // the CHECKBOX and SETTING_FLAG enums.
             this.DisplayCheckBoxL.Clear();
-            foreach (CheckBox c in Form1Instance.DisplayCheckBox1)
+            foreach (CheckBox c in Instance.DisplayCheckBox1)
             {
                 this.DisplayCheckBoxL.Add(c.Checked);
                 i++;
             }
             i = 0;
             this.SettingCheckBoxL.Clear();
-            foreach (CheckBox c in Form1Instance.SettingCheckBox)
+            foreach (CheckBox c in Instance.SettingCheckBox)
             {
                 this.SettingCheckBoxL.Add(c.Checked);
                 i++;
@@ -435,7 +435,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // Copies the shared display data under its lock, so the tab gets its own list and
                 // later changes to the shared one do not reach it.
-                this.DisplayDataL = Form1Instance.DisplayData.ToList();
+                this.DisplayDataL = Instance.DisplayData.ToList();
             }
             SetAxisTurnL();
         }
@@ -449,9 +449,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             int i = 1;
             List<PictureBox> list = new List<PictureBox>() { 
-                Form1Instance.pictureBox11TempAx,
-                Form1Instance.pictureBox10PressAx,
-                Form1Instance.pictureBox9RevAx,
+                Instance.pictureBox11TempAx,
+                Instance.pictureBox10PressAx,
+                Instance.pictureBox9RevAx,
             };
             foreach (PictureBox p in list)
             {
@@ -485,8 +485,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.TempIndexL = this.OldTempEntityL - 1;
 
             // Setting SelectedIndex may fire the combo boxes' change handlers.
-            Form1Instance.comboBoxPEntity1.SelectedIndex = this.PressIndexL;
-            Form1Instance.comboBoxTEntity1.SelectedIndex = this.TempIndexL;
+            Instance.comboBoxPEntity1.SelectedIndex = this.PressIndexL;
+            Instance.comboBoxTEntity1.SelectedIndex = this.TempIndexL;
 
             UIGraph.RenewDisplayF = this.ReNewDisplayFL;
 

@@ -620,7 +620,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private static Display _my_display;
 
-        private static UIGraph _form1_instance;
+        private static UIGraph _instance;
 
 
 
@@ -1087,8 +1087,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
             // The static instance is set before InitUIGraph and Scan run, so anything they reach
-            // through Form1Instance sees this form.
-            Form1Instance = this;
+            // through Instance sees this form.
+            Instance = this;
 
             InitUIGraph();
             InitJalvorioLogo();

@@ -17,7 +17,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         public VersionInf()
         {
             InitializeComponent();
-            this.label2.Text = "Version " + UIGraph.Form1Instance._soft_ver;
+            this.label2.Text = "Version " + UIGraph.Instance._soft_ver;
         }
 
         private void button1_Click(object sender, EventArgs e)

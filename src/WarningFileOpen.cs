@@ -44,10 +44,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             lock (LockClass._lock_warnning_box)
             {
                 // リストが消去されていたら答える相手がいないので隠すだけ
-                if (_list_index < UIGraph.Form1Instance._file_opened_warnning_box.Count)
+                if (_list_index < UIGraph.Instance._file_opened_warnning_box.Count)
                 {
-                    UIGraph.Form1Instance._file_opened_warnning_box[_list_index].ButtonAnserF = anser;
-                    UIGraph.Form1Instance._file_opened_warnning_box[_list_index].PushButtonF = true;
+                    UIGraph.Instance._file_opened_warnning_box[_list_index].ButtonAnserF = anser;
+                    UIGraph.Instance._file_opened_warnning_box[_list_index].PushButtonF = true;
                 }
                 else
                 {
