@@ -279,7 +279,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             SetTabsetsAutoScaleF(ActiveTabIndex, false);
             _active_page = tabPage1;
 
-            //#32126
             tabPage1.Text = GetTabsetsSerialNoL(ActiveTabIndex);
 
             
@@ -387,7 +386,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             //表示前に書かれていて距離を取りたい為Anchor指定
             pictureBox9RevAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             gAxWidth.DrawString("回転数", this.Font, LINE_BLASH, 15, pictureBox9RevAx.Height / 2 - 25, vertical);
             gAxWidth.DrawString("(rpm)", this.Font, LINE_BLASH, 10, pictureBox9RevAx.Height / 2 + 15);
@@ -406,7 +404,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             YAxisWrite(this.pictureBox10PressAx, this.pictureBox10PressAx.Image, gAxWidth);
             pictureBox10PressAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             // Both labels are placed by the rotation axis height, which equals this strip's height
             // because both get the same yax_hright.
@@ -445,7 +442,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             YAxisWrite(this.pictureBox11TempAx, this.pictureBox11TempAx.Image, gax);
             pictureBox11TempAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             gax.DrawString("温  度", this.Font, LINE_BLASH, 15, pictureBox11TempAx.Height / 2 - 25, vertical);
             gax.DrawString("(" + comboBoxTEntity1.Text + ")", this.Font, LINE_BLASH, 10, pictureBox11TempAx.Height / 2 + 15);
