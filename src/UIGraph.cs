@@ -646,7 +646,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
         /// <summary>
-        /// Refereced at Form1_Closed
+        /// Made in InitTooltips on the components container, which Dispose releases
         /// </summary>
         private ToolTip _tool_tip1;
 
@@ -687,7 +687,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         /// <summary>
         /// 現在選択されているタブ
-        /// 選択したときのアクションは Form1_Load : listView1_SelectedIndexChanged
+        /// 選択したときのアクションは tabControl1_SelectedIndexChanged
         /// </summary>
         private TabPage _active_page;
 
