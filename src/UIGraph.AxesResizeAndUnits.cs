@@ -639,7 +639,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                 // The span is one fifth of the range, rounded half away from zero to a whole
                 // number. Example: a range from 0 to 1013 gives 202.6, which rounds to 203.
-                YPSpanNow = (int)Math.Round((EndYPAx - StartYPAx) / 5f, MidpointRounding.AwayFromZero);
+                YPSpanNow = (int)Math.Round((EndYPAx - StartYPAx) / DIV_NUM_Y, MidpointRounding.AwayFromZero);
                 StartYPAx = (int)Math.Round(StartYPAx, MidpointRounding.AwayFromZero);
 
                 // Conversion from one unit to another and back can drift by rounding. Snapping

@@ -12,7 +12,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 		/// <summary> 圧力上限変更時 (通常) の目盛幅再計算   < summary>
 		private void PHTextboxAtNormal()
 		{
-			YPSpanNow = (EndYPAx - StartYPAx) / 5f;
+			YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 			if (StartYPAx < 0f)
 			{
 				YPSpanNow = (EndYPAx - 0f) / 5f;
@@ -23,13 +23,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 		/// <summary> 圧力上限変更時 (下限を動かす) の目盛幅再計算   < summary>
 		private void PHTextboxAtMoveStart()
 		{
-			YPSpanNow = (EndYPAx - StartYPAx) / 5f;
+			YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 			if (YPSpanNow < 1f) YPSpanNow = 1f;
 			StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			if (StartYPAx < 0f)
 			{
 				StartYPAx = 0f;
-				YPSpanNow = (EndYPAx - StartYPAx) / 5f;
+				YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 				StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			}
 		}
@@ -41,7 +41,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			if (StartYPAx < 0f)
 			{
 				StartYPAx = 0f;
-				YPSpanNow = (EndYPAx - StartYPAx) / 5f;
+				YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 				StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
 			}
 		}
@@ -99,7 +99,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 		/// <summary> 圧力下限変更時 (通常) の目盛幅再計算   < summary>
 		private void PLTextboxAtNormal()
 		{
-			YPSpanNow = (EndYPAx - StartYPAx) / 5f;
+			YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
@@ -111,13 +111,13 @@ namespace JALVORIO.NVC_3000.MONITOR
 		/// <summary> 圧力下限変更時 (上限を動かす) の目盛幅再計算   < summary>
 		private void PLTextboxAtMoveEnd()
 		{
-			YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
+			YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / DIV_NUM_Y, 1, MidpointRounding.AwayFromZero);
 			if (YPSpanNow < 1f) YPSpanNow = 1f;
 			EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
 				EndYPAx = (int)(PressureMax * PressCofficient);
-				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
+				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / DIV_NUM_Y, 1, MidpointRounding.AwayFromZero);
 				EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			}
 		}
@@ -129,7 +129,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			if (EndYPAx > (int)(PressureMax * PressCofficient))
 			{
 				EndYPAx = (int)(PressureMax * PressCofficient);
-				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / 5f, 1, MidpointRounding.AwayFromZero);
+				YPSpanNow = (float)Math.Round((EndYPAx - StartYPAx) / DIV_NUM_Y, 1, MidpointRounding.AwayFromZero);
 				EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
 			}
 		}
@@ -180,7 +180,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void THTextboxAtNormal(float dbl)
 		{
 			EndYTAx = dbl;
-			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+			YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 		}
 
@@ -189,14 +189,14 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void THTextboxAtMoveStart(float dbl)
 		{
 			EndYTAx = dbl;
-			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+			YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 			if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
 			StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			if (StartYTAx < TEMP_CELSIUS_MIN)
 			{
 				StartYTAx = TEMP_CELSIUS_MIN;
-				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+				YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
@@ -211,7 +211,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			if (StartYTAx < TEMP_CELSIUS_MIN)
 			{
 				StartYTAx = TEMP_CELSIUS_MIN;
-				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+				YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
@@ -274,7 +274,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void TLTextboxAtNormal(float dbl)
 		{
 			StartYTAx = dbl;
-			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+			YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 		}
 
@@ -283,14 +283,14 @@ namespace JALVORIO.NVC_3000.MONITOR
 		private void TLTextboxAtMoveEnd(float dbl)
 		{
 			StartYTAx = dbl;
-			YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+			YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 			YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 			if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
 			EndYTAx = StartYTAx + YTSpanNow * DIV_NUM_Y;
 			if (EndYTAx > TEMP_CELSIUS_MAX)
 			{
 				EndYTAx = TEMP_CELSIUS_MAX;
-				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+				YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}
@@ -305,7 +305,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 			if (EndYTAx > TEMP_CELSIUS_MAX)
 			{
 				EndYTAx = TEMP_CELSIUS_MAX;
-				YTSpanNow = (EndYTAx - StartYTAx) / 5f;
+				YTSpanNow = (EndYTAx - StartYTAx) / DIV_NUM_Y;
 				YTSpanNow = float.Parse(FloatToStringOneDecimalPlaces(YTSpanNow));
 				StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
 			}

@@ -184,7 +184,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             //get correction values
             TCorrectionValue = DecideCoefficientT();
-            YPSpanNow = ( EndYPAx - StartYPAx ) / 5.0F;
+            YPSpanNow = ( EndYPAx - StartYPAx ) / DIV_NUM_Y;
             InitSetPYAxisLabel( YAxP, EndYPAx, StartYPAx );
             RenewPressAxis( pictureBox8UIGraph.Height );
             lock ( LockClass._lock_TabSets )
@@ -282,7 +282,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
 
                 EndYPAx = (int)( PressureMax * PressCofficient );
-                YPSpanNow = ( EndYPAx - StartYPAx) / 5f;
+                YPSpanNow = ( EndYPAx - StartYPAx) / DIV_NUM_Y;
                 while ( _under_Autoscale_button )
                 { }
                 button2AutoScale_Click_Substance();
@@ -299,7 +299,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         EndYPAx = PressureMax * PressCofficient;
                     }
 
-                    YPSpanNow = (int)System.Math.Round((double)( ( EndYPAx - StartYPAx ) / 5f ), System.MidpointRounding.AwayFromZero);
+                    YPSpanNow = (int)System.Math.Round((double)( ( EndYPAx - StartYPAx ) / DIV_NUM_Y ), System.MidpointRounding.AwayFromZero);
                     EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
             }
