@@ -1091,7 +1091,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // The whole capture is scaled into the margin rectangle, and HasMorePages is false, so
             // there is exactly one page.
-            e.Graphics.DrawImage((Image)memoryImage, e.MarginBounds);
+            e.Graphics.DrawImage(memoryImage, e.MarginBounds);
             e.HasMorePages = false;
 
             // プリントプレビュー終了時に画像とプリントダイアログを削除
@@ -1238,7 +1238,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             bmp.MakeTransparent();
             // The previous triangle is released once the new one is shown (only this box uses it).
             Image old = pictureBox13Marker.Image;
-            pictureBox13Marker.Image = (Image)bmp;
+            pictureBox13Marker.Image = bmp;
             if (old != null) old.Dispose();
         }
 
