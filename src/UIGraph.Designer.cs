@@ -768,7 +768,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.label49h.Location = new System.Drawing.Point(271, 546);
             this.label49h.Name = "label49h";
             this.label49h.Size = new System.Drawing.Size(11, 12);
-            this.label49h.TabIndex = INIT_X_AX;
+            this.label49h.TabIndex = 30;
             this.label49h.Text = "h";
             // 
             // label50m
@@ -778,7 +778,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.label50m.Location = new System.Drawing.Point(319, 546);
             this.label50m.Name = "label50m";
             this.label50m.Size = new System.Drawing.Size(14, 12);
-            this.label50m.TabIndex = INIT_X_AX;
+            this.label50m.TabIndex = 30;
             this.label50m.Text = "m";
             // 
             // label51s
@@ -788,7 +788,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.label51s.Location = new System.Drawing.Point(370, 546);
             this.label51s.Name = "label51s";
             this.label51s.Size = new System.Drawing.Size(11, 12);
-            this.label51s.TabIndex = INIT_X_AX;
+            this.label51s.TabIndex = 30;
             this.label51s.Text = "s";
             // 
             // labelEntityVT1
@@ -1640,7 +1640,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             this.textBox13YScale.ForeColor = System.Drawing.Color.White;
             this.textBox13YScale.Location = new System.Drawing.Point(61, WM_DEVICECHANGE);
             this.textBox13YScale.Name = "textBox13YScale";
-            this.textBox13YScale.Size = new System.Drawing.Size(REV_SPAN_MAX, 26);
+            this.textBox13YScale.Size = new System.Drawing.Size(70, 26);
             this.textBox13YScale.TabIndex = 19;
             this.textBox13YScale.Enter += new System.EventHandler(this.textBox_Enter);
             this.textBox13YScale.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox13YScale_KeyPress);
