@@ -38,7 +38,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 15)) XTimeSpan = new TimeSpan(0, 0, 0, 15);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 18)) XTimeSpan = new TimeSpan(0, 0, 0, 18);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 24)) XTimeSpan = new TimeSpan(0, 0, 0, 24);
-                else if (XTimeSpan < new TimeSpan(0, 0, 0, INIT_X_AX)) XTimeSpan = new TimeSpan(0, 0, 0, INIT_X_AX);
+                else if (XTimeSpan < new TimeSpan(0, 0, 0, 30)) XTimeSpan = new TimeSpan(0, 0, 0, 30);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 36)) XTimeSpan = new TimeSpan(0, 0, 0, 36);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 45)) XTimeSpan = new TimeSpan(0, 0, 0, 45);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 48)) XTimeSpan = new TimeSpan(0, 0, 0, 48);
@@ -52,7 +52,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if (XTimeSpan < new TimeSpan(0, 0, 15, 0)) XTimeSpan = new TimeSpan(0, 0, 15, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 18, 0)) XTimeSpan = new TimeSpan(0, 0, 18, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 24, 0)) XTimeSpan = new TimeSpan(0, 0, 24, 0);
-                else if (XTimeSpan < new TimeSpan(0, 0, INIT_X_AX, 0)) XTimeSpan = new TimeSpan(0, 0, INIT_X_AX, 0);
+                else if (XTimeSpan < new TimeSpan(0, 0, 30, 0)) XTimeSpan = new TimeSpan(0, 0, 30, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 36, 0)) XTimeSpan = new TimeSpan(0, 0, 36, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 45, 0)) XTimeSpan = new TimeSpan(0, 0, 45, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 48, 0)) XTimeSpan = new TimeSpan(0, 0, 48, 0);

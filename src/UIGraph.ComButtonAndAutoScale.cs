@@ -495,7 +495,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if (EndYRAx < 5) EndYRAx = 5;
             else if (EndYRAx < 10) EndYRAx = 10;
             else if (EndYRAx < 20) EndYRAx = 20;
-            else if (EndYRAx < INIT_X_AX) EndYRAx = INIT_X_AX;
+            else if (EndYRAx < 30) EndYRAx = 30;
             else if (EndYRAx < 48) EndYRAx = 50;
             else if (EndYRAx < 98) EndYRAx = 100;
             else if (EndYRAx < 148) EndYRAx = 150;

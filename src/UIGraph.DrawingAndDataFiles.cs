@@ -569,9 +569,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void IndicatYSpan()
         {
-            labelRSpan.Location = new Point(textBox19RL.Location.X, textBox19RL.Location.Y + INIT_X_AX);
-            labelPSpan.Location = new Point(textBox21PL.Location.X, textBox21PL.Location.Y + INIT_X_AX);
-            labelTSpan.Location = new Point(textBox23TL.Location.X, textBox23TL.Location.Y + INIT_X_AX);
+            labelRSpan.Location = new Point(textBox19RL.Location.X, textBox19RL.Location.Y + 30);
+            labelPSpan.Location = new Point(textBox21PL.Location.X, textBox21PL.Location.Y + 30);
+            labelTSpan.Location = new Point(textBox23TL.Location.X, textBox23TL.Location.Y + 30);
 
             labelRSpan.Visible = textBox19RL.Visible;
             labelPSpan.Visible = textBox21PL.Visible;

@@ -226,7 +226,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 //WriteLinePenPictureBoxメソッドによって作りなおし
                 WriteLinePenPictureBox();
                 PenPictureBox1[i].Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-                this.PenPictureBox1[i].Location = new Point(ORIGIN.X, ORIGIN.Y + INIT_X_AX + i * CONTROL_G_SPACE);
+                this.PenPictureBox1[i].Location = new Point(ORIGIN.X, ORIGIN.Y + 30 + i * CONTROL_G_SPACE);
             }
         }
 

@@ -87,11 +87,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 ts = new TimeSpan(0, 0, (moji / 60), moji - ((+moji / 60) * 60));
             }
-            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds < INIT_X_AX)
+            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds < 30)
             {
-                ts = new TimeSpan(0, 0, ts.Minutes, INIT_X_AX);
+                ts = new TimeSpan(0, 0, ts.Minutes, 30);
             }
-            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds >= INIT_X_AX)
+            else if (ts < new TimeSpan(0, 0, 10, 00) && ts.Seconds >= 30)
             {
                 ts = new TimeSpan(0, 0, ts.Minutes + 1, 0);
             }
@@ -112,9 +112,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 ts = new TimeSpan(0, 0, 24, 0);
             }
-            else if (ts < new TimeSpan(0, 0, INIT_X_AX, 00))
+            else if (ts < new TimeSpan(0, 0, 30, 00))
             {
-                ts = new TimeSpan(0, 0, INIT_X_AX, 0);
+                ts = new TimeSpan(0, 0, 30, 0);
             }
             else if (ts < new TimeSpan(0, 0, 36, 00))
             {
@@ -136,9 +136,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 ts = new TimeSpan(0, ts.Hours, 20, 00);
             }
-            else if (ts < new TimeSpan(0, 10, 0, 0) && !(ts.Minutes > INIT_X_AX))
+            else if (ts < new TimeSpan(0, 10, 0, 0) && !(ts.Minutes > 30))
             {
-                ts = new TimeSpan(0, ts.Hours, INIT_X_AX, 00);
+                ts = new TimeSpan(0, ts.Hours, 30, 00);
             }
             else if (ts < new TimeSpan(0, 10, 0, 0) && !(ts.Minutes > 40))
             {
