@@ -94,7 +94,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                         case 1:
                             // A temperature span of 46 is the ceiling enforced in SetTScaleLabel.
-                            if (UIGraph.YTSpanNow < 46f)
+                            if (UIGraph.YTSpanNow < TEMP_SPAN_MAX)
                             {
                                 this.button13YReduce.BackgroundImage = Resources.ReduceVWhite;
                                 float temp_center = func2(UIGraph.EndYTAx, UIGraph.StartYTAx);
@@ -117,7 +117,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                         case 3:
                             // A speed span of 70 is the ceiling enforced in SetRScaleLabel.
-                            if (UIGraph.YRSpanNow < 70)
+                            if (UIGraph.YRSpanNow < REV_SPAN_MAX)
                             {
                                 this.button13YReduce.BackgroundImage = Resources.ReduceVWhite;
                                 int center = func(UIGraph.EndYRAx, UIGraph.StartYRAx);
@@ -150,9 +150,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // Clamping comes before the tidy-step snapping below, so the snapped value can differ
             // from the clamped one.
-            if (UIGraph.YTSpanNow > 46f)
+            if (UIGraph.YTSpanNow > TEMP_SPAN_MAX)
             {
-                UIGraph.YTSpanNow = 46f;
+                UIGraph.YTSpanNow = TEMP_SPAN_MAX;
             }
             if (UIGraph.YTSpanNow < 0.1f)
             {
@@ -432,9 +432,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YRSpanNow++;
             }
-            if (UIGraph.YRSpanNow > 70)
+            if (UIGraph.YRSpanNow > REV_SPAN_MAX)
             {
-                UIGraph.YRSpanNow = 70;
+                UIGraph.YRSpanNow = REV_SPAN_MAX;
             }
             else if (UIGraph.YRSpanNow < 1)
             {
