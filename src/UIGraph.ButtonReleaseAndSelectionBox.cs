@@ -726,7 +726,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 TMP_start = TMP_end - TMP_sepan * 5;
             }
             //絶対零度より低い温度が入力されると、不具合を起こす場合がある(温度が単調変化にならない)
-            if (CoVert == -273.2f)
+            if (CoVert == -TEMP_GRADIENT)
             {
                 // For an offset of −273.2, the −0.2 part is dropped once divisions are at least
                 // 0.5 degree. This leaves the axis labels in whole tenths.

@@ -712,7 +712,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             else if ( TDataEntity == 2 && TDisplayEntity == 1 )
             {
-                tempcoffd = -273.2f;
+                tempcoffd = -TEMP_GRADIENT;
             }
             else tempcoffd = 0.0f;
 
@@ -726,7 +726,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 tempcoffs = 0.0F;
             else if ( comboBoxTEntity1.SelectedIndex == 0 )
             {
-                tempcoffs = -273.2f;
+                tempcoffs = -TEMP_GRADIENT;
             }
             else
                 tempcoffs = TEMP_GRADIENT;
@@ -737,7 +737,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             float tempcoffs = 0.0F;
 
             if ( dataentity != 1 )
-                tempcoffs = -273.2f;
+                tempcoffs = -TEMP_GRADIENT;
             return tempcoffs;
         }
 
