@@ -474,7 +474,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         /**
          * サンプルインターバル
          */
-        private readonly int SAMPLE_FREQ = (int)1;
+        private readonly int SAMPLE_FREQ = 1;
 
 
         /// <summary>
@@ -620,7 +620,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         private static Display _my_display;
 
-        private static UIGraph _form1_instance;
+        private static UIGraph _instance;
 
 
 
@@ -646,7 +646,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
         /// <summary>
-        /// Refereced at Form1_Closed
+        /// Made in InitTooltips on the components container, which Dispose releases
         /// </summary>
         private ToolTip _tool_tip1;
 
@@ -687,7 +687,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
         /// <summary>
         /// 現在選択されているタブ
-        /// 選択したときのアクションは Form1_Load : listView1_SelectedIndexChanged
+        /// 選択したときのアクションは tabControl1_SelectedIndexChanged
         /// </summary>
         private TabPage _active_page;
 
@@ -1071,7 +1071,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // are laid out. With a coefficient of 1 this gives 0 to 1100 in steps of 220.
             YPSpanNow =　InitSetYAxisLabelFlo(YAxP, (int)(PressureMax * PressCofficient), 0);
             // 0 to 350 rpm gives 70 rpm per division.
-            YRSpanNow = InitSetYAxisLabelInt(YAxR, (int)REVOLUTION_MAX, 0);
+            YRSpanNow = InitSetYAxisLabelInt(YAxR, REVOLUTION_MAX, 0);
 
 
             #endregion
@@ -1087,8 +1087,8 @@ namespace JALVORIO.NVC_3000.MONITOR
 
 
             // The static instance is set before InitUIGraph and Scan run, so anything they reach
-            // through Form1Instance sees this form.
-            Form1Instance = this;
+            // through Instance sees this form.
+            Instance = this;
 
             InitUIGraph();
             InitJalvorioLogo();

@@ -38,7 +38,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 15)) XTimeSpan = new TimeSpan(0, 0, 0, 15);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 18)) XTimeSpan = new TimeSpan(0, 0, 0, 18);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 24)) XTimeSpan = new TimeSpan(0, 0, 0, 24);
-                else if (XTimeSpan < new TimeSpan(0, 0, 0, INIT_X_AX)) XTimeSpan = new TimeSpan(0, 0, 0, INIT_X_AX);
+                else if (XTimeSpan < new TimeSpan(0, 0, 0, 30)) XTimeSpan = new TimeSpan(0, 0, 0, 30);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 36)) XTimeSpan = new TimeSpan(0, 0, 0, 36);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 45)) XTimeSpan = new TimeSpan(0, 0, 0, 45);
                 else if (XTimeSpan < new TimeSpan(0, 0, 0, 48)) XTimeSpan = new TimeSpan(0, 0, 0, 48);
@@ -52,7 +52,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if (XTimeSpan < new TimeSpan(0, 0, 15, 0)) XTimeSpan = new TimeSpan(0, 0, 15, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 18, 0)) XTimeSpan = new TimeSpan(0, 0, 18, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 24, 0)) XTimeSpan = new TimeSpan(0, 0, 24, 0);
-                else if (XTimeSpan < new TimeSpan(0, 0, INIT_X_AX, 0)) XTimeSpan = new TimeSpan(0, 0, INIT_X_AX, 0);
+                else if (XTimeSpan < new TimeSpan(0, 0, 30, 0)) XTimeSpan = new TimeSpan(0, 0, 30, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 36, 0)) XTimeSpan = new TimeSpan(0, 0, 36, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 45, 0)) XTimeSpan = new TimeSpan(0, 0, 45, 0);
                 else if (XTimeSpan < new TimeSpan(0, 0, 48, 0)) XTimeSpan = new TimeSpan(0, 0, 48, 0);
@@ -89,10 +89,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void SerXAxAtReduce(DateTime center)
         {
             //デフォルトの表示範囲
-            DateTime temp = center - MultiplyTimeSpan(XTimeSpan, 2.5f);
+            DateTime temp = center - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X / 2.0f);
             // The window runs from centre minus 2.5 spans to centre plus 2.5 spans. With a 10 s
             // span and a centre of 12:00:00, that is 11:59:35 to 12:00:25.
-            DateTime temp2 = temp + MultiplyTimeSpan(XTimeSpan, 5);     // なぜ時間の計算で桁溢れしないのか．．．
+            DateTime temp2 = temp + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);     // なぜ時間の計算で桁溢れしないのか．．．
             DateTime temp3;
             DateTime temp4;
             lock (LockClass._lock_WholeData)
@@ -115,7 +115,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 StartXAx = temp3;
                 // All the data fits inside one window, so the window is pinned to the first sample
                 // and keeps its full five-division width.
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
             else
             {//終了時刻がデータの端
@@ -128,12 +128,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                         // The end is set one second past the last sample so that the newest point
                         // stays inside the window.
                         EndXAx = temp4 + new TimeSpan(0, 0, 0, 1);
-                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else if (temp <= temp3)
                     {
                         StartXAx = temp3;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else
                     {
@@ -148,12 +148,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                     if (EndXAx > temp4)
                     {
                         EndXAx = temp4;
-                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                        StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                     else if (StartXAx < temp3)
                     {
                         StartXAx = temp3;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
                 }
             }
@@ -602,7 +602,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (PR_end > (int)(PressureMax * PressCofficient)) PR_end = (int)(PressureMax * PressCofficient); // 最大値超はありえない
             if (PR_end - PR_start < 5) PR_end = PR_start + 5;
 
-            int Range_of_amp = (int)PR_end - (int)PR_start;
+            int Range_of_amp = PR_end - PR_start;
             if (Range_of_amp % 5 != 0)
             {
                 for (int pnt = Range_of_amp % 5; pnt < 5; pnt++)
@@ -616,7 +616,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
 
-            PR_sepan = (int)(PR_end - PR_start) / 5;
+            PR_sepan = (PR_end - PR_start) / 5;
 
             if (PR_sepan > (int)(PressSpanMax * PressCofficient)) PR_sepan = (int)(PressSpanMax * PressCofficient);
 
@@ -643,19 +643,19 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 // The end is rebuilt from the start so that five equal divisions remain after
                 // rounding.
-                PR_end = (int)PR_start + (int)PR_sepan * 5;
+                PR_end = PR_start + PR_sepan * 5;
             }
 
             //引き数指定ミス(コードC#に対して)
             if (PR_start < 0)
             {
                 PR_start = 0;
-                PR_end = (int)PR_start + (int)PR_sepan * 5;
+                PR_end = PR_start + PR_sepan * 5;
             }
             else if (PR_end > (int)(PressureMax * PressCofficient))
             {
                 PR_end = (int)(PressureMax * PressCofficient);
-                PR_start = (int)PR_end - (int)PR_sepan * 5;
+                PR_start = PR_end - PR_sepan * 5;
             }
 
             ead.ExStartP = ((float)PR_start * CoVert);
@@ -698,7 +698,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
 
-            TMP_sepan = (int)(TMP_end - TMP_start) / 5;
+            TMP_sepan = (TMP_end - TMP_start) / 5;
             // A cap of 460 tenths per division gives 5 × 46.0 = 230.0, the full span from −30.0 to
             // 200.0.
             if (TMP_sepan > 460) TMP_sepan = 460;
@@ -712,21 +712,21 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (TMP_start < -200) TMP_start = -300;
                 TMP_sepan = (int)(Math.Round((double)TMP_sepan / 10, MidpointRounding.AwayFromZero) * 10);
                 TMP_start = (int)Math.Round((double)(TMP_start / 10f)) * 10;
-                TMP_end = (int)TMP_start + (int)TMP_sepan * 5;
+                TMP_end = TMP_start + TMP_sepan * 5;
             }
             //引き数指定ミス(コードC#に対して)
             if (TMP_start < -300)
             {
                 TMP_start = -300;
-                TMP_end = (int)TMP_start + (int)TMP_sepan * 5;
+                TMP_end = TMP_start + TMP_sepan * 5;
             }
             else if (TMP_end > 2000)
             {
                 TMP_end = 2000;
-                TMP_start = (int)TMP_end - (int)TMP_sepan * 5;
+                TMP_start = TMP_end - TMP_sepan * 5;
             }
             //絶対零度より低い温度が入力されると、不具合を起こす場合がある(温度が単調変化にならない)
-            if (CoVert == -273.2f)
+            if (CoVert == -TEMP_GRADIENT)
             {
                 // For an offset of −273.2, the −0.2 part is dropped once divisions are at least
                 // 0.5 degree. This leaves the axis labels in whole tenths.

@@ -190,8 +190,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void バージョンToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ReleaseAxPictureBox();
-            VersionInf newForm1 = new VersionInf();
-            ShowOnlyOneForm(newForm1.GetType());
+            VersionInf versionInf = new VersionInf();
+            ShowOnlyOneForm(versionInf.GetType());
         }
         private void 運転開始ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -497,7 +497,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The narrowest allowed time span is one save interval, in seconds. The widest is
                 // two days.
-                min = new TimeSpan(0, 0, 0, TabSets[Form1Instance.ActiveTabIndex].Save_IntervalL);
+                min = new TimeSpan(0, 0, 0, TabSets[Instance.ActiveTabIndex].Save_IntervalL);
             }
 
             TimeSpan checkTimeSpan;
@@ -517,7 +517,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             
             lock (LockClass._lock_TabSets)
             {
-                msg = string.Format("入力範囲は{0}秒～{1}日です。", TabSets[Form1Instance.ActiveTabIndex].Save_IntervalL.ToString(), 2.ToString());
+                msg = string.Format("入力範囲は{0}秒～{1}日です。", TabSets[Instance.ActiveTabIndex].Save_IntervalL.ToString(), 2.ToString());
             }
             if (checkTimeSpan < min || checkTimeSpan > max)
             {
@@ -566,9 +566,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                         StartXAx = WholeData[0].DateTimeMeasure;
                     }
 
-                    // Uses 5 here and DIV_NUM_X elsewhere, so they only agree while
-                    // DIV_NUM_X is 5.
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
                 else if (IsConnect)
                 {
@@ -612,7 +610,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // Only when the data is longer than the window is the centred window slid back inside
             // the data. Otherwise the window starts at the first sample.
-            if (whTs > MultiplyTimeSpan(XTimeSpan, 5))
+            if (whTs > MultiplyTimeSpan(XTimeSpan, DIV_NUM_X))
             {
                 lock (LockClass._lock_WholeData)
                 {
@@ -667,17 +665,17 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (morethan > TEMP_CELSIUS_MAX)
                 morethan = TEMP_CELSIUS_MAX;
             //最下値をmaxにした時
-            if ((lessthan + YTSpanNow * 5) >= TEMP_CELSIUS_MAX)
+            if ((lessthan + YTSpanNow * DIV_NUM_Y) >= TEMP_CELSIUS_MAX)
             {
                 for (int j = 5; !(j < 0); j--)
                 {
-                    YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MAX - YTSpanNow * (5 - j)))
+                    YAxT[j].Text = ((RoundOnoDecimalPlaces(TEMP_CELSIUS_MAX - YTSpanNow * (DIV_NUM_Y - j)))
                                                 + TCorrectionValueFromCelsius).ToString();
                 }
-                lessthan = TEMP_CELSIUS_MAX - YTSpanNow * 5;
+                lessthan = TEMP_CELSIUS_MAX - YTSpanNow * DIV_NUM_Y;
             }
             //最上値をminにした時
-            else if (morethan - YTSpanNow * 5 <= TEMP_CELSIUS_MIN)
+            else if (morethan - YTSpanNow * DIV_NUM_Y <= TEMP_CELSIUS_MIN)
             {
                 for (int j = 0; !(j > 5); j++)
                 {
@@ -694,8 +692,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                     lessthan = (float)Math.Round(lessthan / 10.0f, MidpointRounding.AwayFromZero) * 10.0f;
                 // With the second temperature unit selected, the bottom is shifted by 3.2 or 0.2,
                 // but only while it stays at or above -30.
-                if ((lessthan - 3.2 >= -30) && YTSpanNow >= 5.0 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 3.2f;
-                else if (lessthan - 0.2 >= -30 && YTSpanNow >= 0.5 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 0.2f;
+                if ((lessthan - 3.2 >= TEMP_CELSIUS_MIN) && YTSpanNow >= 5.0 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 3.2f;
+                else if (lessthan - 0.2 >= TEMP_CELSIUS_MIN && YTSpanNow >= 0.5 && comboBoxTEntity1.SelectedIndex == 1) lessthan -= 0.2f;
 
                 //最上値と最下値の間
                 foreach (Label i in YAxT)
@@ -737,7 +735,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 for (int j = 5; !(j < 0); j--)
                 {
-                    float r = (float)Math.Round(((int)(PressureMax * PressCofficient) - YPSpanNow * (5 - j))
+                    float r = (float)Math.Round(((int)(PressureMax * PressCofficient) - YPSpanNow * (DIV_NUM_Y - j))
                                                      , 1, MidpointRounding.AwayFromZero);
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }
@@ -825,7 +823,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // The upper speed must be between DIV_NUM_X and 350 so that a span of at
                 // least 1 fits.
-                IsChanged = InputYAxisCheck(DIV_NUM_X, 350, (int)f);
+                IsChanged = InputYAxisCheck(DIV_NUM_X, REVOLUTION_MAX, (int)f);
                 if (IsChanged)
                 {
                     if ((int)f >= StartYRAx + 5)

@@ -103,21 +103,21 @@ namespace JALVORIO.NVC_3000.MONITOR
                     case enumCommand.VaporTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.VaperT = (float)tuni.Temp;
+                            bad.AllDataInBig.VaperT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }
                     case enumCommand.BusTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.BathT = (float)tuni.Temp;
+                            bad.AllDataInBig.BathT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }
                     case enumCommand.CoolantTemp:
                         {
                             TempAndUnit tuni = (TempAndUnit)data;
-                            bad.AllDataInBig.CoolerT = (float)tuni.Temp;
+                            bad.AllDataInBig.CoolerT = tuni.Temp;
                             bad.AllDataInBig.TDataEntity = (int)tuni.Unit;
                             break;
                         }
@@ -837,10 +837,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             get { return (_setting_checkbox); }
             set { _setting_checkbox = value; }
         }
-        public static UIGraph Form1Instance
+        public static UIGraph Instance
         {
-            get { return (_form1_instance); }
-            set { _form1_instance = value; }
+            get { return (_instance); }
+            set { _instance = value; }
         }
 
         private List<NvcMonitor> NvcMonList

@@ -226,7 +226,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 //WriteLinePenPictureBoxメソッドによって作りなおし
                 WriteLinePenPictureBox();
                 PenPictureBox1[i].Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-                this.PenPictureBox1[i].Location = new Point(ORIGIN.X, ORIGIN.Y + INIT_X_AX + i * CONTROL_G_SPACE);
+                this.PenPictureBox1[i].Location = new Point(ORIGIN.X, ORIGIN.Y + 30 + i * CONTROL_G_SPACE);
             }
         }
 
@@ -279,7 +279,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             SetTabsetsAutoScaleF(ActiveTabIndex, false);
             _active_page = tabPage1;
 
-            //#32126
             tabPage1.Text = GetTabsetsSerialNoL(ActiveTabIndex);
 
             
@@ -336,8 +335,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             _yr_span_now = REV_SPAN_MAX;
 
             //各軸の最大値・最小値の初期化
-            _start_ytax = (float)TEMP_CELSIUS_MIN;
-            _end_ytax = (float)TEMP_CELSIUS_MAX;
+            _start_ytax = TEMP_CELSIUS_MIN;
+            _end_ytax = TEMP_CELSIUS_MAX;
             _start_ypax = 0.0F;
             // The cast to int truncates the scaled maximum, so a range of 100.7 becomes 100.
             _end_ypax = (float)((int)(PressureMax * PressCofficient));
@@ -349,13 +348,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             pictureBox8UIGraph.Location = xyAxOrigin;
             pictureBox8UIGraph.Size = new System.Drawing.Size(extendedWidth, extendedHeight);
             pictureBox8UIGraph.Image = new Bitmap(pictureBox8UIGraph.Width, pictureBox8UIGraph.Height);
-            Graphics gUgw = Graphics.FromImage(this.pictureBox8UIGraph.Image);
+            Graphics gGraph = Graphics.FromImage(this.pictureBox8UIGraph.Image);
             pictureBox8UIGraph.BackColor = BACK_COLOR;
             pictureBox8UIGraph.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 
             //グラフに補助線を引く
-            DrawScale(gUgw);
-            gUgw.Dispose();
+            DrawScale(gGraph);
+            gGraph.Dispose();
 
             int yAxHright = tabPage1.Height - 50;
             int xAxWidth = tabPage1.Width - 150;
@@ -387,7 +386,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             //表示前に書かれていて距離を取りたい為Anchor指定
             pictureBox9RevAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             gAxWidth.DrawString("回転数", this.Font, LINE_BLASH, 15, pictureBox9RevAx.Height / 2 - 25, vertical);
             gAxWidth.DrawString("(rpm)", this.Font, LINE_BLASH, 10, pictureBox9RevAx.Height / 2 + 15);
@@ -406,7 +404,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             YAxisWrite(this.pictureBox10PressAx, this.pictureBox10PressAx.Image, gAxWidth);
             pictureBox10PressAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             // Both labels are placed by the rotation axis height, which equals this strip's height
             // because both get the same yax_hright.
@@ -445,7 +442,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             YAxisWrite(this.pictureBox11TempAx, this.pictureBox11TempAx.Image, gax);
             pictureBox11TempAx.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 
-            //#32113
             StringFormat vertical = new StringFormat(StringFormatFlags.DirectionVertical);
             gax.DrawString("温  度", this.Font, LINE_BLASH, 15, pictureBox11TempAx.Height / 2 - 25, vertical);
             gax.DrawString("(" + comboBoxTEntity1.Text + ")", this.Font, LINE_BLASH, 10, pictureBox11TempAx.Height / 2 + 15);

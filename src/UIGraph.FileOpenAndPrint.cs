@@ -974,7 +974,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The screen is inverted before capture so the image prints dark on white. The normal
             // colours come back when the preview form closes.
             ChangeColorNega();
-            Form form = Form1Instance;
+            Form form = Instance;
             memoryImage = CaptureControl(form);
 
             // With the flag set, the first PrintPage call leaves the image alive and clears the
@@ -1042,7 +1042,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             //２行が必ず必要
             print_d.DefaultPageSettings.Landscape = true;
-            Form form = Form1Instance;
+            Form form = Instance;
             memoryImage = CaptureControl(form);
 
             print_d.PrintPage += new PrintPageEventHandler(pd_PrintPage);
@@ -1091,7 +1091,7 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // The whole capture is scaled into the margin rectangle, and HasMorePages is false, so
             // there is exactly one page.
-            e.Graphics.DrawImage((Image)memoryImage, e.MarginBounds);
+            e.Graphics.DrawImage(memoryImage, e.MarginBounds);
             e.HasMorePages = false;
 
             // プリントプレビュー終了時に画像とプリントダイアログを削除
@@ -1238,7 +1238,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             bmp.MakeTransparent();
             // The previous triangle is released once the new one is shown (only this box uses it).
             Image old = pictureBox13Marker.Image;
-            pictureBox13Marker.Image = (Image)bmp;
+            pictureBox13Marker.Image = bmp;
             if (old != null) old.Dispose();
         }
 

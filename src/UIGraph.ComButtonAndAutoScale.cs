@@ -357,10 +357,10 @@ namespace JALVORIO.NVC_3000.MONITOR {
                     // Under 10 seconds of data, each of the 5 divisions is fixed at 2 seconds.
                     // Otherwise each division is one fifth of the measured time.
                     if (measurement_time < new TimeSpan(0, 0, 0, 10)) XTimeSpan = new TimeSpan(0, 0, 0, 2);
-                    else XTimeSpan = DivisionTimeSpan(measurement_time, 5);
+                    else XTimeSpan = DivisionTimeSpan(measurement_time, DIV_NUM_X);
                     // Adds 1 second to each division so the last point is inside the axis. For 60
                     // s of data, the division is 12 s and the end is start + 65 s.
-                    EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan + new TimeSpan(0, 0, 0, 1), 5));
+                    EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan + new TimeSpan(0, 0, 0, 1), DIV_NUM_X));
                 }
             }
             RefleshXTSpanTBox();
@@ -384,11 +384,11 @@ namespace JALVORIO.NVC_3000.MONITOR {
             // and the axis ends at start + 25 s.
             if (_wholedata_count >= 8) {
                 StartXAx = start;
-                XTimeSpan = CutMsSpan(DivisionTimeSpan((end - start), 5));
-                EndXAx = start.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                XTimeSpan = CutMsSpan(DivisionTimeSpan((end - start), DIV_NUM_X));
+                EndXAx = start.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
                 if (CutFractionDatetimeMs(EndXAx) < CutFractionDatetimeMs(end)) XTimeSpan += new TimeSpan(0, 0, 0, 1);
                 // The end is recomputed because XTimeSpan may have grown by a second.
-                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
             } else if (_wholedata_count >= 4) {
                 StartXAx = start;
                 XTimeSpan = new TimeSpan(0, 0, 0, 2 * this.SAMPLE_FREQ);
@@ -396,7 +396,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             } else if (_wholedata_count == 1) {
                 StartXAx = DateTime.Now;
                 XTimeSpan = new TimeSpan(0, 0, 0, SAMPLE_FREQ);
-                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, 5));
+                EndXAx = StartXAx.Add(MultiplyTimeSpan(XTimeSpan, DIV_NUM_X));
             }
             RefleshXTSpanTBox();
             SetXAxisLabel();
@@ -405,8 +405,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
         private TimeSpan CutMsSpan(TimeSpan tp) {
             // Drops the milliseconds by rebuilding the span from whole days, hours, minutes and
             // seconds.
-            TimeSpan TP = new TimeSpan(tp.Days, tp.Hours, tp.Minutes, tp.Seconds);
-            return TP;
+            return new TimeSpan(tp.Days, tp.Hours, tp.Minutes, tp.Seconds);
         }
 
         /// <summary>
@@ -434,7 +433,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             }
             label17XAx.Text = "日時";
             // The total shown is always 5 divisions, even when an axis was built with 6.
-            labelTotal.Text = "Total Time: " + MultiplyTimeSpan(XTimeSpan, 5).ToString();
+            labelTotal.Text = "Total Time: " + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X).ToString();
         }
 
         /// <summary>
@@ -496,7 +495,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if (EndYRAx < 5) EndYRAx = 5;
             else if (EndYRAx < 10) EndYRAx = 10;
             else if (EndYRAx < 20) EndYRAx = 20;
-            else if (EndYRAx < INIT_X_AX) EndYRAx = INIT_X_AX;
+            else if (EndYRAx < 30) EndYRAx = 30;
             else if (EndYRAx < 48) EndYRAx = 50;
             else if (EndYRAx < 98) EndYRAx = 100;
             else if (EndYRAx < 148) EndYRAx = 150;
@@ -504,7 +503,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             else if (EndYRAx < 248) EndYRAx = 250;
             else if (EndYRAx < 298) EndYRAx = 300;
             else if (EndYRAx <= REVOLUTION_MAX) EndYRAx = REVOLUTION_MAX;
-            YRSpanNow = (EndYRAx - StartYRAx) / 5;
+            YRSpanNow = (EndYRAx - StartYRAx) / DIV_NUM_Y;
         }
 
         private void CheckRevRangeOver() {
@@ -516,7 +515,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 YRSpanNow = (int)Math.Ceiling((EndYRAx - StartYRAx) / 5.0);
                 if (YRSpanNow < 1) YRSpanNow = 1;
                 else if (YRSpanNow > REV_SPAN_MAX) YRSpanNow = REV_SPAN_MAX;
-                EndYRAx = StartYRAx + (YRSpanNow * 5);
+                EndYRAx = StartYRAx + (YRSpanNow * DIV_NUM_Y);
             }
             // At or above the maximum, the end is pinned and the start is derived back from the
             // span.
@@ -525,7 +524,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 YRSpanNow = (int)Math.Ceiling((EndYRAx - StartYRAx) / 5.0);
                 if (YRSpanNow < 1) YRSpanNow = 1;
                 else if (YRSpanNow > REV_SPAN_MAX) YRSpanNow = REV_SPAN_MAX;
-                StartYRAx = EndYRAx - (YRSpanNow * 5);
+                StartYRAx = EndYRAx - (YRSpanNow * DIV_NUM_Y);
             }
         }
 
@@ -547,7 +546,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 // The start begins at the scaled maximum and the end at 0, so any valid sample
                 // narrows them. Both marker and pressure samples count when their boxes are
                 // checked.
-                start_p = (int)((float)PressureMax * PressCofficient);
+                start_p = (int)(PressureMax * PressCofficient);
                 end_p = (float)(0.0);
                 if (DisplayData != null) {
                     foreach (AllData x in DisplayData) {
@@ -575,7 +574,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if ((press* PressCofficient) < start_p && (press*PressCofficient) >= 0f) 
                 start_p = (comboBoxPEntity1.SelectedIndex != 2)? (int)press * this.PressCofficient : press * this.PressCofficient;
             // Samples above the scaled maximum are not used for the end.
-            if ((press* PressCofficient) > end_p && (press* PressCofficient) <= (int)((float)PressureMax * PressCofficient))
+            if ((press* PressCofficient) > end_p && (press* PressCofficient) <= (int)(PressureMax * PressCofficient))
                 end_p = (comboBoxPEntity1.SelectedIndex != 2) ? (int)press * this.PressCofficient : press * this.PressCofficient;
             connect = true;
         }
@@ -722,8 +721,8 @@ namespace JALVORIO.NVC_3000.MONITOR {
             if (StartYPAx < 0) {
                 StartYPAx = 0;
             }
-            if (EndYPAx > (int)((float)PressureMax * PressCofficient)) {
-                EndYPAx = (int)((float)PressureMax * PressCofficient);
+            if (EndYPAx > (int)(PressureMax * PressCofficient)) {
+                EndYPAx = (int)(PressureMax * PressCofficient);
             }   
         }
 
@@ -740,35 +739,35 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 if (YPSpanNow < 0.1F * PressCofficient) {
                     YPSpanNow = 0.1F * PressCofficient;
                 } else if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
-                EndYPAx = StartYPAx + YPSpanNow * 5;    
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;    
                 if (EndYPAx > PressureMax * PressCofficient) {
                     EndYPAx = PressureMax * PressCofficient;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
         
         private void ReSetPStartEndAfterSetSpan() {
             if (comboBoxPEntity1.SelectedIndex != 1) {
-                StartYPAx = EndYPAx - YPSpanNow * 5;
+                StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 // A start below 20% of the end is pulled to 0 so the axis begins at zero.
                 if (StartYPAx < EndYPAx * 0.2) {
                     StartYPAx = 0;
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                     if (EndYPAx > (int)(PressureMax * PressCofficient)) {
                         EndYPAx = (int)(PressureMax * PressCofficient);
-                        StartYPAx = EndYPAx - YPSpanNow * 5;
+                        StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                     }
                 }
             }else {
                 if (StartYPAx < EndYPAx * 0.2) StartYPAx = 0;
                 double push = (EndYPAx - StartYPAx) * 10 / 5;
                 YPSpanNow = (float)Math.Ceiling(push) / 10; 
-                EndYPAx = StartYPAx + YPSpanNow * 5;
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 if (EndYPAx > (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -784,29 +783,29 @@ namespace JALVORIO.NVC_3000.MONITOR {
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 1F) YPSpanNow = 1F;
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
                 if (EndYPAx >= (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
                     YPSpanNow = (int)Math.Ceiling((EndYPAx - StartYPAx) / 5.0);
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 1F) YPSpanNow = 1F;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }else {
                 if (StartYPAx <= 0) {
                     StartYPAx = 0;
-                    YPSpanNow = (EndYPAx - StartYPAx) / 5;
+                    YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient); 
                     else if (YPSpanNow < 0.1F) YPSpanNow = 0.1F;
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
                 if (EndYPAx >= (int)(PressureMax*PressCofficient)) {
                     EndYPAx = (int)(PressureMax*PressCofficient);
                     YPSpanNow = (float)Math.Ceiling((EndYPAx - StartYPAx) * 10 / 5.0) / 10;
                     if (YPSpanNow > (int)(PressSpanMax * PressCofficient)) YPSpanNow = (int)(PressSpanMax * PressCofficient);
                     else if (YPSpanNow < 0.1F) YPSpanNow = 0.1F;
-                    StartYPAx = EndYPAx - YPSpanNow * 5;
+                    StartYPAx = EndYPAx - YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -816,7 +815,7 @@ namespace JALVORIO.NVC_3000.MONITOR {
                 // The start is rounded half away from zero, and the end is rebuilt from it so the
                 // five divisions stay intact.
                 StartYPAx = (float)Math.Round(StartYPAx, MidpointRounding.AwayFromZero);
-                EndYPAx = StartYPAx + YPSpanNow * 5;
+                EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
             }
         }
 

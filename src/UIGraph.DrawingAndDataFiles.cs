@@ -77,13 +77,13 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // The axis is split into five ticks. For example, an axis from 20 to 33 gives
                     // a span of about 2.6 after rounding, and the start is then pulled back to 33
                     // - 5 * 2.6 = 20.
-                    YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / 5);
+                    YTSpanNow = RoundOnoDecimalPlaces((EndYTAx - StartYTAx) / DIV_NUM_Y);
                     // A floor of 0.1 keeps a flat trace from giving a zero span and a zero-height
                     // axis.
                     if (YTSpanNow < 0.1f) YTSpanNow = 0.1f;
                     // The start is recomputed from the end so the axis is exactly five rounded
                     // spans, even if this moves it away from the value SetTempRoom set.
-                    StartYTAx = EndYTAx - YTSpanNow * 5;
+                    StartYTAx = EndYTAx - YTSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // The right edge is placed one second behind the clock, and the window keeps its width
             // of five XTimeSpan divisions.
             EndXAx = DateTime.Now - new TimeSpan(0, 0, 0, 1);
-            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+            StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
 
             lock (LockClass._lock_WholeData)
             {
@@ -169,7 +169,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (WholeData[0].DateTimeMeasure > StartXAx)
                 {
                     StartXAx = WholeData[0].DateTimeMeasure;
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
             }
 
@@ -392,8 +392,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Maps a time to a pixel column in proportion to its position in the window. For
             // example, 30 s into a 60 s window that is 600 px wide gives x = 300. Times outside
             // the window give negative x or x beyond the width.
-            int x = (int)((float)((Form1Instance.CutFractionDatetimeMs(date) - Form1Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds / (Form1Instance.CutFractionDatetimeMs(EndXAx) - Form1Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds) * _glaph_Size_width);
-            return x;
+            return (int)((float)((Instance.CutFractionDatetimeMs(date) - Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds / (Instance.CutFractionDatetimeMs(EndXAx) - Instance.CutFractionDatetimeMs(StartXAx)).TotalSeconds) * _glaph_Size_width);
         }
         /// <summary>
         /// 全ての折れ線を引く
@@ -419,7 +418,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (StartXAx == DateTime.MinValue)
                 {
                     StartXAx = DisplayData[0].DateTimeMeasure;
-                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                    EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
 
                 DateTime old_time = DisplayData[0].DateTimeMeasure;
@@ -561,7 +560,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 if (EndXAx > DisplayData[DisplayData.Count - 1].DateTimeMeasure)
                 {
                     EndXAx = DisplayData[DisplayData.Count - 1].DateTimeMeasure;
-                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                    StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                 }
             }
         }
@@ -570,9 +569,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         /// </summary>
         private void IndicatYSpan()
         {
-            labelRSpan.Location = new Point(textBox19RL.Location.X, textBox19RL.Location.Y + INIT_X_AX);
-            labelPSpan.Location = new Point(textBox21PL.Location.X, textBox21PL.Location.Y + INIT_X_AX);
-            labelTSpan.Location = new Point(textBox23TL.Location.X, textBox23TL.Location.Y + INIT_X_AX);
+            labelRSpan.Location = new Point(textBox19RL.Location.X, textBox19RL.Location.Y + 30);
+            labelPSpan.Location = new Point(textBox21PL.Location.X, textBox21PL.Location.Y + 30);
+            labelTSpan.Location = new Point(textBox23TL.Location.X, textBox23TL.Location.Y + 30);
 
             labelRSpan.Visible = textBox19RL.Visible;
             labelPSpan.Visible = textBox21PL.Visible;
@@ -780,7 +779,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                 StartYPAx = 0;
                 EndYPAx = (int)(PressureMax * PressCofficient);
-                YPSpanNow = (EndYPAx - StartYPAx) / 5;
+                YPSpanNow = (EndYPAx - StartYPAx) / DIV_NUM_Y;
 
                 while (_under_Autoscale_button) ;
                 button2AutoScale_Click_Substance();
@@ -816,12 +815,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (newest.DateTimeMeasure - oldest.DateTimeMeasure <= EndXAx - StartXAx - DivisionTimeSpan(XTimeSpan, 2))
             {
                 StartXAx = oldest.DateTimeMeasure;
-                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
             else
             {
                 EndXAx = newest.DateTimeMeasure + new TimeSpan(0, 0, 0, 3);
-                StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, 5);
+                StartXAx = EndXAx - MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
             }
 
             lock (LockClass._lock_TabSets)
@@ -860,9 +859,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // At roughly one row per second this is the number of minutes of backlog. The
                     // warning shows when that reaches OpenMinuSysL, and the threshold then grows
                     // by one, so the warning repeats about once a minute.
-                    int _oldBftMnY = TabSets[index].FailWriteDatasTL.Count / 60;
+                    int backlog_minutes = TabSets[index].FailWriteDatasTL.Count / 60;
 
-                    if (_oldBftMnY >= TabSets[index].OpenMinuSysL)
+                    if (backlog_minutes >= TabSets[index].OpenMinuSysL)
                     {
                         IndicationWarnningFileOpenedSys(index);
                         TabSets[index].LoopNumSysL = 0;
@@ -925,9 +924,9 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
                 else
                 {
-                    int _oldBftMnY = TabSets[index].FailWriteDatasSL.Count / 60;
+                    int backlog_minutes = TabSets[index].FailWriteDatasSL.Count / 60;
 
-                    if (_oldBftMnY >= TabSets[index].OpenMinuUserL)
+                    if (backlog_minutes >= TabSets[index].OpenMinuUserL)
                     {
                         IndicationWarnningFileOpenedUser(index);
                         TabSets[index].LoopNumUserL = 0;

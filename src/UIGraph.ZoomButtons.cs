@@ -94,7 +94,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                         case 1:
                             // A temperature span of 46 is the ceiling enforced in SetTScaleLabel.
-                            if (UIGraph.YTSpanNow < 46f)
+                            if (UIGraph.YTSpanNow < TEMP_SPAN_MAX)
                             {
                                 this.button13YReduce.BackgroundImage = Resources.ReduceVWhite;
                                 float temp_center = func2(UIGraph.EndYTAx, UIGraph.StartYTAx);
@@ -117,7 +117,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
                         case 3:
                             // A speed span of 70 is the ceiling enforced in SetRScaleLabel.
-                            if (UIGraph.YRSpanNow < 70)
+                            if (UIGraph.YRSpanNow < REV_SPAN_MAX)
                             {
                                 this.button13YReduce.BackgroundImage = Resources.ReduceVWhite;
                                 int center = func(UIGraph.EndYRAx, UIGraph.StartYRAx);
@@ -150,9 +150,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // Clamping comes before the tidy-step snapping below, so the snapped value can differ
             // from the clamped one.
-            if (UIGraph.YTSpanNow > 46f)
+            if (UIGraph.YTSpanNow > TEMP_SPAN_MAX)
             {
-                UIGraph.YTSpanNow = 46f;
+                UIGraph.YTSpanNow = TEMP_SPAN_MAX;
             }
             if (UIGraph.YTSpanNow < 0.1f)
             {
@@ -160,7 +160,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // The low end is the centre minus 2.5 spans. It is whole degrees for spans of 1 or
             // more, and one decimal below that.
-            float num2 = temp_center - (((UIGraph.YTSpanNow * 5f) / 2f));
+            float num2 = temp_center - (((UIGraph.YTSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YTSpanNow >= 1f)
             {
                 num2 = (int)num2;
@@ -170,11 +170,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num2 = (float)Math.Round(num2 * 10d) / 10f;
             }
             // The low end is clamped to -30 before the high-side test below uses it.
-            if (num2 < -30f)
+            if (num2 < TEMP_CELSIUS_MIN)
             {
-                num2 = -30f;
+                num2 = TEMP_CELSIUS_MIN;
             }
-            float num3 = temp_center + (((UIGraph.YTSpanNow * 5f) / 2f));
+            float num3 = temp_center + (((UIGraph.YTSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YTSpanNow >= 1f)
             {
                 num3 = (int)num3;
@@ -183,9 +183,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num3 = (float)Math.Round(num3 * 10d) / 10f;
             }
-            if (num3 > 200f)
+            if (num3 > TEMP_CELSIUS_MAX)
             {
-                num3 = 200f;
+                num3 = TEMP_CELSIUS_MAX;
             }
             // Steps that doubling or halving lands on are snapped to tidy values. 0.2 × 2 gives
             // 0.4, which becomes 0.5. 2 × 2 gives 4, which becomes 5. 46 × 0.5 gives 23, which
@@ -214,11 +214,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // If the whole axis would pass 200, it is pinned to the top. If it would pass -30, it
             // is pinned to the bottom. Either way the span length is kept.
-            if ((num2 + (UIGraph.YTSpanNow * 5f)) >= 200f)
+            if ((num2 + (UIGraph.YTSpanNow * DIV_NUM_Y)) >= TEMP_CELSIUS_MAX)
             {
                 this.TOverHighSideAtReduce();
             }
-            else if ((num3 - (UIGraph.YTSpanNow * 5f)) <= -30f)
+            else if ((num3 - (UIGraph.YTSpanNow * DIV_NUM_Y)) <= TEMP_CELSIUS_MIN)
             {
                 this.TOverLowSideAtReduce();
             }
@@ -246,10 +246,10 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 // TCorrectionValueFromCelsius shifts only the displayed text. StartYTAx and
                 // EndYTAx stay on the uncorrected scale.
-                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(200f - (UIGraph.YTSpanNow * (5 - i)) + this.TCorrectionValueFromCelsius);
+                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces(TEMP_CELSIUS_MAX - (UIGraph.YTSpanNow * (DIV_NUM_Y - i)) + this.TCorrectionValueFromCelsius);
             }
-            UIGraph.EndYTAx = 200f;
-            UIGraph.StartYTAx = 200f - (UIGraph.YTSpanNow * 5f);
+            UIGraph.EndYTAx = TEMP_CELSIUS_MAX;
+            UIGraph.StartYTAx = TEMP_CELSIUS_MAX - (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -259,10 +259,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             for (int i = 0; i <= 5; i++)
             {
-                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces((-30f + (UIGraph.YTSpanNow * i)) + this.TCorrectionValueFromCelsius);
+                this.YAxT[i].Text = this.FloatToStringOneDecimalPlaces((TEMP_CELSIUS_MIN + (UIGraph.YTSpanNow * i)) + this.TCorrectionValueFromCelsius);
             }
-            UIGraph.StartYTAx = -30f;
-            UIGraph.EndYTAx = -30f + (UIGraph.YTSpanNow * 5f);
+            UIGraph.StartYTAx = TEMP_CELSIUS_MIN;
+            UIGraph.EndYTAx = TEMP_CELSIUS_MIN + (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -272,11 +272,11 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void TInsideRangeAtReduce(float min)
         {
             // Spans of 5 and above take a 3.2 shift. Spans of 0.5 to under 5 take a 0.2 shift.
-            if (((min - 3.2) >= -30d) && ((UIGraph.YTSpanNow >= 5f) && (this.comboBoxTEntity1.SelectedIndex == 1)))
+            if (((min - 3.2) >= TEMP_CELSIUS_MIN) && ((UIGraph.YTSpanNow >= 5f) && (this.comboBoxTEntity1.SelectedIndex == 1)))
             {
                 min -= 3.2f;
             }
-            else if (((min - 0.2) >= -30d) && ((UIGraph.YTSpanNow >= 0.5) && (this.comboBoxTEntity1.SelectedIndex == 1)))
+            else if (((min - 0.2) >= TEMP_CELSIUS_MIN) && ((UIGraph.YTSpanNow >= 0.5) && (this.comboBoxTEntity1.SelectedIndex == 1)))
             {
                 min -= 0.2f;
             }
@@ -287,7 +287,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num++;
             }
             UIGraph.StartYTAx = min;
-            UIGraph.EndYTAx = min + (UIGraph.YTSpanNow * 5f);
+            UIGraph.EndYTAx = min + (UIGraph.YTSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YPSpanNow = 1f;
             }
-            float num = center - (((UIGraph.YPSpanNow * 5f) / 2f));
+            float num = center - (((UIGraph.YPSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YPSpanNow >= 1f)
             {
                 num = (int)num;
@@ -323,7 +323,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num = 0f;
             }
-            float num2 = center + (((UIGraph.YPSpanNow * 5f) / 2f));
+            float num2 = center + (((UIGraph.YPSpanNow * DIV_NUM_Y) / 2f));
             if (UIGraph.YPSpanNow >= 1f)
             {
                 num2 = (int)num2;
@@ -366,11 +366,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             // The low-side test uses the clamped high end minus a full axis. The high-side test
             // uses the snapped low end plus a full axis.
-            if ((num2 - (UIGraph.YPSpanNow * 5f)) <= 0f)
+            if ((num2 - (UIGraph.YPSpanNow * DIV_NUM_Y)) <= 0f)
             {
                 this.POverLowSideAtReduce();
             }
-            else if ((num + (UIGraph.YPSpanNow * 5f)) >= ((int)(this.PressureMax * this.PressCofficient)))
+            else if ((num + (UIGraph.YPSpanNow * DIV_NUM_Y)) >= ((int)(this.PressureMax * this.PressCofficient)))
             {
                 this.POverHighSideAtReduce();
             }
@@ -387,7 +387,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(0f + (UIGraph.YPSpanNow * i));
             }
             UIGraph.StartYPAx = 0f;
-            UIGraph.EndYPAx = 0f + (UIGraph.YPSpanNow * 5f);
+            UIGraph.EndYPAx = 0f + (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -398,10 +398,10 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             for (int i = 5; i >= 0; i--)
             {
-                this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * (5 - i)));
+                this.YAxP[i].Text = this.FloatToStringOneDecimalPlaces(((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * (DIV_NUM_Y - i)));
             }
             UIGraph.EndYPAx = (int)(this.PressureMax * this.PressCofficient);
-            UIGraph.StartYPAx = ((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * 5f);
+            UIGraph.StartYPAx = ((int)(this.PressureMax * this.PressCofficient)) - (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         private void PInsideRangeAtReduce(float min)
@@ -413,7 +413,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 num++;
             }
             UIGraph.StartYPAx = min;
-            UIGraph.EndYPAx = min + (UIGraph.YPSpanNow * 5f);
+            UIGraph.EndYPAx = min + (UIGraph.YPSpanNow * DIV_NUM_Y);
         }
 
         /// <summary>
@@ -432,9 +432,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YRSpanNow++;
             }
-            if (UIGraph.YRSpanNow > 70)
+            if (UIGraph.YRSpanNow > REV_SPAN_MAX)
             {
-                UIGraph.YRSpanNow = 70;
+                UIGraph.YRSpanNow = REV_SPAN_MAX;
             }
             else if (UIGraph.YRSpanNow < 1)
             {
@@ -450,7 +450,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 UIGraph.YRSpanNow = 5;
             }
-            int num = center - ((UIGraph.YRSpanNow * 5) / 2);
+            int num = center - ((UIGraph.YRSpanNow * DIV_NUM_Y) / 2);
             // A start of 75 is moved to 50 before the tens truncation below.
             if (num == 0x4b)
             {
@@ -462,22 +462,22 @@ namespace JALVORIO.NVC_3000.MONITOR
             {
                 num = (num / 10) * 10;
             }
-            int num2 = num + (UIGraph.YRSpanNow * 5);
+            int num2 = num + (UIGraph.YRSpanNow * DIV_NUM_Y);
             // Out-of-range axes are shifted rather than shrunk, so the span stays at five steps.
             if (num < 0)
             {
                 UIGraph.StartYRAx = 0;
-                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * 5);
+                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
-            else if (num2 > 350)
+            else if (num2 > REVOLUTION_MAX)
             {
-                UIGraph.EndYRAx = 350;
-                UIGraph.StartYRAx = UIGraph.EndYRAx - (UIGraph.YRSpanNow * 5);
+                UIGraph.EndYRAx = REVOLUTION_MAX;
+                UIGraph.StartYRAx = UIGraph.EndYRAx - (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             else
             {
                 UIGraph.StartYRAx = num;
-                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * 5);
+                UIGraph.EndYRAx = UIGraph.StartYRAx + (UIGraph.YRSpanNow * DIV_NUM_Y);
             }
             int num3 = 0;
             foreach (Label label in this.YAxR)
@@ -716,7 +716,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     // The time axis has five divisions. If they cover all recorded data, the
                     // window starts at the first sample.
-                    TimeSpan span2 = MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    TimeSpan span2 = MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (span2 >= this.GetWholeDataAllSpan())
                     {
                         lock (LockClass._lock_WholeData)
@@ -737,7 +737,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                             {
                                 UIGraph.EndXAx = this.WholeData[index].DateTimeMeasure;
                             }
-                            UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                            UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                         }
                     }
                 }
@@ -781,8 +781,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         private void SetXAxisAtReflesh(DateTime center)
         {
             TimeSpan span = DivisionTimeSpan(UIGraph.XTimeSpan, 2);
-            DateTime time = center - MultiplyTimeSpan(span, 5);
-            DateTime time2 = time + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+            DateTime time = center - MultiplyTimeSpan(span, DIV_NUM_X);
+            DateTime time2 = time + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
             lock (LockClass._lock_WholeData)
             {
                 int index = this._wholedata_count - 1;
@@ -792,11 +792,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     // is possible, it is pinned to end one second after the current time. If that
                     // start lies before the data, it is pinned to the first sample instead.
                     UIGraph.EndXAx = DateTime.Now + new TimeSpan(0, 0, 0, 1);
-                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (this.WholeData[0].DateTimeMeasure > UIGraph.StartXAx)
                     {
                         UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time > this.WholeData[0].DateTimeMeasure) && (time2 < this.WholeData[index].DateTimeMeasure))
@@ -806,29 +806,29 @@ namespace JALVORIO.NVC_3000.MONITOR
                 else if ((time < this.WholeData[0].DateTimeMeasure) && (time2 < this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.EndXAx = this.WholeData[index].DateTimeMeasure;
-                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (this.WholeData[0].DateTimeMeasure < UIGraph.StartXAx)
                     {
                         UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time > this.WholeData[0].DateTimeMeasure) && (time2 >= this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     if (UIGraph.EndXAx < this.WholeData[index].DateTimeMeasure)
                     {
                         // One second is added past the last sample so the newest point is not
                         // drawn on the right border.
                         UIGraph.EndXAx = this.WholeData[this._wholedata_count - 1].DateTimeMeasure + new TimeSpan(0, 0, 0, 1);
-                        UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                        UIGraph.StartXAx = UIGraph.EndXAx - MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                     }
                 }
                 else if ((time < this.WholeData[0].DateTimeMeasure) && (time2 > this.WholeData[index].DateTimeMeasure))
                 {
                     UIGraph.StartXAx = this.WholeData[0].DateTimeMeasure;
-                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, 5);
+                    UIGraph.EndXAx = UIGraph.StartXAx + MultiplyTimeSpan(UIGraph.XTimeSpan, DIV_NUM_X);
                 }
             }
         }

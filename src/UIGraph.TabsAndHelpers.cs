@@ -62,7 +62,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return YPSpanNow;
         }
-        //UD1
         /// <summary>
         /// Set X-axels lavel
         /// </summary>
@@ -78,7 +77,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     if ( StartXAx < WholeData[0].DateTimeMeasure && EndXAx > WholeData[_wholedata_count - 1].DateTimeMeasure )
                     {
                         StartXAx = WholeData[0].DateTimeMeasure;
-                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, 5);
+                        EndXAx = StartXAx + MultiplyTimeSpan(XTimeSpan, DIV_NUM_X);
                     }
             }
             xlabeltime = StartXAx;
@@ -122,8 +121,8 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             AllData firstData = new AllData();
             AllData lastData = new AllData();
-            int select_tab_index = Form1Instance.ActiveTabIndex;
-            if ( Form1Instance.GetTabsetsCommunicatoinF( select_tab_index ) )
+            int select_tab_index = Instance.ActiveTabIndex;
+            if ( Instance.GetTabsetsCommunicatoinF( select_tab_index ) )
             {
                 TimeSpan dataSpan, graphedDataSpan;
                 lock ( LockClass._lock_WholeData )
@@ -142,21 +141,21 @@ namespace JALVORIO.NVC_3000.MONITOR
                 dataSpan = lastData.DateTimeMeasure - firstData.DateTimeMeasure;
                 lock ( LockClass._lock_TabSets )
                 {
-                    graphedDataSpan = MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                    graphedDataSpan = MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     if ( graphedDataSpan <= dataSpan && RenewDisplayF )
                     {
-                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = lastData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = Form1Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                        Instance.TabSets[ select_tab_index ].EndXAxL = lastData.DateTimeMeasure;
+                        Instance.TabSets[ select_tab_index ].StartXAxL = Instance.TabSets[ select_tab_index ].EndXAxL - MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
                     else if ( RenewDisplayF )
                     {
-                        Form1Instance.TabSets[ select_tab_index ].StartXAxL = firstData.DateTimeMeasure;
-                        Form1Instance.TabSets[ select_tab_index ].EndXAxL = Form1Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Form1Instance.TabSets[ select_tab_index ].XSpanL, 5 );
+                        Instance.TabSets[ select_tab_index ].StartXAxL = firstData.DateTimeMeasure;
+                        Instance.TabSets[ select_tab_index ].EndXAxL = Instance.TabSets[ select_tab_index ].StartXAxL + MultiplyTimeSpan( Instance.TabSets[ select_tab_index ].XSpanL, DIV_NUM_X );
                     }
 
-                    StartXAx = Form1Instance.TabSets[ select_tab_index ].StartXAxL;
-                    EndXAx = Form1Instance.TabSets[ select_tab_index ].EndXAxL;
-                    XTimeSpan = Form1Instance.TabSets[ select_tab_index ].XSpanL;
+                    StartXAx = Instance.TabSets[ select_tab_index ].StartXAxL;
+                    EndXAx = Instance.TabSets[ select_tab_index ].EndXAxL;
+                    XTimeSpan = Instance.TabSets[ select_tab_index ].XSpanL;
                 }
                 RefleshXTSpanTBox();
             }
@@ -185,7 +184,7 @@ namespace JALVORIO.NVC_3000.MONITOR
 
             //get correction values
             TCorrectionValue = DecideCoefficientT();
-            YPSpanNow = ( EndYPAx - StartYPAx ) / 5.0F;
+            YPSpanNow = ( EndYPAx - StartYPAx ) / DIV_NUM_Y;
             InitSetPYAxisLabel( YAxP, EndYPAx, StartYPAx );
             RenewPressAxis( pictureBox8UIGraph.Height );
             lock ( LockClass._lock_TabSets )
@@ -235,7 +234,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
         }
 
-        //UD1
         private void SetPressureMax()
         {
 
@@ -284,7 +282,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
 
                 EndYPAx = (int)( PressureMax * PressCofficient );
-                YPSpanNow = ( EndYPAx - StartYPAx) / 5f;
+                YPSpanNow = ( EndYPAx - StartYPAx) / DIV_NUM_Y;
                 while ( _under_Autoscale_button )
                 { }
                 button2AutoScale_Click_Substance();
@@ -301,8 +299,8 @@ namespace JALVORIO.NVC_3000.MONITOR
                         EndYPAx = PressureMax * PressCofficient;
                     }
 
-                    YPSpanNow = (int)System.Math.Round((double)( ( EndYPAx - StartYPAx ) / 5f ), System.MidpointRounding.AwayFromZero);
-                    EndYPAx = StartYPAx + YPSpanNow * 5;
+                    YPSpanNow = (int)System.Math.Round((double)( ( EndYPAx - StartYPAx ) / DIV_NUM_Y ), System.MidpointRounding.AwayFromZero);
+                    EndYPAx = StartYPAx + YPSpanNow * DIV_NUM_Y;
                 }
             }
         }
@@ -320,8 +318,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             RapidTraverse = new TimeSpan( 0, 0, 0, 0 );
             QuickReturn = new TimeSpan( 0, 0, 0, 0 );
         }
-        //UD1
-        //UD2-1
         private void SetToolStripMenuItem()
         {
             if ( GetTabsetsCanCommunicationF( ActiveTabIndex ) )
@@ -333,8 +329,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 this.表示データの削除ToolStripMenuItem.Enabled = false;
             }
         }
-        //UD2-1
-        //UD2-1
         private void SetcontextMenuStrip()
         {
             if ( !GetTabsetsCanCommunicationF( ActiveTabIndex ) )
@@ -381,7 +375,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
         }
-        //UD1
         private void CloseTab( int index )
         {
             foreach ( System.Windows.Forms.TextBox text1 in this._textbox_save_serialno )
@@ -481,12 +474,11 @@ namespace JALVORIO.NVC_3000.MONITOR
             EraseEnclosure();
         }
 
-        //UD1
         private List<AllData> SetPowerExDisplayData( System.DateTime start, System.DateTime end )
         {
             List<AllData> pow_ex_alldata = new List<AllData>();
             List<string> pow_ex_serialno = new List<string>();
-            TimeSpan Setgrat = new TimeSpan( 0, 0, 0, 10 );
+            TimeSpan margin = new TimeSpan( 0, 0, 0, 10 );
 
             //find past data
             int endindex = 0;
@@ -498,7 +490,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     {
                         for ( int i = endindex * A_CONTENT_DATA_NUM; i < _wholedata_count - A_CONTENT_DATA_NUM * endindex; i++ )
                         {
-                            if ( WholeData[ i ].DateTimeMeasure >= start - Setgrat && WholeData[ i ].DateTimeMeasure <= end + Setgrat )
+                            if ( WholeData[ i ].DateTimeMeasure >= start - margin && WholeData[ i ].DateTimeMeasure <= end + margin )
                             {
                                 pow_ex_alldata.Add( WholeData[ i ].DeepCopyMyData() );
                             }
@@ -511,8 +503,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return pow_ex_alldata;
         }
-        //UD1
-        //UD2-1
         private void 表示データの削除ToolStripMenuItem_Click( object sender, EventArgs e )
         {
             DialogResult result = DialogResult.None;
@@ -533,7 +523,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 }
             }
         }
-        //UD2-1
         public void ReNewHistoricalData()
         {
             string nocolon = RemoveDot( GetTabsetsSerialNoL( ActiveTabIndex ) );
@@ -572,8 +561,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return axcoffT;
         }
 
-        //UD11-1
-        //UD2-1
         private bool GetTabsetsAutoScaleF( int index )
         {
             bool flag;
@@ -611,7 +598,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 TabSets[ index ].CanCommunicationFL = value;
             }
         }
-        //UD2-1
         private bool GetTabsetsCommunicatoinF( int index )
         {
             bool flag;
@@ -688,7 +674,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
         }
 
-        //UD10-6
         private bool GetTabsetsSettingCheckBoxL( int tabindex, int CBoxindex )
         {
             bool flag;
@@ -699,7 +684,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return flag;
         }
-        //UD10-6
         private int TabsetsCount()
         {
             int tabset_count;
@@ -718,7 +702,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return dt_before;
         }
 
-        //UD1
         private float DecideCoefficientT()
         {
             TDisplayEntity = comboBoxTEntity1.SelectedIndex + 1;
@@ -729,13 +712,12 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             else if ( TDataEntity == 2 && TDisplayEntity == 1 )
             {
-                tempcoffd = -273.2f;
+                tempcoffd = -TEMP_GRADIENT;
             }
             else tempcoffd = 0.0f;
 
             return tempcoffd;
         }
-        //UD1
         private float DecideCoefficientT( int data_entity )
         {
             float tempcoffs = 0.0F;
@@ -744,7 +726,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                 tempcoffs = 0.0F;
             else if ( comboBoxTEntity1.SelectedIndex == 0 )
             {
-                tempcoffs = -273.2f;
+                tempcoffs = -TEMP_GRADIENT;
             }
             else
                 tempcoffs = TEMP_GRADIENT;
@@ -755,7 +737,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             float tempcoffs = 0.0F;
 
             if ( dataentity != 1 )
-                tempcoffs = -273.2f;
+                tempcoffs = -TEMP_GRADIENT;
             return tempcoffs;
         }
 
@@ -768,7 +750,6 @@ namespace JALVORIO.NVC_3000.MONITOR
             return tempcoffs;
         }
 
-        //UD1
         private float DecideCoefficientP( int p_entity)
         {
             float presscoff = 0.0F;
@@ -880,9 +861,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             }
             return presscoff;
         }
-        //UD1
 
-        //UD1
         public static System.TimeSpan DivisionTimeSpan( System.TimeSpan dt, int div )
         {
             long total_sec = (long)( dt.TotalSeconds / div );
@@ -896,7 +875,6 @@ namespace JALVORIO.NVC_3000.MONITOR
                 ts = new System.TimeSpan( 0, 0, 0, 1 );
             return ts;
         }
-        //UD1
         public static System.TimeSpan MultiplyTimeSpan( System.TimeSpan dt, int mul )
         {
             long total_sec = (long)dt.TotalSeconds;
@@ -905,8 +883,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             int Hour = (int)( total_sec - Day * 24 * 60 * 60 ) / 60 / 60;
             int Min = (int)( total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 ) / 60;
             int Sec = (int)total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 - Min * 60;
-            System.TimeSpan ts = new System.TimeSpan( Day, Hour, Min, Sec );
-            return ts;
+            return new System.TimeSpan( Day, Hour, Min, Sec );
         }
 
         public static System.TimeSpan MultiplyTimeSpan( System.TimeSpan dt, float mul )
@@ -917,10 +894,8 @@ namespace JALVORIO.NVC_3000.MONITOR
             int Hour = (int)( ( total_sec - Day * 24 * 60 * 60 ) / ( 60 * 60 ) );
             int Min = (int)( ( total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 ) / 60 );
             int Sec = (int)total_sec - Day * 24 * 60 * 60 - Hour * 60 * 60 - Min * 60;
-            System.TimeSpan ts = new System.TimeSpan( Day, Hour, Min, Sec );
-            return ts;
+            return new System.TimeSpan( Day, Hour, Min, Sec );
         }
-        //UD1
         protected override void WndProc( ref System.Windows.Forms.Message m )
         {
 
