@@ -646,9 +646,9 @@ namespace JALVORIO.NVC_3000.MONITOR
         #region 温度
         private void ReSetTScaleLabel(float center)
         {
-            // Bottom of the temperature axis is the centre minus half of the DIV_NUM_X label
+            // Bottom of the temperature axis is the centre minus half of the DIV_NUM_Y label
             // steps. Example: centre 45, span 10, with 5 steps, gives 45 - 25 = 20.
-            float lessthan = center - (float)(YTSpanNow * DIV_NUM_X / 2.0f);
+            float lessthan = center - (float)(YTSpanNow * DIV_NUM_Y / 2.0f);
 
             // Rounds to one decimal place. When the span is at least 1, the next line truncates to
             // a whole degree.
@@ -657,7 +657,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             if (lessthan < TEMP_CELSIUS_MIN)
                 lessthan = TEMP_CELSIUS_MIN;
             
-            float morethan = center + (float)(YTSpanNow * DIV_NUM_X / 2.0f);
+            float morethan = center + (float)(YTSpanNow * DIV_NUM_Y / 2.0f);
 
             morethan = (float)Math.Round(morethan * 10.0) / 10.0f;
  
@@ -706,7 +706,7 @@ namespace JALVORIO.NVC_3000.MONITOR
             // StartYTAx is the bottom label's value, also when the labels were anchored at the
             // minimum or maximum above.
             StartYTAx = lessthan;
-            EndYTAx = StartYTAx + (YTSpanNow * DIV_NUM_X);
+            EndYTAx = StartYTAx + (YTSpanNow * DIV_NUM_Y);
         }
         #endregion
         #region 圧力
@@ -714,13 +714,13 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // The pressure bounds are truncated to int. A fractional centre or span loses its
             // fraction here.
-            float lessthan = (int)(center - YPSpanNow * DIV_NUM_X / 2.0f);
+            float lessthan = (int)(center - YPSpanNow * DIV_NUM_Y / 2.0f);
             if (lessthan < 0) lessthan = 0;
-            float morethan = (int)(center + YPSpanNow * DIV_NUM_X / 2.0f);
+            float morethan = (int)(center + YPSpanNow * DIV_NUM_Y / 2.0f);
             if (morethan > (int)(PressureMax * PressCofficient)) morethan = (int)(PressureMax * PressCofficient);
 
             //最下値をminにした時
-            if ((morethan - YPSpanNow * DIV_NUM_X) <= 0)
+            if ((morethan - YPSpanNow * DIV_NUM_Y) <= 0)
             {
                 for (int j = 0; !(j > 5); j++)
                 {
@@ -728,10 +728,10 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }
                 StartYPAx = 0;
-                EndYPAx = 0 + YPSpanNow * DIV_NUM_X;
+                EndYPAx = 0 + YPSpanNow * DIV_NUM_Y;
             }
             //最上値をmaxにした時
-            else if ((lessthan + YPSpanNow * DIV_NUM_X) >= (int)(PressureMax * PressCofficient))
+            else if ((lessthan + YPSpanNow * DIV_NUM_Y) >= (int)(PressureMax * PressCofficient))
             {
                 for (int j = 5; !(j < 0); j--)
                 {
@@ -740,7 +740,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     YAxP[j].Text = FloatToStringOneDecimalPlaces(r);
                 }
                 EndYPAx = (int)(PressureMax * PressCofficient);
-                StartYPAx = (int)(PressureMax * PressCofficient) - YPSpanNow * DIV_NUM_X;
+                StartYPAx = (int)(PressureMax * PressCofficient) - YPSpanNow * DIV_NUM_Y;
             }
             else
             {
@@ -756,7 +756,7 @@ namespace JALVORIO.NVC_3000.MONITOR
                     count++;
                 }
                 StartYPAx = lessthan;
-                EndYPAx = lessthan + (YPSpanNow * DIV_NUM_X);
+                EndYPAx = lessthan + (YPSpanNow * DIV_NUM_Y);
             }
         }
         #endregion
@@ -766,28 +766,28 @@ namespace JALVORIO.NVC_3000.MONITOR
         {
             // Integer arithmetic throughout. Example: centre 100, span 7, 5 steps gives 100 - 35 /
             // 2, which is 100 - 17 = 83.
-            int lessthan = center - YRSpanNow * DIV_NUM_X / 2;
+            int lessthan = center - YRSpanNow * DIV_NUM_Y / 2;
             if (lessthan < 0)
                 lessthan = 0;
-            int morethan = center + YRSpanNow * DIV_NUM_X / 2;
+            int morethan = center + YRSpanNow * DIV_NUM_Y / 2;
             if (morethan > REVOLUTION_MAX)
                 morethan = REVOLUTION_MAX;
             //最下値をminにした時
-            if ((morethan - YRSpanNow * DIV_NUM_X) <= 0)
+            if ((morethan - YRSpanNow * DIV_NUM_Y) <= 0)
             {
-                // This loop writes indices 0 to DIV_NUM_X, so YAxR must hold at least
-                // DIV_NUM_X + 1 labels.
-                for (int j = 0; !(j > DIV_NUM_X); j++)
+                // This loop writes indices 0 to DIV_NUM_Y, so YAxR must hold at least
+                // DIV_NUM_Y + 1 labels.
+                for (int j = 0; !(j > DIV_NUM_Y); j++)
                 {
                     YAxR[j].Text = (YRSpanNow * j).ToString();
                 }
             }
             //最上値をmaxにした時
-            else if ((lessthan + YRSpanNow * DIV_NUM_X) >= REVOLUTION_MAX)
+            else if ((lessthan + YRSpanNow * DIV_NUM_Y) >= REVOLUTION_MAX)
             {
-                for (int j = DIV_NUM_X; !(j < 0); j--)
+                for (int j = DIV_NUM_Y; !(j < 0); j--)
                 {
-                    YAxR[j].Text = (REVOLUTION_MAX - YRSpanNow * (DIV_NUM_X - j)).ToString();
+                    YAxR[j].Text = (REVOLUTION_MAX - YRSpanNow * (DIV_NUM_Y - j)).ToString();
                 }
             }
             else
@@ -821,9 +821,9 @@ namespace JALVORIO.NVC_3000.MONITOR
             float f = 0;
             if (float.TryParse(textBox18RH.Text, out f))
             {
-                // The upper speed must be between DIV_NUM_X and 350 so that a span of at
+                // The upper speed must be between DIV_NUM_Y and 350 so that a span of at
                 // least 1 fits.
-                IsChanged = InputYAxisCheck(DIV_NUM_X, REVOLUTION_MAX, (int)f);
+                IsChanged = InputYAxisCheck(DIV_NUM_Y, REVOLUTION_MAX, (int)f);
                 if (IsChanged)
                 {
                     if ((int)f >= StartYRAx + 5)
@@ -862,22 +862,22 @@ namespace JALVORIO.NVC_3000.MONITOR
             // Rounds the span up so the top stays at the typed value. Example: Start 0 and End 23
             // give 23 % 5 != 0, so the span is 4 + 1 = 5 and the new Start is 23 - 25 = -2, which
             // is corrected below.
-            if (((EndYRAx - StartYRAx) % DIV_NUM_X) == 0)
+            if (((EndYRAx - StartYRAx) % DIV_NUM_Y) == 0)
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
             }
             else
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X) + 1;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y) + 1;
             }
-            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
             //開始位置修正
             if (StartYRAx < 0)
             {
                 // Rounding up pushed Start below zero, so the span steps back by one. Example: a
                 // span of 4 gives Start 23 - 20 = 3.
                 YRSpanNow = YRSpanNow - 1; //後半はUPしてしまっているから
-                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
             }
         }
 
@@ -886,17 +886,17 @@ namespace JALVORIO.NVC_3000.MONITOR
             EndYRAx = (int)dbl;
             // The new top is within 5 of Start, so the span is floored and raised to at least 1.
             // Start is then moved down so that Start = End - 5 * span.
-            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
             //終点位置修正
             if (YRSpanNow < 1) YRSpanNow = 1;//5で割るから
-            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
 
             //開始位置修正
             if (StartYRAx < 0)
             {
                 StartYRAx = 0;
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
-                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
             }
         }
 
@@ -905,13 +905,13 @@ namespace JALVORIO.NVC_3000.MONITOR
             EndYRAx = (int)dbl;
             // The typed top is at or below Start. The span is kept and Start moves down under the
             // new top. If that goes below zero, the span is recomputed from 0.
-            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+            StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
             //開始位置修正
             if (StartYRAx < 0)
             {
                 StartYRAx = 0;
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
-                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_X;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
+                StartYRAx = EndYRAx - YRSpanNow * DIV_NUM_Y;
             }
         }
 
@@ -960,51 +960,51 @@ namespace JALVORIO.NVC_3000.MONITOR
             StartYRAx = (int)dbl;
             // Mirror of RHTextboxAtNormal. The bottom is fixed and the span is rounded up, so End
             // may grow past the typed range.
-            if (((EndYRAx - StartYRAx) % DIV_NUM_X) == 0)
+            if (((EndYRAx - StartYRAx) % DIV_NUM_Y) == 0)
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
             }
             else
             {
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X) + 1;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y) + 1;
             }
-            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             //修正
             if (EndYRAx > REVOLUTION_MAX)
             {
                 // Rounding up pushed End above REVOLUTION_MAX, so the span drops by one.
                 YRSpanNow = YRSpanNow - 1;
-                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             }
         }
 
         private void RLTextboxAtMoveEnd(float dbl)
         {
             StartYRAx = (int)dbl;
-            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
+            YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
             //修正
             if (YRSpanNow < 1) YRSpanNow = 1;
-            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             if (EndYRAx > REVOLUTION_MAX)
             {
                 EndYRAx = REVOLUTION_MAX;
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
-                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             }
         }
 
         private void RHTextboxAtOverEnd(float dbl)
         {
             StartYRAx = (int)dbl;
-            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+            EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             //修正
             if (EndYRAx > REVOLUTION_MAX)
             {
                 EndYRAx = REVOLUTION_MAX; //修正
                 // End is clamped to the maximum and the span recomputed. Integer division may
                 // leave End slightly below REVOLUTION_MAX.
-                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_X);
-                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_X;
+                YRSpanNow = ((EndYRAx - StartYRAx) / DIV_NUM_Y);
+                EndYRAx = StartYRAx + YRSpanNow * DIV_NUM_Y;
             }
         }
 
@@ -1019,12 +1019,12 @@ namespace JALVORIO.NVC_3000.MONITOR
                 {
                     // In kPa the top must allow a span of at least 1 per step. In MPa the smallest
                     // span is 0.1 per step.
-                    infmin = (int)Math.Ceiling(DIV_NUM_X * 1.0);
+                    infmin = (int)Math.Ceiling(DIV_NUM_Y * 1.0);
                     infmax = (int)(PressureMax * PressCofficient);
                 }
                 else                                            //選択数１ MPa
                 {
-                    infmin = (float)(DIV_NUM_X * 0.1);
+                    infmin = (float)(DIV_NUM_Y * 0.1);
                     infmax = (int)(PressureMax * PressCofficient);
                 }
                 IsChanged = InputYAxisCheck(infmin,
@@ -1038,11 +1038,11 @@ namespace JALVORIO.NVC_3000.MONITOR
                     #region EndYPAx設定
                     // Three cases, by how far the new top lies above the current bottom: at least
                     // one step per label, less than that, or at or below the bottom.
-                    if (EndYPAx >= StartYPAx + DIV_NUM_X)
+                    if (EndYPAx >= StartYPAx + DIV_NUM_Y)
                     {
                         PHTextboxAtNormal();
                     }
-                    else if (EndYPAx < StartYPAx + DIV_NUM_X && StartYPAx < EndYPAx)
+                    else if (EndYPAx < StartYPAx + DIV_NUM_Y && StartYPAx < EndYPAx)
                     {
                         PHTextboxAtMoveStart();
                     }
